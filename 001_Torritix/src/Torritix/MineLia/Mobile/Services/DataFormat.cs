@@ -1,0 +1,10 @@
+namespace Torritix.MineLia.Mobile.Services
+{
+	/// <summary>
+	/// Json is the only format.
+	/// </summary>
+	public enum DataFormat
+	{
+		Json = 0
+	}
+}

@@ -1,0 +1,10 @@
+namespace Torritix.MineLia.Mobile.Services
+{
+	/// <summary>
+	/// Produces the configuration.
+	/// </summary>
+	public interface IConfigLoader
+	{
+		Domain.TorritixConfiguration LoadConfig();
+	}
+}
