@@ -1,0 +1,1 @@
+namespace Com.Mixpanel.Android.Mpmetrics { }
