@@ -1,0 +1,207 @@
+// Stand-in for Android (Mono.Android): Android.Runtime (Java object marker, attributes) and the host hooks the device host plugs into.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using Android.App;
+using Android.Content;
+using Android.Views;
+
+namespace Android.Runtime
+{
+    public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, TransferGlobalRef = 2 }
+
+    public interface IJavaObject : IDisposable
+    {
+        IntPtr Handle { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+    public sealed class RegisterAttribute : Attribute
+    {
+        public RegisterAttribute(string name) { Name = name; }
+        public RegisterAttribute(string name, string signature, string connector) { Name = name; Signature = signature; Connector = connector; }
+        public string Name { get; }
+        public string Signature { get; set; }
+        public string Connector { get; set; }
+        public bool DoNotGenerateAcw { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class PreserveAttribute : Attribute
+    {
+        public bool AllMembers { get; set; }
+        public bool Conditional { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class GeneratedEnumAttribute : Attribute { }
+
+    public class RaiseThrowableEventArgs : EventArgs
+    {
+        public RaiseThrowableEventArgs(Exception e) { Exception = e; }
+        public Exception Exception { get; }
+        public bool Handled { get; set; }
+    }
+
+    public static class AndroidEnvironment
+    {
+        public static event EventHandler<RaiseThrowableEventArgs> UnhandledExceptionRaiser;
+
+        // Hands an unhandled exception to the app's handlers; returns true when one handled it.
+        public static bool RaiseThrowable(Exception e)
+        {
+            var args = new RaiseThrowableEventArgs(e);
+            UnhandledExceptionRaiser?.Invoke(null, args);
+            return args.Handled;
+        }
+    }
+
+    public static class ResourceIdManager
+    {
+        public static void UpdateIdValues() { }
+    }
+
+    // The one place the device host plugs in. Every field has a default that works in a plain unit test.
+    public static class Host
+    {
+        static string dataDir;
+        // Device data folder: files, shared preferences, external storage. Default: a temp folder.
+        public static string DataDir
+        {
+            get
+            {
+                if (dataDir == null) dataDir = Path.Combine(Path.GetTempPath(), "android-standin");
+                Directory.CreateDirectory(dataDir);
+                return dataDir;
+            }
+            set { dataDir = value; }
+        }
+        // Folder that holds the app's Assets (Assets.Open reads from here).
+        public static string AssetsDir = Path.Combine(AppContext.BaseDirectory, "Assets");
+        public static string PackageName = "com.torritix.app";
+
+        // UI thread: when set, RunOnUiThread/Handler.Post go through it.
+        public static SynchronizationContext UiContext;
+
+        // Resource value by id (string, Color, float dimension, int, bool, int[], Drawable); null when unknown.
+        public static Func<int, object> ResourceResolver;
+        // Layout inflater: (context, layout id, parent) -> view tree. SetContentView and LayoutInflater.Inflate call it.
+        public static Func<Context, int, ViewGroup, View> LayoutInflater;
+        // Menu inflater: (context, menu id, menu) fills the menu.
+        public static Action<Context, int, IMenu> MenuInflater;
+        // Creates the activity for an intent; default: the intent's component type.
+        public static Func<Intent, Activity> ActivityFactory;
+
+        public static readonly List<Activity> Activities = new List<Activity>();
+        public static Activity CurrentActivity => Activities.Count > 0 ? Activities[Activities.Count - 1] : null;
+        public static readonly List<Dialog> Dialogs = new List<Dialog>();
+        public static readonly List<string> Toasts = new List<string>();
+        public static event Action Changed;
+
+        public static bool Online = true;
+        public static bool Wifi = true;
+
+        public static Application Application;
+
+        public static void NotifyChanged() => Changed?.Invoke();
+
+        public static void RunOnUi(Action action)
+        {
+            var ui = UiContext;
+            if (ui == null || SynchronizationContext.Current == ui) action();
+            else ui.Post(_ => action(), null);
+        }
+
+        public static void PostOnUi(Action action, long delayMillis = 0)
+        {
+            var ui = UiContext;
+            if (delayMillis <= 0)
+            {
+                if (ui == null) System.Threading.Tasks.Task.Run(action);
+                else ui.Post(_ => action(), null);
+                return;
+            }
+            System.Threading.Tasks.Task.Delay(TimeSpan.FromMilliseconds(delayMillis)).ContinueWith(_ =>
+            {
+                if (ui == null) action(); else ui.Post(__ => action(), null);
+            });
+        }
+
+        public static object Resolve(int id) => ResourceResolver?.Invoke(id);
+
+        // Starts an activity: creates it, hands it the intent, runs OnCreate/OnStart/OnResume; the one below pauses and stops.
+        public static Activity StartActivity(Context from, Intent intent, int requestCode = -1)
+        {
+            var activity = ActivityFactory != null ? ActivityFactory(intent) : CreateActivity(intent);
+            if (activity == null) return null;
+            var below = CurrentActivity;
+            activity.Intent = intent;
+            activity.Caller = from as Activity ?? below;
+            activity.RequestCode = requestCode;
+            if (Application != null) activity.SetApplication(Application);
+            below?.OnPause();
+            Activities.Add(activity);
+            activity.OnCreate(null);
+            if (!activity.IsFinishing)
+            {
+                activity.OnStart();
+                activity.OnResume();
+                below?.OnStop();
+            }
+            NotifyChanged();
+            return activity;
+        }
+
+        static Activity CreateActivity(Intent intent)
+        {
+            var type = intent?.ComponentType;
+            if (type == null || !typeof(Activity).IsAssignableFrom(type)) return null;
+            return (Activity)Activator.CreateInstance(type);
+        }
+
+        // Finishes an activity: OnPause/OnStop/OnDestroy, then delivers its result and resumes the one below.
+        public static void FinishActivity(Activity activity)
+        {
+            bool wasTop = CurrentActivity == activity;
+            if (!Activities.Remove(activity)) return;
+            activity.OnPause();
+            activity.OnStop();
+            activity.OnDestroy();
+            if (wasTop)
+            {
+                var below = CurrentActivity;
+                if (below != null)
+                {
+                    if (activity.RequestCode >= 0 && activity.Caller == below)
+                        below.OnActivityResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
+                    below.OnRestart();
+                    below.OnStart();
+                    below.OnResume();
+                }
+            }
+            NotifyChanged();
+        }
+
+        // Back key: the top dialog is dismissed, else the top activity gets OnBackPressed.
+        public static void Back()
+        {
+            var dialog = Dialogs.Count > 0 ? Dialogs[Dialogs.Count - 1] : null;
+            if (dialog != null) { if (dialog.Cancelable) dialog.Cancel(); return; }
+            CurrentActivity?.OnBackPressed();
+        }
+
+        // Starts a service: IntentService gets OnHandleIntent on a worker thread; other services OnStartCommand.
+        public static Func<Context, Intent, ComponentName> ServiceStarter;
+        public static ComponentName StartService(Context from, Intent intent)
+        {
+            if (ServiceStarter != null) return ServiceStarter(from, intent);
+            var type = intent?.ComponentType;
+            if (type == null || !typeof(Service).IsAssignableFrom(type)) return null;
+            var service = (Service)Activator.CreateInstance(type);
+            service.OnCreate();
+            service.OnStartCommand(intent, 0, 0);
+            return new ComponentName(PackageName, type.FullName);
+        }
+    }
+}
