@@ -1,5 +1,4 @@
 using Torritix.MineLia.Mobile.Domain;
-using Torritix.MineLia.Mobile.Services.System;
 
 namespace Torritix.MineLia.Mobile.Domain
 {

@@ -350,7 +350,7 @@ namespace Torritix.MineLia.Mobile.Domain
 			var screenlessModel = sender as IScreenlessEnabled;
 
 			// Refresh Viewmodels if request was a success
-			if (args.Status == ModelRequestStatus.Success)
+			if (args.Status == CompletionStatus.Succeed)
 			{
 				// Runs after the screenless work succeeds, so the visible screens show its result.
 				await RefreshCurrentViewModelAsync();

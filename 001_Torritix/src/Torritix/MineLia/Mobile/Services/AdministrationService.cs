@@ -70,8 +70,8 @@ namespace Torritix.MineLia.Mobile.Services
             db.CreateTable<Publisher>();
             db.CreateTable<UserProductPurchase>();
 
-            db.CreateTable<Annotations.LinkAnnotation> ();
-            db.CreateTable<Annotations.VideoAnnotation> ();
+            db.CreateTable<Domain.Annotations.LinkAnnotation> ();
+            db.CreateTable<Domain.Annotations.VideoAnnotation> ();
             db.CreateTable<Bookmark> ();
             db.CreateTable<Category> ();
             db.CreateTable<DbVersion> ();

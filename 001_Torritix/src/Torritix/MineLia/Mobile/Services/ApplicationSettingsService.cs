@@ -31,6 +31,16 @@ namespace Torritix.MineLia.Mobile.Services
 			}
 		}
 
+		public string DownloadIssueOnWifiLabel
+		{
+			get { return "Download issues over Wi-Fi only".Localized(); }
+		}
+
+		public string OfflineModeLabel
+		{
+			get { return "Offline mode".Localized(); }
+		}
+
 		public bool OfflineMode
 		{
 			get

@@ -84,13 +84,13 @@ namespace Torritix.MineLia.Mobile.Services
             var exists = Exists(bookmark);
             bookmark.UserId = factory.Users.GetUser().Id;
             if (exists)
-                db.Update<Bookmark>(bookmark);
+                db.Update(bookmark);
             else
             {
                 // New rows get a GUID string id unless the caller already set one.
                 if (bookmark.Id == null)
                     bookmark.Id = Guid.NewGuid().ToString();
-                db.Insert<Bookmark>(bookmark);
+                db.Insert(bookmark);
             }
             return bookmark;
         }

@@ -271,7 +271,7 @@ namespace Torritix.MineLia.Mobile.Services
 				flags.Add(GetItemTypeFileBaseName (IssueFileItemTypes.PreviewImage));
 			}
 
-			dirinfo.Empty (excludePredicate: null, dontAffectIfContainsParts: flags.ToArray());
+			dirinfo.Empty (skipExtensions: null, skipFiles: flags.ToArray());
 
 		}
 

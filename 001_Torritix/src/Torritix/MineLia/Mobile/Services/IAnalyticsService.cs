@@ -14,7 +14,7 @@ namespace Torritix.MineLia.Mobile.Services
 		/// <summary>
 		/// Tracks an event together with the issue it concerns.
 		/// </summary>
-		Task TrackIssue(string eventName,Issue issue,Dictionary<string,object> properties);
+		Task TrackIssue(string eventName,Issue issue,Dictionary<string,object> properties = null);
 		void Initialize(object context);
 	}
 }

@@ -92,7 +92,7 @@ namespace Torritix.MineLia.Mobile.Services
                                   // The sync time is recorded even when nothing came back, so the
                                   // next refresh waits for updateInterval.
                                   SaveSyncLog(syncToken, DateTime.Now);
-                                  return remoteIssues.IsModified(localIssues);
+                                  return remoteIssues.IsModified<Issue, int>(localIssues);
                               })
                               .ContinueOnCurrentThread(r =>
                               {

@@ -1,4 +1,4 @@
-using System;using System.Collections.Generic;using System.Threading.Tasks;using Torritix.MineLia.Mobile.Domain;using Torritix.MineLia.Mobile.Services.Utils;using RestSharp;
+using System;using System.Collections.Generic;using System.Threading.Tasks;using Torritix.MineLia.Mobile.Domain;using Torritix.MineLia.Mobile.Services.Utils;
 namespace Torritix.MineLia.Mobile.Services{
 public partial class MWPurchaseService:ValvoLin.Utilities.Services.ServiceBase,IPurchaseService{
 /// <summary>

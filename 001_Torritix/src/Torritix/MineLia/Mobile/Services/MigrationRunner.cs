@@ -83,7 +83,7 @@ namespace Torritix.MineLia.Mobile.Services
                     {
                         // The failing step and starting version are logged, then the run stops;
                         // later steps are not attempted.
-                        this.factory.Loger.LogException("MIGRATION", e, crashReport: true, settings: new Dictionary<string, string>() { { "OnMigration", version.Key }, { "FromPreviousVersion", PreviousVersionString } });
+                        this.factory.Loger.LogException("MIGRATION", e, sendNow: true, extraInfo: new Dictionary<string, string>() { { "OnMigration", version.Key }, { "FromPreviousVersion", PreviousVersionString } });
                         Result = MigrationStatus.Fail;
                         return;
                     }

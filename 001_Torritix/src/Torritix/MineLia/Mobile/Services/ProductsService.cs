@@ -63,6 +63,16 @@ namespace Torritix.MineLia.Mobile.Services
             return MineLiaReponse<Product>.ExecuteRest(request, config.ServicesUrl);
         }
 
+        public Product ById(object id)
+        {
+            RestRequest request = new RestRequest(Method.GET);
+            request.Service = this;
+            request.AddParameter("mwr.sid", factory.Users.AuthorisationToken, ParameterType.Cookie);
+            request.Resource = string.Format("/svc/products/{0}", id);
+
+            return MineLiaReponse<Product>.ExecuteRest(request, config.ServicesUrl);
+        }
+
         public List<Product> ForIssue(Issue issue)
         {
             RestRequest request = new RestRequest(Method.GET);

@@ -1,4 +1,4 @@
-using System;using System.Collections.Generic;using System.Threading.Tasks;using Torritix.MineLia.Mobile.Domain;using Torritix.MineLia.Mobile.Services.Utils;using RestSharp;
+using System;using System.Collections.Generic;using System.Threading.Tasks;using Torritix.MineLia.Mobile.Domain;using Torritix.MineLia.Mobile.Services.Utils;
 namespace Torritix.MineLia.Mobile.Services{
 /// <summary>
 /// Implementation of publications service that gets data from remote source via REST services

@@ -7,6 +7,7 @@ namespace Torritix.MineLia.Mobile.Services
 	public enum PurchaseCompletionStatus {
 		Success,
 		Error,
-		AlreadyPurchased
+		AlreadyPurchased,
+		Pending
 	}
 }

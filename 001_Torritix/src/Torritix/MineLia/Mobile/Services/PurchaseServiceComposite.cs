@@ -44,7 +44,7 @@ namespace Torritix.MineLia.Mobile.Services
 
 		void LocalPurchaseCompleted(object sender, PurchaseCompletedEventArgs args)
 		{
-			if (args.Status == PurchaseStatus.Success)
+			if (args.Status == PurchaseCompletionStatus.Success)
 				RecordPurchase(args.Purchase);
 			if (OnPurchaseComplete != null)
 				OnPurchaseComplete(this, args);

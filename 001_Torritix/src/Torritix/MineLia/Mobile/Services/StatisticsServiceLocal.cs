@@ -112,7 +112,7 @@ namespace Torritix.MineLia.Mobile.Services
 
 			bool userItemRatingIsPresent = currentUserItemRating != null;
 			UserItemRating res = null;
-			long previousRating = 0;
+			float previousRating = 0;
 			if (userItemRatingIsPresent) {
 				previousRating = currentUserItemRating.UserRating;
 				currentUserItemRating.UserRating = rating;

@@ -2,6 +2,7 @@ using System;
 using Android.App;
 using Android.Content;
 using Android.Runtime;
+using Android.Support.Multidex;
 using Android.Telephony;
 using Android.Util;
 using Torritix.MineLia.Mobile.Domain;

@@ -4,7 +4,6 @@ using ValvoLin.Utilities;
 using Torritix.MineLia.Mobile.Services.Utils;
 using Torritix.MineLia.Mobile.Domain;
 using ValvoLin.Utilities.Logers;
-using RestSharp;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -461,7 +461,7 @@ namespace Torritix.MineLia.Mobile.ViewModels
         {
             get
             {
-                return Issue.DatePublished.ToFenvovelString();
+                return Issue.DatePublished.ToMwrString();
             }
         }
 

@@ -12,10 +12,10 @@ namespace Torritix.MineLia.Mobile.ViewModels
     {
         public LoginValidator(IServiceFactory factory)
         {
-            NotEmpty(RuleFor(factory.Strings.EMAIL,p => p.Email));
-            IsEmail(RuleFor(factory.Strings.EMAIL,p => p.Email));
-            NotEmpty(RuleFor(factory.Strings.PASSWORD,p => p.Password));
-            Length(RuleFor(factory.Strings.PASSWORD,p => p.Password).WithMessageWithAgrs(factory.Strings.PASSWORD_MIN_LENGTH,(f,k) => string.Format(f,k.Email)),6,30 );
+            RuleFor(factory.Strings.EMAIL,p => p.Email).NotEmpty();
+            RuleFor(factory.Strings.EMAIL,p => p.Email).IsEmail();
+            RuleFor(factory.Strings.PASSWORD,p => p.Password).NotEmpty();
+            RuleFor(factory.Strings.PASSWORD,p => p.Password).WithMessageWithAgrs(factory.Strings.PASSWORD_MIN_LENGTH,(f,k) => string.Format(f,k.Email)).Length(6,30 );
         }
     }
 }

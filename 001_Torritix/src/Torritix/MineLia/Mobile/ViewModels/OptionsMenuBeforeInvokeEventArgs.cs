@@ -1,10 +1,9 @@
 using System;
 using Torritix.MineLia.Mobile.Domain;
-using Torritix.MineLia.Mobile.Services.Utils.FactoryFacade;
+using static Torritix.MineLia.Mobile.Services.Utils.FactoryFacade;
 using Torritix.MineLia.Mobile.Services;
 using Torritix.MineLia.Mobile.Services.UI.TabletLayouts;
 using Torritix.MineLia.Mobile.Services.UI;
-using Torritix.MineLia.Mobile.Services.Analytics;
 using Torritix.MineLia.Mobile.Services.Web;
 
 namespace Torritix.MineLia.Mobile.ViewModels

@@ -356,7 +356,7 @@ namespace Torritix.MineLia.Mobile.ViewModels
             this.Articles = await this.Factory.Articles.GetArticlesForIssue(this.Issue.Id, false);
 
             await this.Factory.Analytics.TrackIssue(AnalyticEvents.IssueOpened.ToString(), this.Issue);
-            this.Factory.Statistics.NotifyIssueOpened(this.Issue);
+            this.Factory.Statistics.NotifyIssueOpened(this.Issue, this.Factory.Reachability.IsServiceReachable);
 
         }
 

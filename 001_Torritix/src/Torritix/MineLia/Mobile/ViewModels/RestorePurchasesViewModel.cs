@@ -2,7 +2,7 @@ using System;
 using Torritix.MineLia.Mobile.Services;
 using Torritix.MineLia.Mobile.Domain;
 using System.Collections.Generic;
-using Torritix.MineLia.Mobile.Services.Utils.FactoryFacade;
+using static Torritix.MineLia.Mobile.Services.Utils.FactoryFacade;
 using System.Threading.Tasks;
 
 using Task = System.Threading.Tasks.Task;

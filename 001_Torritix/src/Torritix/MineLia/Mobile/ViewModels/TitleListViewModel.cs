@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Torritix.MineLia.Mobile.Services.Utils.FactoryFacade;
+using static Torritix.MineLia.Mobile.Services.Utils.FactoryFacade;
 using System.Linq;
 using Torritix.MineLia.Mobile.Domain;
 using System.Threading.Tasks;

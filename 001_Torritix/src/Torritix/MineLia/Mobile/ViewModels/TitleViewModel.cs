@@ -1,6 +1,7 @@
 using Torritix.MineLia.Mobile.Domain;
 using System;
-using Torritix.MineLia.Mobile.Services.Utils.FactoryFacade;
+using static Torritix.MineLia.Mobile.Services.Utils.FactoryFacade;
+using Torritix.MineLia.Mobile.Services;
 using System.Threading.Tasks;
 
 namespace Torritix.MineLia.Mobile.ViewModels

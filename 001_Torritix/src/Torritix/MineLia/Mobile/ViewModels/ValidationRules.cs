@@ -1,5 +1,5 @@
 using System;
-using Torritix.MineLia.Mobile.Services.Utils.FactoryFacade;
+using static Torritix.MineLia.Mobile.Services.Utils.FactoryFacade;
 
 namespace Torritix.MineLia.Mobile.ViewModels
 {

@@ -4,7 +4,7 @@ using System;
 
 namespace com.android.vending.billing
 {
-	public interface IInAppBillingService : IInterface, IDisposable
+	public partial interface IInAppBillingService : IInterface, IDisposable
 	{
 		int IsBillingSupported(int apiVersion, String packageName, String type);
 

@@ -50,7 +50,7 @@ namespace Obmerio.MineLia.Mobile.Services.Shared
 			var request = new RestRequest (Method.GET) {Service = this};
 			request.AddParameter ("mwr.sid", users.AuthorisationToken, parameterType: ParameterType.Cookie);
 			request.Resource = string.Format ("/svc/2/issues/{0}/articles", issueId);
-			var result = await MineLiaReponse<List<Article>>.ExecuteRestAsync (request, baseUrl, needsAuthentication : true);
+			var result = await MineLiaReponse<List<Article>>.ExecuteRestAsync (request, baseUrl);
 			// Articles without ArticleContent are dropped, so the list can be shorter than what
 			// the service returned.
 			result = result.FindAll (p => p.ArticleContent != null);
