@@ -10,7 +10,6 @@ using Android.Widget;
 
 using Colors = Android.Graphics.Color;
 
-using BrandedApps = Torritix.MineLia.Mobile.FenmeLio.Factory.BrandedApps;
 using System.Drawing;
 
 namespace Torritix.MineLia.Mobile.FenmeLio

@@ -8,21 +8,12 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 using Torritix.MineLia.Mobile.Domain;
-using Torritix.MineLia.Mobile.Domain.Customer;
-using Torritix.MineLia.Mobile.Domain.Issues;
 using Torritix.MineLia.Mobile.Domain.Shared;
-using Torritix.MineLia.Mobile.Droid.FenmeLio;
-using Torritix.MineLia.Mobile.Droid.Services.Platform;
-using Torritix.MineLia.Mobile.Droid.Services.Stores;
-using Torritix.MineLia.Mobile.Droid.Services.Utils;
-using Torritix.MineLia.Mobile.Repositories.Interfaces;
 using Torritix.MineLia.Mobile.Services.Utils;
 using Torritix.MineLia.Mobile.ViewModels;
 using Torritix.MineLia.Mobile.ViewModels.Shared;
 using Android.Views.Accessibility;
 using Android.Util;
-using Torritix.MineLia.Mobile.Shared.Helpers;
-using PaintCode.Views;
 using Java.Net;
 using Android.Webkit;
 using Org.Json;
@@ -245,19 +236,19 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             Button btnBlackTheme = settingsView.FindViewById<Button>(Resource.Id.btnBlackTheme);
             btnBlackTheme.Click += (sender, e) =>
             {
-                model.ViewSettings.ColorThemeCode = Domain.Themes.TextViewStyles.TextViewStyleCode.BlackOnWhite;
+                model.ViewSettings.ColorThemeCode = Domain.Themes.TextViewStyles.TextViewStyleCode.LightStyle;
             };
 
             Button btnWhiteTheme = settingsView.FindViewById<Button>(Resource.Id.btnWhiteTheme);
             btnWhiteTheme.Click += (sender, e) =>
             {
-                model.ViewSettings.ColorThemeCode = Domain.Themes.TextViewStyles.TextViewStyleCode.WhiteOnBlack;
+                model.ViewSettings.ColorThemeCode = Domain.Themes.TextViewStyles.TextViewStyleCode.DarkStyle;
             };
 
             Button btnSepiaTheme = settingsView.FindViewById<Button>(Resource.Id.btnSepiaTheme);
             btnSepiaTheme.Click += (sender, e) =>
             {
-                model.ViewSettings.ColorThemeCode = Domain.Themes.TextViewStyles.TextViewStyleCode.SepiaOnDarkSepia;
+                model.ViewSettings.ColorThemeCode = Domain.Themes.TextViewStyles.TextViewStyleCode.SepiaStyle;
             };
 
             llTopMenu = settingsView.FindViewById<LinearLayout>(Resource.Id.llSettings);

@@ -5,9 +5,6 @@ using Android.Util;
 using Android.Webkit;
 using Java.Lang;
 using Java.Util;
-using Torritix.MineLia.Mobile.Droid.Services.Utils;
-using Torritix.MineLia.Mobile.Repositories.Interfaces;
-using Torritix.MineLia.Mobile.Shared.Helpers;
 using Torritix.MineLia.Mobile.ViewModels;
 
 namespace Torritix.MineLia.Mobile.FenmeLio

@@ -8,13 +8,11 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 using Java.Lang;
-using Torritix.MineLia.Mobile.Repositories.Interfaces;
 using Torritix.MineLia.Mobile.ViewModels;
 using Java.Util;
 using Torritix.MineLia.Mobile.Domain.Shared;
 using Torritix.MineLia.Mobile.Domain.Themes;
 
-using Torritix.MineLia.Mobile.Droid.Services.Platform;
 using Torritix.MineLia.Mobile.ViewModels.Shared;
 
 namespace Torritix.MineLia.Mobile.FenmeLio

@@ -13,7 +13,6 @@ using Java.Lang;
 using Java.Net;
 using Torritix.MineLia.Mobile.Domain.Shared;
 using Torritix.MineLia.Mobile.Domain.Themes;
-using Torritix.MineLia.Mobile.Repositories.Interfaces;
 using Torritix.MineLia.Mobile.ViewModels;
 using Torritix.MineLia.Mobile.ViewModels.Shared;
 using System;

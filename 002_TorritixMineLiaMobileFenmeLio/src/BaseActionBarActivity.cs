@@ -273,7 +273,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 {
                     (e.SelectedItem.NavigationItem.ViewModel as LogoutViewModel).OnCompleted += (s, ce) =>
                     {
-                        if (ce.Status == CompletionStatus.Ok)
+                        if (ce.Status == CompletionStatus.Succeed)
                         {
                             InvalidateOptionsMenu();
                         }

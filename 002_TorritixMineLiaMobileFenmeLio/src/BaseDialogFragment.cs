@@ -4,8 +4,6 @@ using Android.Views;
 using Torritix.MineLia.Mobile.Domain;
 using Torritix.MineLia.Mobile.Services;
 using Torritix.MineLia.Mobile.ViewModels;
-using ValvoLin.MvvmBackBone;
-using ValvoLin.MvvmBackBone.Components;
 
 
 namespace Torritix.MineLia.Mobile.FenmeLio

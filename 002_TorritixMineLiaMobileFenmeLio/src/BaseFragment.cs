@@ -6,10 +6,8 @@ using Android.Support.V4.View;
 using Android.Support.V4.App;
 using Android.Views;
 using Torritix.MineLia.Mobile.Services;
-using Torritix.MineLia.Mobile.FenmeLio.Helpers.Touch;
 using Android.Widget;
 using Torritix.MineLia.Mobile.Domain;
-using Torritix.MineLia.Mobile.FenmeLio.Helpers.Animation;
 using Torritix.MineLia.Mobile.Services.Utils;
 using Android.Runtime;
 

@@ -17,9 +17,7 @@ using ValvoLin.Utilities;
 
 using Torritix.MineLia.Mobile.Domain;
 using Torritix.MineLia.Mobile.FenmeLio.Activities;
-using Torritix.MineLia.Mobile.FenmeLio.Helpers;
 using Torritix.MineLia.Mobile.Services;
-using Torritix.MineLia.Mobile.FenmeLio.Helpers.Animation;
 using Torritix.MineLia.Mobile.Services.Utils;
 
 namespace Torritix.MineLia.Mobile.FenmeLio
@@ -341,7 +339,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
                 if (buttonLoginLogout != null)
                 {
-                    if (this.Factory.Users.GetUser().Provider != AuthProviders.Facebook.ToString())
+                    if (this.Factory.Users.GetUser().Provider != AuthProviders.facebook.ToString())
                     {
                         buttonLoginLogout.Text = this.Resources.GetString(Resource.String.Logout);
                     }

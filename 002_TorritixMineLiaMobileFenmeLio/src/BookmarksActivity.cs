@@ -22,7 +22,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
     [Activity (Label = "BookmarksActivity", Theme = "@style/TorriTix.Theme.Light", ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait)]
     public class BookmarksActivity: EditableCollectionActivity, IMWNavigationPage
     {
-        public Screens Screen { get { return Screens.BOOKMARKS; } }
+        public Screens Screen { get { return Screens.Bookmarks; } }
 
         /// <summary>
         /// Private setter: nothing in this class assigns it, so it stays null unless set elsewhere

@@ -12,7 +12,6 @@ using Android.Content.Res;
 using Google.Common.Cache;
 using Android.Support.V4.App;
 using Newtonsoft.Json;
-using torritix.editionviewer;
 using Java.Util.Concurrent;
 using Android.Graphics;
 

@@ -22,7 +22,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
             // Always reports Available; the connection and SIM flags computed above are not passed
             // on.
-            Torritix.MineLia.Mobile.Services.ServiceFactory.Instance.NetworkStateListener.NotifyNeworkStateChanged(null, ReachabilityState.Available);
+            Torritix.MineLia.Mobile.Services.ServiceFactory.Instance.NetworkStateListener.NotifyNeworkStateChanged(null, ReachabilityState.Online);
         }
     }
 }

@@ -74,7 +74,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 foreach (OptionMenuItemViewModel item in optionMenuVM.DisplayedMenuItems)
                 {
                     var newItem = dropDownMenu.SubMenu.Add(0, idx, 0, item.Title);
-                    newItem.SetEnabled(item.ActionType != MenuItemActionType.Disabled);
+                    newItem.SetEnabled(item.ActionType != MenuItemActionType.Inactive);
 
                     idx++;
                 }

@@ -28,7 +28,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             Xamarin.InAppBilling.Product prod = new Xamarin.InAppBilling.Product();
             prod.Description = mwrProduct.Value;
             prod.ProductId = mwrProduct.Value.ToLower();
-            if (mwrProduct.PaymentModelInstance.PaymentStrategy == PaymentStrategies.Subscription && mwrProduct.PaymentModelInstance.Settings.Length >= 12)
+            if (mwrProduct.PaymentModelInstance.PaymentStrategy == PaymentStrategies.TimeBasedSubscription && mwrProduct.PaymentModelInstance.Settings.Length >= 12)
             {
                 prod.Type = "subs";
             }
@@ -103,6 +103,20 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             {
                 return false;
             }
+        }
+
+        /// <summary>
+        /// The name of the property the expression reads, as raised in PropertyChanged.
+        /// </summary>
+        public static string GetPropertyName<T>(System.Linq.Expressions.Expression<Func<T, object>> property)
+        {
+            var body = property.Body;
+            if (body is System.Linq.Expressions.UnaryExpression)
+            {
+                // Value-type properties arrive boxed in a conversion.
+                body = ((System.Linq.Expressions.UnaryExpression)body).Operand;
+            }
+            return ((System.Linq.Expressions.MemberExpression)body).Member.Name;
         }
 
 

@@ -14,7 +14,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
         public Screens Screen
         {
-            get { return Screens.IssueDetailActorivty; }
+            get { return Screens.IssueDetail; }
         }
 
         public IViewModel NavModel
@@ -52,9 +52,9 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
         private void SetShareContent()
         {
-            string url = string.Format(Factory.Configuration.GetConfig().ShareUrls.ShareAppUrlFormat, Model.Factory.BrandedApps.App);
+            string url = string.Format(Factory.Configuration.GetConfig().ShareUrls.ShareAppUrlFormat, Model.Factory.BrandedApps.App.Code);
             // The cover path is used as the shared image.
-            string pathForGif = Factory.Storage.GetIssueItemPath(Model.Issue, IssueFileItemTypes.Cover, 1);
+            string pathForGif = Factory.Storage.GetIssueItemPath(Model.Issue, IssueFileItemTypes.CoverImage, 1);
             ActionBarMenu.SetShareContent( url, pathForGif);
         }
 

@@ -141,13 +141,13 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
 				if (model.SelectedPaymentModel != null) {
 					switch (model.SelectedPaymentModel.Action) {
-					case PaymentModelActionType.PURCHASE:
+					case PaymentModelActionType.Purchase:
 						TriggerPurchase ();
 						break;
-					case PaymentModelActionType.DOWNLOAD:
+					case PaymentModelActionType.Download:
 						DownloadIssue (model.SelectedPaymentModel);
 						break;
-					case PaymentModelActionType.OPEN:
+					case PaymentModelActionType.Open:
 						OpenIssue (checkUpdate:true);
 						break;
 					}
@@ -184,7 +184,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 				&& !e.Cancelled 
 				&& e.Error == null 
 				&& token.Issue != null
-				&& token.ItemType == IssueFileItemTypes.COVERIMAGE) {
+				&& token.ItemType == IssueFileItemTypes.CoverImage) {
 				Activity.RunOnUiThread (() => {
 					// The item may have been rebound to another issue, or detached, by the time
 					// this runs on the UI thread.
@@ -372,7 +372,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
 		void OnMoreButtonClick (object sender, EventArgs e)
 		{
-			var navItem = ViewModelFactory.CreateViewIssueNavItem (model, isPrimary:false);
+			var navItem = ViewModelFactory.CreateViewIssueNavItem (model, showPdfIfDownloaded:false);
 			AppRouter.GoTo (navItem, isClusterStart:false, source: Activity);
 		}
 
@@ -422,7 +422,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			if (model.IsUpdateNeeded && checkUpdate)
 				HandleOnUpdateNeeded ();
 			else {
-				var navItem = ViewModelFactory.CreateViewIssueNavItem (model, isPrimary:true);
+				var navItem = ViewModelFactory.CreateViewIssueNavItem (model, showPdfIfDownloaded:true);
 				AppRouter.GoTo (navItem, isClusterStart:false, source:Activity);
 			}
 		}
@@ -483,7 +483,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			model.DownloadFullIssue (pm, includeMedia);
 			// Clearing the selection lets the same option be picked again later.
 			model.SelectedPaymentModel = null;
-			AppRouter.RefreshViewModelForScreens (Screens.ISSUE_LIST);
+			AppRouter.RefreshViewModelForScreens (Screens.IssueGrid);
 		}
 
 		public void DownloadIssueFinish (object sender, AsyncCompletedEventArgs e)
@@ -495,7 +495,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 					//This foremost in order as it affect the display fo certain indicators
 					model.IsIssueDownloading = false;
 					model.IsFirstTimeDownload = true;
-					var navItem = ViewModelFactory.CreateViewIssueNavItem (model, isPrimary:true);
+					var navItem = ViewModelFactory.CreateViewIssueNavItem (model, showPdfIfDownloaded:true);
 
 					itemsHolder.IssueDownloadProgress.Progress = 100;
 					itemsHolder.IssueCover.IsUpdated = model.IsUpdateNeeded;
@@ -579,7 +579,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		{
 			// Buying an update of an issue that is not the newest asks for confirmation; there is
 			// no cancel action, so dismissing does nothing.
-			if (!model.Issue.IsNewest && model.SelectedPaymentModel.PaymentStrategy == PaymentStrategies.UPDATE) {
+			if (!model.Issue.IsNewest && model.SelectedPaymentModel.PaymentStrategy == PaymentStrategies.SingleItem) {
 				var confirmDialog = ConfirmDialog.Create (Activity);
 				confirmDialog.Message = Activity.GetString (Resource.String.question_download_updated_issue_purchase);
 				confirmDialog.OkButtonText = Activity.GetString (Resource.String.purchase_button_text);
@@ -615,11 +615,11 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		/// </summary>
 		private async void PurchaseComplete (object sender, PurchaseCompletedEventArgs e)
 		{
-			if (e.Status == PurchaseCompletionStatus.FAILED) {
+			if (e.Status == PurchaseCompletionStatus.Error) {
 				// e.Message is handed to String.Join as a whole; with a single string it is shown
 				// unchanged.
 				Toast.MakeText (Context, String.Join (",", e.Message), ToastLength.Long).Show ();
-			} else if (e.Status == PurchaseCompletionStatus.PASSED) {
+			} else if (e.Status == PurchaseCompletionStatus.Success) {
 				var displayGreenIndCircle = model.ShouldShowGreenIndicationCircleAsync ();
 				paymentViewModel.RefreshPaymentModels ();
 				paymentViewModel.DisplayedPaymentModels.Reverse ();

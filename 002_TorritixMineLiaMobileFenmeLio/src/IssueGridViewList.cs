@@ -11,13 +11,8 @@ using Android.Runtime;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
-using Torritix.Android.MWNavigationAndActions.Domain;
 using Torritix.MineLia.Mobile.Domain;
-using Torritix.MineLia.Mobile.Shared.Util;
-using Torritix.MineLia.Mobile.Util;
 using Torritix.MineLia.Mobile.ViewModels;
-using ValvoLin.Utilities.Helpers;
-using ValvoLin.Utilities.Views;
 using Debug = System.Diagnostics.Debug;
 
 namespace Torritix.MineLia.Mobile.FenmeLio
@@ -32,7 +27,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
 		public Screens Screen {
 			get {
-				return Screens.MainPage;
+				return Screens.IssueGrid;
 			}
 		}
 
@@ -223,7 +218,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			// exists.
 			if (Model != null && Model.LastIssue != null){
 				string url = string.Format(Factory.Configuration.GetConfig().ShareUrls.ShareAppUrlFormat,Model.Factory.BrandedApps.App.Code);
-				string imagePath = Factory.Storage.GetIssueItemPath (Model.LastIssue.Issue, IssueFileItemTypes.PREVIEWIMAGE_B, 1);			
+				string imagePath = Factory.Storage.GetIssueItemPath (Model.LastIssue.Issue, IssueFileItemTypes.PreviewImage, 1);			
 				ActionBarMenu.SetShareContent(url, imagePath);
 			}
 		}

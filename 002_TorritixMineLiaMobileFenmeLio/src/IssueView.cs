@@ -131,7 +131,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         private void OnWebSiteClick(object sender, EventArgs e)
         {
             WebViewModel webViewModel = new WebViewModel() { Url = model.PublisherUrl, ShowsBrowseOutsideButton = true };
-            MWModel.MWNavItem navItem = new MWModel.MWNavItem(Screens.WebBrowserActivity, webViewModel, true);
+            MWModel.MWNavItem navItem = new MWModel.MWNavItem(Screens.WebViewer, webViewModel, true);
             View.GoTo(navItem); ;
         }
         /// <summary>
@@ -160,7 +160,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                         case PaymentModelActionType.Download:
                             DownloadIssue(model.SelectedPaymentModel);
                             break;
-                        case PaymentModelActionType.View:
+                        case PaymentModelActionType.Open:
                             OpenIssue();
                             break;
                     }
@@ -194,7 +194,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             IssueCDNToken token = e.UserState as IssueCDNToken;
             // Only a cover finished without error or cancellation is used; preview downloads of
             // other item types share this event.
-            if (token != null && (!e.Cancelled && e.Error == null) && token.Issue != null && token.ItemType == IssueFileItemTypes.Cover)
+            if (token != null && (!e.Cancelled && e.Error == null) && token.Issue != null && token.ItemType == IssueFileItemTypes.CoverImage)
             {
                 View.RunOnUiThread(() =>
                 {
@@ -393,7 +393,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             model.DownloadFullIssue(pm, includeMedia);
             // Cleared so that choosing the same payment option again raises a property change.
             model.SelectedPaymentModel = null;
-            View.AppRouter.RefreshViewModelForScreens(Screens.TitleViewActivity);
+            View.AppRouter.RefreshViewModelForScreens(Screens.IssueGrid);
 
             View.NavBarModel.Refresh();
         }
@@ -490,7 +490,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             ItemPaymentModel paymentModel = model.SelectedPaymentModel;
             // Buying a read-only option for an issue that is not the newest needs the user's
             // confirmation first.
-            if (!model.Issue.IsNewest && paymentModel.PaymentStrategy == PaymentStrategies.ReadOnly)
+            if (!model.Issue.IsNewest && paymentModel.PaymentStrategy == PaymentStrategies.SingleItem)
             {
                 ConfirmDialog dialog = ConfirmDialog.Create(View);
                 dialog.Message = View.GetString(Resource.String.purchase_of_the_old_issue_message);
@@ -525,7 +525,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         }
         private async void PurchaseComplete(object sender, PurchaseCompletedEventArgs e)
         {
-            if(e.Status == PurchaseCompletionStatus.Failed)
+            if(e.Status == PurchaseCompletionStatus.Error)
             {
                 Android.Widget.Toast.MakeText(View, string.Join(",", new string[] { e.Message }), ToastLength.Long).Show();
             } else if(e.Status == PurchaseCompletionStatus.Success)

@@ -50,7 +50,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         private RelativeLayout overlaysContainer;
         public Screens Screen
         {
-            get { return Screens.Pdf; }
+            get { return Screens.Viewer; }
         }
         public IViewModel NavModel { get; private set; }
 
@@ -109,7 +109,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         private void SetShareContent()
         {
             var url = string.Format(Factory.Configuration.GetConfig().ShareUrls.ShareAppUrlFormat, model.Factory.BrandedApps.App.Code);
-            var imagePath = Factory.Storage.GetIssueItemPath(model.Issue, IssueFileItemTypes.Image, 1);
+            var imagePath = Factory.Storage.GetIssueItemPath(model.Issue, IssueFileItemTypes.CoverImage, 1);
             ActionBarMenu.SetShareContent(url, imagePath);
         }
 
@@ -350,12 +350,12 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
         private async void OnLinkAction(object sender, LinkActionEventArgs e)
         {
-            if (e.LinkType == PdfLinkTypes.XWeb)
+            if (e.LinkType == PdfLinkTypes.Link)
             {
                 if (!string.IsNullOrEmpty(e.LinkData))
                 {
                     var vm = new WebViewModel { Url = e.LinkData, ShowsBrowseOutsideButton = true };
-                    var navItem = new MWNavItem(Screens.Web, vm, true);
+                    var navItem = new MWNavItem(Screens.WebViewer, vm, true);
                     GoTo(navItem);
                 }
             }
@@ -392,17 +392,17 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			OverlayFactoryDroid overlay = GetTappedOverlay(e);
 			if (overlay != null)
 			{
-				if (overlay._annotation.Type == OverlayType.Link.ToString())
+				if (overlay._annotation.Type == OverlayType.link.ToString())
 				{
 					OpenLinkFromOverlay(overlay._annotation);
 				}
-				else if (overlay._annotation.Type == OverlayType.Video.ToString())
+				else if (overlay._annotation.Type == OverlayType.video.ToString())
 				{
 					var videoData = JsonConvert.DeserializeObject<VideoAnnotation>(overlay._annotation.DataString);
 					videoPlayer = this.VideoPlayer;
 					videoPlayer.ShowVideo(videoData.SourceUrl);
 				}
-				else if (overlay._annotation.Type == OverlayType.TableOfContents.ToString())
+				else if (overlay._annotation.Type == OverlayType.toc.ToString())
 				{
 					var tocData = overlay._annotation.ExtractData<TableOfContentData>();
 					// PageTo is stored as a string and parsed here, so a value that is not a
@@ -431,7 +431,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         {
             var linkData = JsonConvert.DeserializeObject<LinkAnnotation>(annotation.DataString);
             var vm = new WebViewModel { Url = linkData.Url, ShowsBrowseOutsideButton = true };
-            var navItem = new MWNavItem(Screens.Web, vm, false);
+            var navItem = new MWNavItem(Screens.WebViewer, vm, false);
             navItem.PresentationStyle = Domain.PresentationStyle.Push;            
             navItem.IsNetworkConnectionNecessary = true;
             navItem.WrapInDefaultContainer = true;
@@ -498,13 +498,13 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
         private PagePresentationModes GetPagePresentationMode()
         {
-            var model = PagePresentationModes.DoublePage;
+            var model = PagePresentationModes.Facing;
             // Portrait shows one page and every other orientation shows two.
             // OnConfigurationChanged calls this again on rotation, because the manifest flags keep
             // the activity alive across it.
             if (Resources.Configuration.Orientation.Equals(Android.Content.Res.Orientation.Portrait))
             {
-				model = PagePresentationModes.SinglePage;
+				model = PagePresentationModes.Single;
             }
             return model;
         }
@@ -809,7 +809,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         public override void OnBeforeInvokeMenuItem(object sender, OptionsMenuBeforeInvokeEventArgs e)
         {
             
-            if (e.SelectedItem.NavigationItem.Screen == Screens.IssueView)
+            if (e.SelectedItem.NavigationItem.Screen == Screens.IssueDetail)
             {
                 e.SelectedItem.NavigationItem.ViewModel = new IssueViewModel(model.Issue, Factory, false);
             }

@@ -33,7 +33,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
 		public Screens Screen
 		{
-			get { return Screens.IssuesGrid; }
+			get { return Screens.IssueGrid; }
 		}
 
 		protected override int ContentViewId
@@ -167,7 +167,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 				e.Cancelled ||
 				e.Error != null ||
 				token.Issue == null ||
-				token.ItemType != IssueFileItemTypes.Thumbnail)
+				token.ItemType != IssueFileItemTypes.PageThumb)
 			{
 				return;
 			}
@@ -297,7 +297,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 				// The share text is the configured format with the last issue's id as argument
 				// {0}; it is skipped when there is no last issue.
 				string message = string.Format(Factory.Configuration.GetConfig().ShareUrls.ShareIssueUrlFormat, Model.LastIssue.Issue.Id);
-				string filePath = Factory.Storage.GetIssueItemPath(Model.LastIssue.Issue, IssueFileItemTypes.FacebookCover, (int)IssueImageResolutions.Medium);
+				string filePath = Factory.Storage.GetIssueItemPath(Model.LastIssue.Issue, IssueFileItemTypes.CoverImage, (int)IssueImageResolutions.Medium);
 				ActionBarMenu.SetShareContent(message, filePath);
 			}
 		}
@@ -557,7 +557,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 				!e.Cancelled &&
 				e.Error == null &&
 				token.Issue != null &&
-				token.ItemType == IssueFileItemTypes.Thumbnail &&
+				token.ItemType == IssueFileItemTypes.PageThumb &&
 				token.Issue == model.Issue)
 			{
 				(Context as Android.App.Activity).RunOnUiThread(() =>

@@ -10,7 +10,6 @@ using Android.Content.Res;
 using System;
 
 using Torritix.MineLia.Mobile.Domain;
-using Torritix.MineLia.Mobile.Helpers;
 using Torritix.MineLia.Mobile.ViewModels;
 using Torritix.MineLia.Mobile.Services;
 
@@ -171,7 +170,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                     var loginResult = await Model.LoginAsync(credential);
                     if (loginResult.LoginSucceed)
                     {
-                        Factory.Messages.ShowStatus(Factory.Strings.LOGGED_IN);
+                        Factory.Messages.ShowStatus(Factory.Strings.LOGGED_IN, 2000);
                         Activity.InvalidateOptionsMenu();
                         // Screens already on the back stack are refreshed for the signed-in user
                         // before this dialog closes.
@@ -208,7 +207,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             if (e.LoginSucceed)
             {
                 Activity.InvalidateOptionsMenu();
-                AppRouter.RefreshViewModelForScreens(Screens.Purchase);
+                AppRouter.RefreshViewModelForScreens(Screens.IssueDetail);
                 AppRouter.Pop(this);
             }
         }

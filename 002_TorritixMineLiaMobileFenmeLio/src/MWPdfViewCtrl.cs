@@ -19,7 +19,6 @@ using pdftron.FDF;
 using Java.Util;
 
 using Torritix.MineLia.Mobile.Domain;
-using Torritix.MineLia.Mobile.Tools;
 using Torritix.MineLia.Mobile.ViewModels;
 
 using ValvoLin.Utilities.Shared;
@@ -120,7 +119,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
         #region Special modes
 
-        public PagePresentationModes PagePresentation
+        public Domain.PagePresentationModes PagePresentation
         {
             get
             {
@@ -284,7 +283,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             if (annotationsEnabled) {
                 FDFDoc annotsDoc = null;
 
-                var path = model.Factory.Storage.GetIssueItemPath(model.Issue, IssueFileItemTypes.AnnotXML);
+                var path = model.Factory.Storage.GetIssueItemPath(model.Issue, IssueFileItemTypes.FDFFile);
 
                 if (System.IO.File.Exists(path)) {
                     // A malformed XFDF file is logged and then ignored, and the issue opens
@@ -326,7 +325,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
         public async Task SaveAnnotationsAsync()
         {
-            var path = model.Factory.Storage.GetIssueItemPath(model.Issue, IssueFileItemTypes.AnnotXML);
+            var path = model.Factory.Storage.GetIssueItemPath(model.Issue, IssueFileItemTypes.FDFFile);
 
             // IsSavingAnnotations stops a second save from starting while one is writing. Only
             // annotations are extracted, and they are written to the same XFDF path that
@@ -536,22 +535,22 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         /// These two Parse overloads must stay exact inverses of each other, because
         /// PagePresentation converts in one direction when it is set and in the other when it is
         /// read. The app's mode names don't match PDFNet's one to one. For example, the app's
-        /// Facing maps to FacingCover and Cover maps to SingleCont.
+        /// Facing maps to FacingCover and FacingCover maps to Facing.
         /// </summary>
-        PDFViewCtrl.PagePresentationModes Parse(PagePresentationModes mode)
+        PDFViewCtrl.PagePresentationModes Parse(Domain.PagePresentationModes mode)
         {
             switch (mode) {
-                case PagePresentationModes.FacingContiguous:
+                case Domain.PagePresentationModes.FacingCover:
                     return PDFViewCtrl.PagePresentationModes.Facing;
-                case PagePresentationModes.FacingContiguousContinuous:
+                case Domain.PagePresentationModes.FacingContinuous:
                     return PDFViewCtrl.PagePresentationModes.FacingCont;
-                case PagePresentationModes.FacingCoverContinuous:
+                case Domain.PagePresentationModes.FacingCoverContinuous:
                     return PDFViewCtrl.PagePresentationModes.FacingCoverCont;
-                case PagePresentationModes.Facing:
+                case Domain.PagePresentationModes.Facing:
                     return PDFViewCtrl.PagePresentationModes.FacingCover;
-                case PagePresentationModes.Cover:
+                case Domain.PagePresentationModes.SingleContinuous:
                     return PDFViewCtrl.PagePresentationModes.SingleCont;
-                case PagePresentationModes.Single:
+                case Domain.PagePresentationModes.Single:
                     return PDFViewCtrl.PagePresentationModes.Single;
                 // Any mode without a pairing here throws NotSupportedException, so adding an enum
                 // value means adding a case to both overloads.
@@ -560,21 +559,21 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             }
         }
 
-        PagePresentationModes Parse(PDFViewCtrl.PagePresentationModes mode)
+        Domain.PagePresentationModes Parse(PDFViewCtrl.PagePresentationModes mode)
         {
             switch (mode) {
                 case PDFViewCtrl.PagePresentationModes.Facing:
-                    return PagePresentationModes.FacingContiguous;
+                    return Domain.PagePresentationModes.FacingCover;
                 case PDFViewCtrl.PagePresentationModes.FacingCont:
-                    return PagePresentationModes.FacingContiguousContinuous;
+                    return Domain.PagePresentationModes.FacingContinuous;
                 case PDFViewCtrl.PagePresentationModes.FacingCoverCont:
-                    return PagePresentationModes.FacingCoverContinuous;
+                    return Domain.PagePresentationModes.FacingCoverContinuous;
                 case PDFViewCtrl.PagePresentationModes.FacingCover:
-                    return PagePresentationModes.Facing;
+                    return Domain.PagePresentationModes.Facing;
                 case PDFViewCtrl.PagePresentationModes.SingleCont:
-                    return PagePresentationModes.Cover;
+                    return Domain.PagePresentationModes.SingleContinuous;
                 case PDFViewCtrl.PagePresentationModes.Single:
-                    return PagePresentationModes.Single;
+                    return Domain.PagePresentationModes.Single;
                 default:
                     throw new NotSupportedException();
             }

@@ -23,7 +23,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
 		/// <summary>
 		/// Issues that need an update go through the confirm dialog first; others open directly
-		/// with sync deferred and without a history entry.
+		/// without a history entry.
 		/// </summary>
 		public void PreviewIssue(IssueViewModel issueVM)
 		{
@@ -33,7 +33,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			}
 			else
 			{
-				var viewIssueNavItem = ViewModelFactory.CreateViewIssueNavItem (issueVM, deferSync: true);
+				var viewIssueNavItem = ViewModelFactory.CreateViewIssueNavItem (issueVM);
 				AppRouter.GoTo (viewIssueNavItem, addToHistory: false, context: this);
 			}
 		}

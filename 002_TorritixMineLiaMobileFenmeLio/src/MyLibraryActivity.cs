@@ -21,7 +21,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         #region IMWNavigationPage implementation
         public Screens Screen
         {
-            get { return Screens.MyLibraryScreen; }
+            get { return Screens.MyLibrary; }
         }
 
         public IViewModel NavModel{get; private set;}

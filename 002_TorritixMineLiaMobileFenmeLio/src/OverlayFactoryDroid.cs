@@ -76,7 +76,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		{
 			// Annotation types are compared as the enum's name string, so DataString must hold
 			// JSON of the matching annotation class.
-			if (_annotation.Type == OverlayType.Html.ToString ()) {
+			if (_annotation.Type == OverlayType.html.ToString ()) {
 				var a = JsonConvert.DeserializeObject<HtmlAnnotation> (_annotation.DataString);
 				var html = ConstructHtml (a);
 
@@ -90,12 +90,12 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 				OverlayView.AddChildrenForAccessibility (null);
 				OverlayView.SetAddStatesFromChildren (false);
 			} 
-			else if (_annotation.Type == OverlayType.Web.ToString () || _annotation.Type == OverlayType.Email.ToString () || _annotation.Type == OverlayType.Mail.ToString ()) 
+			else if (_annotation.Type == OverlayType.link.ToString () || _annotation.Type == OverlayType.email.ToString () || _annotation.Type == OverlayType.email.ToString ()) 
 			{
 				var a = JsonConvert.DeserializeObject<LinkAnnotation> (_annotation.DataString);
 				CustomizeLink (a);
 			}
-			else if (_annotation.Type == OverlayType.Video.ToString ()) {
+			else if (_annotation.Type == OverlayType.video.ToString ()) {
 				OverlayView.Visibility = ViewStates.Visible;
 				CustomizeVideo ();
 			}

@@ -11,7 +11,6 @@ using Android.Content.Res;
 using Google.Common.Cache;
 using Android.Support.V4.App;
 using Newtonsoft.Json;
-using torritix.editionviewer;
 
 namespace Torritix.MineLia.Mobile.FenmeLio
 {
@@ -144,12 +143,12 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
             // NONE disables the button and gives no triangle color, so a recycled button keeps the
             // triangle color of its last binding.
-            if (display.DefaultAction == PaymentModelActionType.NONE)
+            if (display.DefaultAction == PaymentModelActionType.None)
             {
                 trianguleButton.Enabled = false;
                 trianguleButton.SetTextColor(model.Style.TextButtonColorInactive.ToColor());
             }
-            else if (display.DefaultAction == PaymentModelActionType.CHECKOUT_PURCHASE)
+            else if (display.DefaultAction == PaymentModelActionType.Purchase)
             {
                 trianguleButton.Enabled = true;
                 trianguleButton.SetTextColor(model.Style.TextButtonColorActiveThree.ToColor());

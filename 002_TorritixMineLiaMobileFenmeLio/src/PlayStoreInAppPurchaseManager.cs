@@ -45,7 +45,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             currentProduct = product;
             if (config.DebugBilling)
             {
-                localService.RaisePurchaseCompleted(product.Value.ToLower(), Guid.NewGuid().ToString(),product.Value, Domain.TransactionState.Completed);
+                localService.RaisePurchaseCompleted(product.Value.ToLower(), Guid.NewGuid().ToString(),product.Value, Domain.TransactionState.Purchased);
             }
             else
             {
@@ -136,7 +136,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
                     serviceConnection.BillingHandler.OnPurchaseConsumed += delegate(string token)
                     {
-                        localService.RaisePurchaseCompleted(this.currentProduct.Value, token, lastPurchase.PurchaseToken, Domain.TransactionState.Completed);//workaround for android bug when string products is purchased item name with each purchase
+                        localService.RaisePurchaseCompleted(this.currentProduct.Value, token, lastPurchase.PurchaseToken, Domain.TransactionState.Purchased);//workaround for android bug when string products is purchased item name with each purchase
                     };
 
                     serviceConnection.BillingHandler.OnProductPurchased += delegate(int response, Purchase purchase, string purchaseData, string purchaseSignature)
@@ -144,7 +144,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                         if (purchase.OrderId != null)
                         {
                             Log.Error("Purchase Info", string.Format("Info. PID:{0}, OID:{1}", purchase.ProductId, purchase.OrderId));
-                            localService.RaisePurchaseCompleted(purchase.ProductId, purchase.OrderId, purchase.PurchaseToken, Domain.TransactionState.Completed);
+                            localService.RaisePurchaseCompleted(purchase.ProductId, purchase.OrderId, purchase.PurchaseToken, Domain.TransactionState.Purchased);
                         }
                         else
                         {

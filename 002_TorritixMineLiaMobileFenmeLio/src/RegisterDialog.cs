@@ -7,7 +7,6 @@ using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
 using Torritix.MineLia.Mobile.Domain;
-using Torritix.MineLia.Mobile.Helpers;
 using Torritix.MineLia.Mobile.Services;
 using Torritix.MineLia.Mobile.ViewModels;
 
@@ -102,14 +101,14 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         /// </summary>
         private void OnFemaleButtonClick(object sender, EventArgs e)
         {
-            this.Model.User.Gender = Genders.Female;
+            this.Model.User.Gender = Genders.f;
             btnMale.IsPressed = false;
             btnFemale.IsPressed = true;
         }
 
         private void OnMaleButtonClick(object sender, EventArgs e)
         {
-            this.Model.User.Gender = Genders.Male;
+            this.Model.User.Gender = Genders.m;
             btnMale.IsPressed = true;
             btnFemale.IsPressed = false;
         }

@@ -13,51 +13,51 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             INavIntent result = null;
             switch (item.Screen)
             {
-                case Screens.LoginScreen:
+                case Screens.Login:
                     var loginVMS = ViewModelFactory.LoginViewModel();
                     result = LoginDialog.Create(activityContext as Android.Support.V4.App.FragmentActivity, loginVMS);
                     break;
-                case Screens.RegistrationScreen:
+                case Screens.Register:
                     result = RegisterDialog.Create(activityContext as Android.Support.V4.App.FragmentActivity);
                     break;
-                case Screens.RefreshIssuesScreen:
+                case Screens.None:
                     break;
-                case Screens.IssuesListScreen:
+                case Screens.TitleGrid:
                     result = new ActivityIntent(activityContext, typeof(TitlesListActivity));
                     break;
-                case Screens.AllIssuesScreen:
+                case Screens.IssueGrid:
                     result = new ActivityIntent(activityContext, typeof(IssueGridViewList));
                     break;
-                case Screens.MyLibraryScreen:
+                case Screens.MyLibrary:
                     result = new ActivityIntent(activityContext, typeof(MyLibraryActivity));
                     break;
-                case Screens.IssueDetailScreen:
+                case Screens.IssueDetail:
                     result = new ActivityIntent(activityContext, typeof(IssueDetailActivity));
                     break;
-                case Screens.BookmarksScreen:
+                case Screens.Bookmarks:
                     result = new ActivityIntent(activityContext, typeof(BookmarksActivity));
                     break;
-                case Screens.IssueReaderScreen:
+                case Screens.Viewer:
                     result = new ActivityIntent(activityContext, typeof(IssueViewerActivity));
                     break;
-                case Screens.LogOutScreen:
+                case Screens.Logout:
                     break;
-                case Screens.RestorePurchasesAlert:
+                case Screens.RestorePurchases:
                     result = new ActionIntent(activityContext, item.ViewModel as RestorePurchasesViewModel);
                     break;
-                case Screens.UrlLinkScreen:
-                case Screens.TermsAndPrivacyScreen:
-                case Screens.PublisherInfoScreen:
-                case Screens.PublicationInfoScreen:
+                case Screens.WebViewer:
+                case Screens.TermsAndPrivacy:
+                case Screens.PublisherInfo:
+                case Screens.Help:
                     result = new ActivityIntent(activityContext, typeof(WebViewActivity));
                     break;
-                case Screens.ChangeLanguageScreen:
+                case Screens.Languages:
                     result = new ActivityIntent(activityContext, typeof(ChangeLanguage));
                     break;
-                case Screens.PreviewInfoIssueScreen:
+                case Screens.PreviewIssue:
                     result = PreviewIssueDialog.Create(activityContext as Android.Support.V4.App.FragmentActivity);
                     break;
-				case Screens.GridTableOfContentScreen:
+				case Screens.TableOfContents:
 					result = TocFragmentDialog.Create(activityContext as Android.Support.V4.App.FragmentActivity);
 					break;
                 case Screens.AppSettings:

@@ -10,7 +10,6 @@ using Android.Widget;
 
 using Torritix.MineLia.Mobile.Domain;
 using Torritix.MineLia.Mobile.Services;
-using Torritix.MineLia.Mobile.Services.Repositories.Issues;
 using Torritix.MineLia.Mobile.Services.Utils;
 using Torritix.MineLia.Mobile.ViewModels;
 using Android.Support.V4.App;
@@ -19,9 +18,6 @@ using Android.Graphics.Drawables;
 using System.ComponentModel;
 using System.Diagnostics;
 using Android.Support.V4.View;
-using Torritix.MineLia.Mobile.Services.Servers.Http;
-using Torritix.MineLia.Mobile.Services.Servers.Http.Resources;
-using ValvoLin.Utilities.Exceptions;
 using Torritix.MineLia.Mobile.Domain.Themes.TextViewStyles;
 using Android.Support.V7.App;
 
@@ -186,17 +182,17 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
             layout.FindViewById<Button>(Resource.Id.btnWhiteTheme).Click += delegate
             {
-                model.ViewSettings.ColorThemeCode = TextViewStyleCode.White;
+                model.ViewSettings.ColorThemeCode = TextViewStyleCode.LightStyle;
             };
 
             layout.FindViewById<Button>(Resource.Id.btnSepiaTheme).Click += delegate
             {
-                model.ViewSettings.ColorThemeCode = TextViewStyleCode.Sepia;
+                model.ViewSettings.ColorThemeCode = TextViewStyleCode.SepiaStyle;
             };
 
             layout.FindViewById<Button>(Resource.Id.btnNightTheme).Click += delegate
             {
-                model.ViewSettings.ColorThemeCode = TextViewStyleCode.Night;
+                model.ViewSettings.ColorThemeCode = TextViewStyleCode.DarkStyle;
             };
 
             llTopMenu = layout.FindViewById<LinearLayout>(Resource.Id.llTopMenu);

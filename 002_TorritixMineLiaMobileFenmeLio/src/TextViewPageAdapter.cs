@@ -6,7 +6,6 @@ using Android.Views;
 using Java.Lang;
 using Android.Support.V4.View;
 using Android.Support.V4.App;
-using Torritix.MineLia.Mobile.FenmeLio.Helpers.Touch;
 using Torritix.MineLia.Mobile.ViewModels;
 using Torritix.MineLia.Mobile.Services.Utils;
 

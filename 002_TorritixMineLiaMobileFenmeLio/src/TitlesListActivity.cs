@@ -28,7 +28,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		ListView lvTitlesList;
 		TitlesListAdapter adapter;
 
-		public Screens Screen { get { return Screens.TitleList; } }
+		public Screens Screen { get { return Screens.TitleGrid; } }
 
 		public IViewModel NavModel { get; private set; }
 
@@ -75,7 +75,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		{
 			// Single-row refresh is done only in the one-tile layout, where one row holds one
 			// title; in grid rows a title's index does not match a row position.
-			if (this.adapter.ItemsType == TitleGridCellType.OneTileGridForTitle)
+			if (this.adapter.ItemsType == TitleGridCellType.Big)
 			{
 				var indexesToRefresh = new List<int>();
 				foreach (var titleId in ((Dictionary<string, object>)e.Data).Keys)
@@ -299,8 +299,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		public async System.Threading.Tasks.Task RunAsync()
 		{
 			var user = await this.factory.Users.GetUserAsync ();
-			if (config.Authentication != AuthProviders.AnonymousOnly) {
-				if (user.Provider == AuthProviders.AnonymousOnly.ToString () && behaviour.ShowLoginOnStart) {
+			if (config.Authentication != AuthProviders.autologin) {
+				if (user.Provider == AuthProviders.autologin.ToString () && behaviour.ShowLoginOnStart) {
 					DateTime lastStartTime = factory.Preferences.LastStartTime;
 					DateTime lastTimeLoginDisplayed = factory.Preferences.LastTimeLoginDisplayed;
 
@@ -308,7 +308,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 					// no login has ever been displayed, marked by the stored minimum date.
 					if (((DateTime.UtcNow - lastStartTime).TotalMinutes < 1) && lastTimeLoginDisplayed == DateTime.MinValue.ToUniversalTime()) {
 						var loginNavItem = new MWNavItem (Screens.Login, ViewModelFactory.LoginViewModel ());
-						loginNavItem.PresentationStyle = PresentationStyle.Navigation;
+						loginNavItem.PresentationStyle = PresentationStyle.Push;
 						var context = default (Context);
 						// The context is held weakly; if it has been collected, navigation is
 						// skipped and the displayed time is not stored.
@@ -373,7 +373,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		{
 			var viewModel = ViewModelFactory.IssueGridViewModelForTitle(model.Title, false) as IssueGridViewModel;
 			viewModel.IsMutltiTitle = true;
-			var vmPair = new MWNavItem (Screens.IssuesGrid, viewModel, false);
+			var vmPair = new MWNavItem (Screens.IssueGrid, viewModel, false);
 			// The handler is removed before navigating so repeated taps do not open the issues
 			// grid more than once.
 			this.Click -= HandleClick;
@@ -423,7 +423,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			{
 				// Only the thumbnail of this title's last issue reloads the cover, because every
 				// cell shares the same CDN event.
-				if (token.Issue != null && token.ItemType == IssueFileItemTypes.Thumbnail && token.Issue == this.model.LastIssue)
+				if (token.Issue != null && token.ItemType == IssueFileItemTypes.PageThumb && token.Issue == this.model.LastIssue)
 				{
 					var activity = this.Context as Activity;
 					activity.RunOnUiThread(() => {
@@ -534,7 +534,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			if (itemsCount > 0)
 			{
 				layoutType = model.CellTypeForItemAt(0);
-				if (layoutType == TitleGridCellType.TwoTilesGrid)
+				if (layoutType == TitleGridCellType.Medium)
 				{
 					// In grid mode one list row holds ItemsPerRow titles, rounded up so a partial
 					// last row still counts, e.g. 7 titles at 3 per row give 3 rows.
@@ -567,7 +567,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 				// position 1 maps to data index 0, position 2 to index 1, and so on.
 				var dataIndex = position - (OffsetTopAndBottom - 1);
 
-				if (this.layoutType == TitleGridCellType.OneTileGridForTitle)
+				if (this.layoutType == TitleGridCellType.Big)
 				{
 					return CreateBigItems(dataIndex);
 				}

@@ -92,7 +92,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		{
 			// Uses the publication of the adapter's first item, so the adapter must already hold
 			// at least one issue.
-			var issVm = ViewModelFactory.IssueGridViewModelForTitle (adapter[0].Issue.Publication, showArchivedIssues: false) as IssueGridViewModel;
+			var issVm = ViewModelFactory.IssueGridViewModelForTitle (adapter[0].Issue.Publication) as IssueGridViewModel;
 			issVm.IsMutltiTitle = true;
 			var nav = new MWNavItem (Screens.IssueGrid, issVm);
 
@@ -112,7 +112,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			// Position 0 is the "all issues" entry and opens the full grid instead of a preview.
 			if (e.Position == 0)	//all issues
 			{
-				var issVm = ViewModelFactory.IssueGridViewModelForTitle (issueVM.Issue.Publication, showArchivedIssues: false) as IssueGridViewModel;
+				var issVm = ViewModelFactory.IssueGridViewModelForTitle (issueVM.Issue.Publication) as IssueGridViewModel;
 				issVm.IsMutltiTitle = true;
 				nav = new MWNavItem (Screens.IssueGrid, issVm);
 				AppRouter.GoTo (nav, false, Context);
@@ -131,7 +131,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
 			tvTitle.Text = this.model.TitleName;
 			tvTitleDescription.Text = this.model.TitleDescription;
-            issueVM = ViewModelFactory.IssueGridViewModelForTitle (this.model.Title, showArchivedIssues: false);
+            issueVM = ViewModelFactory.IssueGridViewModelForTitle (this.model.Title);
             // Repository changes do not reload this strip on their own; RefreshIssuesList
             // refreshes it explicitly.
             issueVM.RefreshOnRepositoryChange = false;

@@ -241,7 +241,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			{
 				if (!e.Cancelled && e.Error == null)
 				{
-					if(token.Issue != null && token.ItemType == IssueFileItemTypes.PreviewPageThumb)
+					if(token.Issue != null && token.ItemType == IssueFileItemTypes.PageThumb)
 					{
 						// Matches by reference, so the token must carry the same Issue instance
 						// this model holds.

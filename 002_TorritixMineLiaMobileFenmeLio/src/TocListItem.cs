@@ -8,7 +8,6 @@ using Android.Views;
 using Torritix.MineLia.Mobile.Domain;
 using Torritix.MineLia.Mobile.Services;
 using Torritix.MineLia.Mobile.Services.Utils;
-using Torritix.MineLia.Mobile.Services.Servers.Http.Resources;
 
 namespace Torritix.MineLia.Mobile.FenmeLio
 {
@@ -108,7 +107,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         void SetImage()
         {
             imageView = FindViewById<ImageView>(Resource.Id.pageImage);
-            if(Factory.Storage.IsIssueItemDownloaded(model.Issue, IssueFileItemTypes.Thumbnail, model.PageNumber))
+            if(Factory.Storage.IsIssueItemDownloaded(model.Issue, IssueFileItemTypes.PageThumb, model.PageNumber))
             {
                 ReloadImage();
             }
@@ -121,7 +120,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         public void ReloadImage()
         {
             FactoryFacade.Factory.Storage
-                .GetIssueItemPath(model.Issue, IssueFileItemTypes.Thumbnail, model.PageNumber)
+                .GetIssueItemPath(model.Issue, IssueFileItemTypes.PageThumb, model.PageNumber)
                 .LoadImageAsync(imageView);
         }
     }

@@ -8,9 +8,9 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 	public static class UIDialogs
 	{
 		/// <summary>
-		/// Confirm deletes the stored issue contents and opens the issue with sync not deferred;
-		/// cancel opens the existing copy with sync deferred. Both replace the current screen
-		/// rather than adding to history.
+		/// Confirm deletes the stored issue contents and opens the issue, which then shows its
+		/// detail screen; cancel opens the existing copy. Both replace the current screen rather
+		/// than adding to history.
 		/// </summary>
 		public static ConfirmDialog CreateUpdateNeededDialog(this IRouterActivity routerActivity, IssueViewModel issueVm)
 		{
@@ -21,11 +21,11 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			confirm.ConfirmAction = () =>
 				{
 				issueVm.DeleteIssueContents ();
-				var nav = ViewModelFactory.CreateViewIssueNavItem (issueVm, deferSync: false);
+				var nav = ViewModelFactory.CreateViewIssueNavItem (issueVm);
 				routerActivity.AppRouter.GoTo (nav, addToHistory: false, context: routerActivity);
 				};
 			confirm.CancelAction =() =>{
-				var nav = ViewModelFactory.CreateViewIssueNavItem (issueVm, deferSync: true);
+				var nav = ViewModelFactory.CreateViewIssueNavItem (issueVm);
 				routerActivity.AppRouter.GoTo (nav, addToHistory: false, context: routerActivity);
 				};
 			return confirm;

@@ -9,7 +9,6 @@ using Android.Util;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
-using BrandedApps = Torritix.MineLia.Mobile.FenmeLio.Factory.BrandedApps;
 using Torritix.MineLia.Mobile.ViewModels;
 
 namespace Torritix.MineLia.Mobile.FenmeLio
@@ -54,7 +53,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			Console.WriteLine(Model.Url);
 			// These headers go with this first request only; later navigations inside the page are
 			// not given them by this call.
-			webView.LoadUrl(Model.Url, new Dictionary<string, string> { { "AppId", BrandedApps.App.Id }, { "Locale", Factory.ApplicationLocale.CurrentLocale } });
+			webView.LoadUrl(Model.Url, new Dictionary<string, string> { { "AppId", Factory.BrandedApps.App.Id }, { "Locale", Factory.ApplicationLocale.CurrentLocale } });
 		}
 
 		/// <summary>

@@ -22,14 +22,9 @@ using Torritix.MineLia.Mobile.FenmeLio.Utils;
 using System.IO;
 using System.ComponentModel;
 using Torritix.MineLia.Mobile.Services.Utils;
-using Torritix.MineLia.Mobile.Services.Storage;
 using pdftron.SDF;
 using System.Threading.Tasks;
 using Android.Graphics.Drawables;
-using Torritix.MineLia.Mobile.Services.Bookmarks;
-using Torritix.MineLia.Mobile.Services.Echo;
-using Torritix.MineLia.Mobile.Services.Logging;
-using Torritix.MineLia.Mobile.Domain.Message;
 using Android.Text.Method;
 using FragmentTransaction = Android.Support.V4.App.FragmentTransaction;
 
@@ -46,7 +41,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
         #region Fields
         public IServiceFactory Factory;
         public PDFViewCtrl _viewer;
-        PagePresentationModes pageMode = PagePresentationModes.e_single_page;
+        PDFViewCtrl.PagePresentationModes pageMode = PDFViewCtrl.PagePresentationModes.Single;
         EcoGallery galeryThumbnails;
         DocumentThumbnailsAdapter adapter;
         BookmarkDrawable buttonBookmark;
@@ -609,7 +604,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
             _viewer.PagePresentationMode = pageMode;
             // With relative zoom limits from 1 to 10, the reader can never zoom out below the
             // fitted page size.
-            _viewer.SetZoomLimits(PDFViewCtrl.ZoomLimitModes.e_relative, 1, 10);
+            _viewer.SetZoomLimits(PDFViewCtrl.ZoomLimitModes.Relative, 1, 10);
             _viewer.SetPageSpacing(0, 0, 0, 0);
             if (!State.isPhone)
                 _viewer.SetProgressiveRendering(true);
@@ -730,11 +725,11 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
             // Any orientation other than landscape or portrait keeps the previous page mode.
             if (Resources.Configuration.Orientation.Equals(Android.Content.Res.Orientation.Landscape))
             {
-                pageMode = PagePresentationModes.e_facing;
+                pageMode = PDFViewCtrl.PagePresentationModes.Facing;
             }
             else if (Resources.Configuration.Orientation.Equals(Android.Content.Res.Orientation.Portrait))
             {
-                pageMode = PagePresentationModes.e_single_page;
+                pageMode = PDFViewCtrl.PagePresentationModes.Single;
             }
 
             if (_viewer != null)

@@ -4,7 +4,6 @@ using Android.Content;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Torritix.MineLia.Mobile.Services.Utils.Logging;
 using Torritix.MineLia.Mobile.FenmeLio.Utils;
 using System.Timers;
 using Torritix.MineLia.Mobile.Services.Utils;

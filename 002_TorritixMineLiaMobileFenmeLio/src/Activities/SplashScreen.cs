@@ -109,7 +109,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
             EnsureDatabaseExists();
             InitStaticServices();
             FactoryFacade.Factory.Analytics.Initialize(Android.App.Application.Context);
-            FactoryFacade.Factory.Analytics.TrackItem(AnalyticEvents.AppEntered.ToString());
+            FactoryFacade.Factory.Analytics.TrackItem(AnalyticEvents.ApplicationOpened.ToString());
             FactoryFacade.Factory.Loger.Flush();
 
             model = ViewModelFactory.CreateInitLoadModel();
@@ -179,7 +179,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
         /// </summary>
         private async void OnStatusChanged(object sender, LoadEventStatusChangeArgs e)
         {
-            if(e.Type == LoadStatusChangeType.appMigrated)
+            if(e.Type == LoadStatusChangeType.MigrationInfoMessage)
             {
                 isAppMigrated = true;
                 //Migrated successfully!
@@ -188,14 +188,14 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
                     Toast.MakeText(this, e.Message, ToastLength.Long).Show();
                 });
             }
-            else if(e.Type == LoadStatusChangeType.appError || e.Type == LoadStatusChangeType.appStatusError)
+            else if(e.Type == LoadStatusChangeType.ApplicationServicesError || e.Type == LoadStatusChangeType.InvalidVersion)
             {
                 RunOnUiThread(() =>
                 {
                     ConfirmCloseDialog(e.Message);
                 });
             }
-            else if(e.Type == LoadStatusChangeType.allFinished)
+            else if(e.Type == LoadStatusChangeType.Stop)
             {
                 	           
 				timeLoaded = DateTime.UtcNow;
@@ -220,13 +220,13 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
                     {
                         await titlesListVM.ForceRefresh();
                     }
-                    vm = new MWNavItem(Screens.Titles, titlesListVM, false);
+                    vm = new MWNavItem(Screens.TitleGrid, titlesListVM, false);
                     AppRouter.GoTo(vm, false, this);
                 }
                 else
                 {
                     BaseIssueGridViewModel igvm = ViewModelFactory.IssueGridViewModelForTitle(model.FirstTitle, false);
-                    vm = new MWNavItem(Screens.Issues, igvm, false);
+                    vm = new MWNavItem(Screens.IssueGrid, igvm, false);
                     AppRouter.GoTo(vm, false, this);
                 }
 

@@ -159,7 +159,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Adapters
 			}
 
 			// Preview pages are numbered from 1 in storage, while list positions start at 0.
-			var path = model.Factory.Storage.GetIssueItemPath (model.Issue, IssueFileItemTypes.Preview, position+1);
+			var path = model.Factory.Storage.GetIssueItemPath (model.Issue, IssueFileItemTypes.PreviewImage, position+1);
 			var thumb = v.FindViewById<ImageView>(Resource.Id.imgThumb);
 
 			var wrapper = new ImageWrapper (thumb, context, height);

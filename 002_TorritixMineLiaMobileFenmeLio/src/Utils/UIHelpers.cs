@@ -6,9 +6,7 @@ using Android.Graphics;
 
 using Java.Util;
 using Torritix.MineLia.Mobile.Services;
-using Torritix.MineLia.Mobile.Services.Responses;
 using Torritix.MineLia.Mobile.Services.Utils;
-using Torritix.MineLia.Mobile.Services.Utils.Logging;
 using Torritix.MineLia.Mobile.Domain;
 
 namespace Torritix.MineLia.Mobile.FenmeLio.Utils
@@ -82,7 +80,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Utils
             {
                 // Only WCF configurations try a silent login with the device identification. Every
                 // other provider goes straight to the alert.
-                if(config.Authentication == AuthProviders.WCF)
+                if(config.Authentication == AuthProviders.torritix)
                 {
                     var login = userService.AutoLogin(factory.Device.PhoneIdentification);
                     if(login == null)

@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.App;
+using Android.Content;
+using Android.Widget;
+using Torritix.MineLia.Mobile.Domain;
+using Torritix.MineLia.Mobile.Services;
+
+namespace Torritix.MineLia.Mobile.FenmeLio
+{
+    /// <summary>
+    /// The Android router. It keeps MWRouter's stack and opens each navigation change through
+    /// ScreenFactory, with the activity taken from the context the caller passed. Dialogs opened
+    /// by the router are closed again when their item leaves the stack.
+    /// </summary>
+    public class MWRouterMonoDroid : MWRouter
+    {
+        private readonly List<KeyValuePair<MWNavItem, INavIntent>> openDialogs = new List<KeyValuePair<MWNavItem, INavIntent>>();
+        private WeakReference<Activity> lastActivity;
+        private object navigationContext;
+        private MWNavItem topBeforeChange;
+
+        protected MWRouterMonoDroid()
+        {
+        }
+
+        /// <summary>
+        /// A new router with an empty stack whose handle opens the screens.
+        /// </summary>
+        public static MWRouterMonoDroid Create()
+        {
+            var router = new MWRouterMonoDroid();
+            router.SetHandle(router.OnNavigationChanged);
+            return router;
+        }
+
+        /// <summary>
+        /// Empties the history; the dialogs it opened are forgotten, not dismissed.
+        /// </summary>
+        public void Clear()
+        {
+            screenStack.Clear();
+            openDialogs.Clear();
+            topBeforeChange = null;
+        }
+
+        public void ShowNetworkConnectionIsNeeded(Android.Support.V4.App.FragmentActivity activity)
+        {
+            Toast.MakeText(activity, Resource.String.NetworkConnectionRequiredToast, ToastLength.Long).Show();
+        }
+
+        public override MWNavItem[] GoTo(MWNavItem navItem, bool animated = true, object context = null)
+        {
+            return GoTo(navItem, animated, context, true, false, null);
+        }
+
+        /// <summary>
+        /// An item that needs the network is not opened while offline. With addToHistory false the
+        /// item takes the place of the current screen; a cluster start begins a new history.
+        /// source is the caller's context when no context is given.
+        /// </summary>
+        public MWNavItem[] GoTo(MWNavItem navItem, bool animated = true, object context = null, bool addToHistory = true, bool isClusterStart = false, object source = null)
+        {
+            context = context ?? source;
+
+            if (navItem.IsNetworkConnectionNecessary && !ServiceFactory.Instance.Reachability.IsServiceReachable)
+            {
+                var activity = ActivityOf(context) as Android.Support.V4.App.FragmentActivity;
+                if (activity != null)
+                {
+                    ShowNetworkConnectionIsNeeded(activity);
+                }
+                return new MWNavItem[0];
+            }
+
+            topBeforeChange = Current;
+            var removed = new List<MWNavItem>();
+            if (isClusterStart)
+            {
+                removed.AddRange(screenStack);
+                screenStack.Clear();
+            }
+            else if (!addToHistory && screenStack.Count > 0 && !Contains(navItem))
+            {
+                removed.Add(screenStack.Pop());
+            }
+
+            removed.AddRange(base.GoTo(navItem, animated, context));
+            return removed.ToArray();
+        }
+
+        public override MWNavItem Pop(object context = null, bool animated = true)
+        {
+            topBeforeChange = Current;
+            return base.Pop(context, animated);
+        }
+
+        /// <summary>
+        /// Pops the modal items on top of the stack and closes their dialogs; the screen below them
+        /// is already showing, so nothing else opens.
+        /// </summary>
+        public override List<MWNavItem> PopAllModals(object context = null, bool animated = true)
+        {
+            var popped = new List<MWNavItem>();
+            while (CanGoBack && (Current.PresentationStyle == PresentationStyle.Modal || DialogOf(Current) != null))
+            {
+                popped.Add(screenStack.Pop());
+            }
+            CloseDialogsNotInStack();
+            return popped;
+        }
+
+        public override void SendHandle(NavigationType navType, MWNavItem item, object context = null)
+        {
+            navigationContext = context;
+            base.SendHandle(navType, item, context);
+        }
+
+        private void OnNavigationChanged(NavigationType navigationType, MWNavItem item)
+        {
+            var activity = ActivityOf(navigationContext);
+
+            if (navigationType == NavigationType.Back)
+            {
+                // Leaving a dialog uncovers the screen below it, which is still showing.
+                var leftDialog = topBeforeChange != null && DialogOf(topBeforeChange) != null;
+                CloseDialogsNotInStack();
+                if (leftDialog)
+                {
+                    return;
+                }
+
+                if (item == null)
+                {
+                    // Back at the root leaves the app.
+                    if (activity != null)
+                    {
+                        activity.Finish();
+                    }
+                    return;
+                }
+            }
+            else if (navigationType == NavigationType.Home)
+            {
+                CloseDialogsNotInStack();
+            }
+
+            if (item == null || activity == null)
+            {
+                return;
+            }
+
+            var intent = ScreenFactory.Create(item, activity);
+            if (intent == null)
+            {
+                return;
+            }
+
+            if (intent is Android.Support.V4.App.DialogFragment)
+            {
+                openDialogs.Add(new KeyValuePair<MWNavItem, INavIntent>(item, intent));
+            }
+            else if (intent is ActivityIntent)
+            {
+                // The activity being left takes its dialogs with it, so their items leave the
+                // history too.
+                DropDialogItems();
+            }
+            intent.Start();
+        }
+
+        private void DropDialogItems()
+        {
+            var kept = screenStack.Reverse().Where(i => DialogOf(i) == null).ToList();
+            screenStack.Clear();
+            foreach (var item in kept)
+            {
+                screenStack.Push(item);
+            }
+            CloseDialogsNotInStack();
+        }
+
+        private INavIntent DialogOf(MWNavItem item)
+        {
+            return openDialogs.FirstOrDefault(p => ReferenceEquals(p.Key, item)).Value;
+        }
+
+        private void CloseDialogsNotInStack()
+        {
+            var closed = openDialogs.Where(p => !screenStack.Any(i => ReferenceEquals(i, p.Key))).ToList();
+            foreach (var dialog in closed)
+            {
+                openDialogs.Remove(dialog);
+                dialog.Value.Stop();
+            }
+        }
+
+        /// <summary>
+        /// The activity behind a navigation context: an activity, a fragment, a view or a router
+        /// activity. Without one, the last activity seen is used.
+        /// </summary>
+        private Activity ActivityOf(object context)
+        {
+            Activity activity = null;
+            if (context is Activity)
+            {
+                activity = (Activity)context;
+            }
+            else if (context is Android.Support.V4.App.Fragment)
+            {
+                activity = ((Android.Support.V4.App.Fragment)context).Activity;
+            }
+            else if (context is IRouterActivity)
+            {
+                activity = ((IRouterActivity)context).GetContext();
+            }
+            else if (context is Android.Views.View)
+            {
+                activity = ((Android.Views.View)context).Context as Activity;
+            }
+            else if (context is Context)
+            {
+                activity = context as Activity;
+            }
+
+            if (activity != null)
+            {
+                lastActivity = new WeakReference<Activity>(activity);
+            }
+            else if (lastActivity != null)
+            {
+                lastActivity.TryGetTarget(out activity);
+            }
+            return activity;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Torritix.MineLia.Mobile.Controls
+{
+    /// <summary>
+    /// Argument of ScreenChangedEventHandler.
+    /// </summary>
+    public class ScreenChangedEventArgs : EventArgs
+    {
+    }
+}
