@@ -64,12 +64,12 @@ namespace Torritix.MineLia.Mobile.Services
 
 		private void Replace<T>(T item) where T : new()
 		{
-			db.Transaction(conn =>
+			db.OpenConnection(conn => conn.RunInTransaction(() =>
 			{
 				conn.DeleteAll<T>();
 				if (item != null)
 					conn.Insert(item);
-			});
+			}));
 		}
 	}
 }
