@@ -137,7 +137,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             float drawerHeight = Height * size;
             float drawerWidth = DrawableWidth > 0 ? DrawableWidth : drawerHeight;
 
-            var sizeDrawer = new SizeF(drawerWidth, drawerHeight);
+            var sizeDrawer = new Android.Util.SizeF(drawerWidth, drawerHeight);
             PaintCodeDrawing drawer = PaintCodeFactory.GetDrawing(Code);
             var bgc = isPressed ? BackgroundColorPressed : BackgroundColor;
             var tc = isPressed ? TintColorPressed : TintColor;

@@ -8,6 +8,7 @@ using Android.Support.V4.Widget;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Views.Animations;
+using Android.Webkit;
 using Android.Widget;
 using Java.Lang;
 using Java.Net;

@@ -89,7 +89,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
                 Paint paint = new Paint { Color = TriangleColor };
                 paint.AntiAlias = true;
-                paint.SetStyle(Paint.Style.Fill);
+                paint.SetStyle(Android.Graphics.Paint.Style.Fill);
 
                 // Drawn after base.OnDraw so the mark sits on top of the button's background and
                 // text.

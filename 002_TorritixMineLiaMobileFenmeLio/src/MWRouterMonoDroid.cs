@@ -120,11 +120,21 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         private void OnNavigationChanged(NavigationType navigationType, MWNavItem item)
         {
             var activity = ActivityOf(navigationContext);
+            var leaving = topBeforeChange;
+            if (activity == null)
+            {
+                return;
+            }
+            // Navigation may be asked for from background work; screens change on the UI thread.
+            activity.RunOnUiThread(() => ShowChange(navigationType, item, leaving, activity));
+        }
 
+        private void ShowChange(NavigationType navigationType, MWNavItem item, MWNavItem leaving, Activity activity)
+        {
             if (navigationType == NavigationType.Back)
             {
                 // Leaving a dialog uncovers the screen below it, which is still showing.
-                var leftDialog = topBeforeChange != null && DialogOf(topBeforeChange) != null;
+                var leftDialog = leaving != null && DialogOf(leaving) != null;
                 CloseDialogsNotInStack();
                 if (leftDialog)
                 {
@@ -134,10 +144,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 if (item == null)
                 {
                     // Back at the root leaves the app.
-                    if (activity != null)
-                    {
-                        activity.Finish();
-                    }
+                    activity.Finish();
                     return;
                 }
             }
@@ -146,7 +153,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 CloseDialogsNotInStack();
             }
 
-            if (item == null || activity == null)
+            if (item == null)
             {
                 return;
             }

@@ -7,6 +7,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 	using Android.Views;
 	using Android.Widget;
 	using Android.OS;
+	using Android.Runtime;
 	using Android.Support.V7.Widget;
 	using Android.Content;
 	using Android.Content.PM;

@@ -167,7 +167,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
 		public int GetFragmentSize(Android.App.Activity context)
 		{
-			bool isLandscape = context.Resources.Configuration.Orientation == Orientation.Landscape;
+			bool isLandscape = context.Resources.Configuration.Orientation == Android.Content.Res.Orientation.Landscape;
 			bool isPhone = context.IsPhone();
 			int width;
 
