@@ -12,6 +12,8 @@ using Android.Views;
 
 namespace Android.App
 {
+    public enum DialogFragmentStyle { Normal = 0, NoTitle = 1, NoFrame = 2, NoInput = 3 }
+
     public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
 
     [AttributeUsage(AttributeTargets.Class)]

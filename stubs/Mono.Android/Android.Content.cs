@@ -458,6 +458,8 @@ namespace Android.Content.Res
             return v;
         }
 
+        public int GetIdentifier(string name, string defType, string defPackage) => Host.IdentifierResolver?.Invoke(name, defType) ?? 0;
+
         public string GetString(int id) => Convert.ToString(Value(id), global::System.Globalization.CultureInfo.InvariantCulture);
         public string GetString(int id, params Java.Lang.Object[] formatArgs) => string.Format(GetString(id), formatArgs);
         public string GetText(int id) => GetString(id);

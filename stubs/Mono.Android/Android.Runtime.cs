@@ -86,6 +86,8 @@ namespace Android.Runtime
 
         // Resource value by id (string, Color, float dimension, int, bool, int[], Drawable); null when unknown.
         public static Func<int, object> ResourceResolver;
+        // Resource id by name and type ("search_src_text", "id"); Resources.GetIdentifier uses it. 0 when unknown.
+        public static Func<string, string, int> IdentifierResolver;
         // Layout inflater: (context, layout id, parent) -> view tree. SetContentView and LayoutInflater.Inflate call it.
         public static Func<Context, int, ViewGroup, View> LayoutInflater;
         // Menu inflater: (context, menu id, menu) fills the menu.
