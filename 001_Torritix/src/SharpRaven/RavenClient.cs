@@ -54,7 +54,7 @@ namespace SharpRaven
             get { return instance ?? (instance = new RavenClient(null)); }
         }
 
-        public bool IsConfigured
+        private bool IsConfigured
         {
             get { return storeUri != null; }
         }
