@@ -1,1 +1,0 @@
-namespace Com.Mixpanel.Android.Mpmetrics { }
