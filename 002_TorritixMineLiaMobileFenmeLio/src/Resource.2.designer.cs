@@ -5,7 +5,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio {
 	
 	public partial class Resource {
 		
-		public class Drawable {
+		public partial class Drawable {
 			
 			// aapt resource value: 0x7f070000
 			public const int abc_ab_share_pack_mtrl_alpha = 2130837504;

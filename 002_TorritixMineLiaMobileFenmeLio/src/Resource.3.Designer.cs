@@ -5,7 +5,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio {
 	
 	public partial class Resource {
 		
-		public class Id {
+		public partial class Id {
 			
 			public const int PDF_doc = 2131427564;
 			
@@ -1219,7 +1219,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio {
 			}
 		}
 		
-		public class Integer {
+		public partial class Integer {
 			
 			public const int abc_config_activityDefaultDur = 2131296260;
 			
