@@ -515,6 +515,17 @@ namespace pdftron.PDF
 
         #region Touch
 
+        /// <summary>A click on the viewer (the device's tap) is a touch in the middle of the view.</summary>
+        public override bool PerformClick()
+        {
+            if (ToolManager == null) return base.PerformClick();
+            float x = Width / 2f, y = Height / 2f;
+            OnTouchEvent(new MotionEvent(MotionEventActions.Down, x, y));
+            OnTouchEvent(new MotionEvent(MotionEventActions.Up, x, y));
+            base.PerformClick();
+            return true;
+        }
+
         /// <summary>Touches go to the tool manager: a tap without movement is a single tap, a drag raises Move, and every touch ends with Up.</summary>
         public override bool OnTouchEvent(MotionEvent e)
         {
