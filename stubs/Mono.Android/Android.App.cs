@@ -100,7 +100,6 @@ namespace Android.App
         public virtual void OnLowMemory() { }
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
 
-        public static void SynchronizationContextPost(Action action) => Host.RunOnUi(action);
     }
 
     public class Activity : ContextThemeWrapper
@@ -188,28 +187,19 @@ namespace Android.App
         {
             if (IsFinishing) return;
             IsFinishing = true;
-            Host.RunOnUi(() => Host.FinishActivity(this));
+            Host.Later(() => Host.FinishActivity(this));
         }
         public void FinishAffinity() { foreach (var a in Host.Activities.ToList()) a.Finish(); }
-        public void Recreate()
-        {
-            OnPause(); OnStop(); OnDestroy();
-            IsDestroyed = false;
-            var state = new Bundle();
-            window = null;
-            OnCreate(state);
-            OnStart(); OnResume();
-            Host.NotifyChanged();
-        }
+        public void Recreate() => Host.Later(() => Host.RecreateActivity(this));
         public void SetResult(Result resultCode) { ResultCode = resultCode; ResultData = null; }
         public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
-        public virtual void StartActivityForResult(Intent intent, int requestCode) => Host.StartActivity(this, intent, requestCode);
-        public virtual void StartActivityForResult(Type activityType, int requestCode) => Host.StartActivity(this, new Intent(this, activityType), requestCode);
+        public virtual void StartActivityForResult(Intent intent, int requestCode) => Host.Later(() => Host.StartActivity(this, intent, requestCode));
+        public virtual void StartActivityForResult(Type activityType, int requestCode) => StartActivityForResult(new Intent(this, activityType), requestCode);
         public void InvalidateOptionsMenu() { if (OptionsMenu != null) BuildOptionsMenu(); Host.NotifyChanged(); }
         public void RequestPermissions(string[] permissions, int requestCode)
         {
             var results = permissions.Select(p => Permission.Granted).ToArray();
-            Host.RunOnUi(() => OnRequestPermissionsResult(requestCode, permissions, results));
+            Host.Later(() => OnRequestPermissionsResult(requestCode, permissions, results));
         }
         public bool RequestWindowFeature(WindowFeatures featureId) => Window.RequestFeature(featureId);
         public void OverridePendingTransition(int enterAnim, int exitAnim) { }
@@ -463,7 +453,7 @@ namespace Android.App
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, [GeneratedEnum] PendingIntentFlags flags) => new PendingIntent(context, intent);
         public static PendingIntent GetService(Context context, int requestCode, Intent intent, [GeneratedEnum] PendingIntentFlags flags) => new PendingIntent(context, intent);
         // Fires the intent: starts the activity it names.
-        public void Send() => Host.RunOnUi(() => Host.StartActivity(context, Intent));
+        public void Send() => Host.Later(() => Host.StartActivity(context, Intent));
     }
 
     public class ActivityManager : Java.Lang.Object

@@ -80,9 +80,14 @@ namespace Android.Content
         // Permissions asked for are granted, as a user tapping Allow.
         public virtual Permission CheckSelfPermission(string permission) => Permission.Granted;
 
-        public virtual void StartActivity(Intent intent) => Host.StartActivity(this, intent);
-        public virtual void StartActivity(Type type) => Host.StartActivity(this, new Intent(this, type));
-        public virtual ComponentName StartService(Intent service) => Host.StartService(this, service);
+        public virtual void StartActivity(Intent intent) => Host.Later(() => Host.StartActivity(this, intent));
+        public virtual void StartActivity(Type type) => StartActivity(new Intent(this, type));
+        public virtual ComponentName StartService(Intent service)
+        {
+            Host.Later(() => Host.StartService(this, service));
+            return ComponentOf(service);
+        }
+        static ComponentName ComponentOf(Intent i) => i?.ComponentType == null ? null : new ComponentName(Host.PackageName, i.ComponentType.FullName);
         public virtual bool StopService(Intent service) => true;
         public virtual void SendBroadcast(Intent intent) => Android.Support.V4.Content.LocalBroadcastManager.GetInstance(this).SendBroadcast(intent);
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)

@@ -115,6 +115,14 @@ namespace Android.Runtime
             else ui.Post(_ => action(), null);
         }
 
+        // Queues work on the UI thread after the current step (as Android does for startActivity/finish);
+        // with no UI thread set (unit tests) it runs at once.
+        public static void Later(Action action)
+        {
+            var ui = UiContext;
+            if (ui == null) action(); else ui.Post(_ => action(), null);
+        }
+
         public static void PostOnUi(Action action, long delayMillis = 0)
         {
             var ui = UiContext;
@@ -183,6 +191,31 @@ namespace Android.Runtime
                 }
             }
             NotifyChanged();
+        }
+
+        // Recreates an activity (Activity.Recreate): a new instance of the same class takes its place with the saved state.
+        public static Activity RecreateActivity(Activity old)
+        {
+            int index = Activities.IndexOf(old);
+            if (index < 0) return null;
+            var state = new Android.OS.Bundle();
+            old.OnSaveInstanceState(state);
+            bool wasTop = index == Activities.Count - 1;
+            old.OnPause();
+            old.OnStop();
+            old.OnDestroy();
+            var fresh = (Activity)Activator.CreateInstance(old.GetType());
+            fresh.Intent = old.Intent;
+            fresh.Caller = old.Caller;
+            fresh.RequestCode = old.RequestCode;
+            if (Application != null) fresh.SetApplication(Application);
+            Activities[index] = fresh;
+            fresh.OnCreate(state);
+            fresh.OnStart();
+            fresh.OnRestoreInstanceState(state);
+            if (wasTop) fresh.OnResume(); else fresh.OnStop();
+            NotifyChanged();
+            return fresh;
         }
 
         // Back key: the top dialog is dismissed, else the top activity gets OnBackPressed.

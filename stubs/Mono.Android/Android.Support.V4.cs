@@ -84,6 +84,7 @@ namespace Android.Support.V4.App
                 OnAttach((Context)HostActivity);
                 OnAttach((Android.App.Activity)HostActivity);
                 OnCreate(null);
+                if (Container == null && Id != 0) Container = Manager?.FindContainer(Id);
                 View = OnCreateView(new LayoutInflater(HostActivity), Container, null);
                 if (View != null)
                 {
@@ -135,7 +136,7 @@ namespace Android.Support.V4.App
         FragmentActivity Activity => host ?? parent?.Activity;
         int TargetState => parent != null ? (parent.Resumed ? 3 : parent.Started ? 2 : parent.Created ? 1 : 0) : State;
 
-        ViewGroup FindContainer(int id)
+        internal ViewGroup FindContainer(int id)
         {
             if (id == 0) return null;
             var v = parent != null ? parent.View?.FindViewById(id) : Activity?.FindViewById(id);

@@ -56,6 +56,7 @@ namespace Android.Views
         public interface IOnLongClickListener { bool OnLongClick(View v); }
         public interface IOnTouchListener { bool OnTouch(View v, MotionEvent e); }
         public interface IOnFocusChangeListener { void OnFocusChange(View v, bool hasFocus); }
+        public interface IOnLayoutChangeListener { void OnLayoutChange(View v, int left, int top, int right, int bottom, int oldLeft, int oldTop, int oldRight, int oldBottom); }
 
         public class TouchEventArgs : EventArgs
         {
@@ -193,6 +194,9 @@ namespace Android.Views
         public void SetOnClickListener(IOnClickListener l) { clickListener = l; Clickable = true; }
         public void SetOnLongClickListener(IOnLongClickListener l) { longClickListener = l; LongClickable = true; }
         public void SetOnTouchListener(IOnTouchListener l) { touchListener = l; }
+        readonly List<IOnLayoutChangeListener> layoutListeners = new List<IOnLayoutChangeListener>();
+        public void AddOnLayoutChangeListener(IOnLayoutChangeListener l) => layoutListeners.Add(l);
+        public void RemoveOnLayoutChangeListener(IOnLayoutChangeListener l) => layoutListeners.Remove(l);
 
         // Taps the view: runs its click listener and Click handlers.
         public virtual bool PerformClick()
@@ -282,7 +286,9 @@ namespace Android.Views
             bool changed = l != ol || t != ot || r != or || b != ob;
             Left = l; Top = t; Right = r; Bottom = b;
             OnLayout(changed, l, t, r, b);
-            if (changed) LayoutChange?.Invoke(this, new LayoutChangeEventArgs(l, t, r, b, ol, ot, or, ob));
+            if (!changed) return;
+            foreach (var x in layoutListeners.ToList()) x.OnLayoutChange(this, l, t, r, b, ol, ot, or, ob);
+            LayoutChange?.Invoke(this, new LayoutChangeEventArgs(l, t, r, b, ol, ot, or, ob));
         }
         protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom) { }
         protected virtual void OnDraw(Canvas canvas) { }
