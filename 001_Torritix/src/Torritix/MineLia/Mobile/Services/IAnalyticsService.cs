@@ -10,7 +10,7 @@ namespace Torritix.MineLia.Mobile.Services
 	/// </summary>
 	public interface IAnalyticsService : IService
 	{
-		Task TrackItem(string eventName,Dictionary<string,object> properties);
+		Task TrackItem(string eventName,Dictionary<string,object> properties = null);
 		/// <summary>
 		/// Tracks an event together with the issue it concerns.
 		/// </summary>
