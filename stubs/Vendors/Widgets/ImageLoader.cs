@@ -20,7 +20,6 @@ namespace Android.Dialog
         static readonly Dictionary<Uri, Drawable> cache = new Dictionary<Uri, Drawable>();
         static readonly Dictionary<Uri, List<object>> pending = new Dictionary<Uri, List<object>>();
         static readonly HttpClient http = new HttpClient();
-        static readonly string downloadDir = Path.Combine(Path.GetTempPath(), "imageloader-" + Environment.ProcessId);
 
         /// <summary>
         /// The picture at uri when it is cached or a local file; otherwise null, and notify (an IImageUpdated,
@@ -60,6 +59,8 @@ namespace Android.Dialog
             Drawable drawable = null;
             try {
                 var bytes = await http.GetByteArrayAsync(uri).ConfigureAwait(false);
+                // Downloaded pictures are kept in the app's cache folder.
+                var downloadDir = Path.Combine(Android.App.Application.Context.CacheDir.AbsolutePath, "images");
                 Directory.CreateDirectory(downloadDir);
                 var file = Path.Combine(downloadDir, ((uint)uri.AbsoluteUri.GetHashCode()).ToString("x8") + Path.GetExtension(uri.AbsolutePath));
                 File.WriteAllBytes(file, bytes);
