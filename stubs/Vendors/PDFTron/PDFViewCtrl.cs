@@ -471,13 +471,14 @@ namespace pdftron.PDF
                 }
                 if (pick == null) continue;
 
+                // The hit's page is shown first, then its text is selected (a page change clears the selection).
+                CurrentPage = page;
                 lastSearch = key;
                 lastHitPage = page;
                 lastHitStart = pick.Index;
                 lastHitEnd = pick.Index + pick.Length;
                 selPage = page;
                 selQuads = Quads(pageText, pick.Index, pick.Length);
-                CurrentPage = page;
                 return TextSearchResults.ResultFound;
             }
 
