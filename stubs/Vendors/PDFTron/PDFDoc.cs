@@ -10,7 +10,7 @@ using Vendors.Pdf;
 
 namespace pdftron.PDF
 {
-    public class PDFDoc : IDisposable
+    public class PDFDoc
     {
         internal readonly PdfFile File;
         readonly object gate = new object();
@@ -67,9 +67,6 @@ namespace pdftron.PDF
             return list;
         }
 
-        public void Close() { }
-
-        public void Dispose() { }
     }
 
     public class Page

@@ -39,7 +39,6 @@ namespace US.Feras.Ecogallery
 
         public EcoGallery(Context context) : base(context) { }
         public EcoGallery(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public EcoGallery(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
 
         /// <summary>The space between items, in pixels.</summary>
         public void SetSpacing(int spacing)
