@@ -654,10 +654,14 @@ namespace Android.Support.V4.Widget
         {
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(int width, int height, int gravity) : base(width, height) { Gravity = gravity; }
-            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
-            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
+            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { if (source is LayoutParams l) Gravity = l.Gravity; }
+            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { Gravity = Attrs.Gravity(Attrs.Get(attrs, "layout_gravity")); }
             public int Gravity { get; set; }
         }
+        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+        protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p);
+        protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
 
         readonly List<IDrawerListener> listeners = new List<IDrawerListener>();
         readonly HashSet<Android.Views.View> open = new HashSet<Android.Views.View>();

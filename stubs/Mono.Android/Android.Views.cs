@@ -103,7 +103,19 @@ namespace Android.Views
         IOnClickListener clickListener;
 
         public View(Context context) { this.context = context; }
-        public View(Context context, IAttributeSet attrs) : this(context) { Attributes = attrs; }
+        public View(Context context, IAttributeSet attrs) : this(context)
+        {
+            Attributes = attrs;
+            if (attrs == null) return;
+            var id = Attrs.Id(attrs, "id");
+            if (id.HasValue) Id = id.Value;
+            switch (Attrs.Get(attrs, "visibility")) { case "gone": Visibility = ViewStates.Gone; break; case "invisible": Visibility = ViewStates.Invisible; break; }
+            if (Attrs.Get(attrs, "enabled") == "false") Enabled = false;
+            var tag = Attrs.Get(attrs, "tag");
+            if (tag != null) Tag = tag;
+            ContentDescription = Attrs.Get(attrs, "contentDescription");
+            if (Attrs.Get(attrs, "clickable") == "true") Clickable = true;
+        }
         public View(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs) { }
         public View(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this(context, attrs) { }
         protected View(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { context = Android.App.Application.Context; }
@@ -312,6 +324,76 @@ namespace Android.Views
 
     public enum LayerType { None = 0, Software = 1, Hardware = 2 }
 
+    // Reads android: attributes from a layout's attribute set (references resolved when the set can resolve them).
+    internal static class Attrs
+    {
+        public const string NS = "http://schemas.android.com/apk/res/android";
+
+        public static string Get(IAttributeSet a, string name)
+        {
+            var v = a?.GetAttributeValue(NS, name);
+            if (v != null && v.StartsWith("@") && !v.StartsWith("@+") && !v.StartsWith("@id/") && a is Android.Content.Res.IResourceReferenceResolver r)
+            {
+                var o = r.ResolveReference(v);
+                if (o is float f) return f.ToString(System.Globalization.CultureInfo.InvariantCulture) + "px";
+                if (o != null) return o.ToString();
+            }
+            return v;
+        }
+
+        public static int? Id(IAttributeSet a, string name)
+        {
+            var v = a?.GetAttributeValue(NS, name);
+            return v != null && a is Android.Content.Res.IResourceReferenceResolver r ? r.ResolveId(v) : null;
+        }
+
+        public static float Dimension(string v, float def)
+        {
+            if (string.IsNullOrEmpty(v)) return def;
+            v = v.Trim();
+            int end = v.Length;
+            while (end > 0 && char.IsLetter(v[end - 1])) end--;
+            if (!float.TryParse(v.Substring(0, end), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var n)) return def;
+            var m = Resources.System.DisplayMetrics;
+            switch (v.Substring(end))
+            {
+                case "dp": case "dip": return n * m.Density;
+                case "sp": return n * m.ScaledDensity;
+                case "pt": return n * m.Xdpi / 72f;
+                case "in": return n * m.Xdpi;
+                case "mm": return n * m.Xdpi / 25.4f;
+                default: return n;
+            }
+        }
+
+        public static int Size(string v, int def)
+        {
+            if (v == "match_parent" || v == "fill_parent") return ViewGroup.LayoutParams.MatchParent;
+            if (v == "wrap_content") return ViewGroup.LayoutParams.WrapContent;
+            return (int)Math.Round(Dimension(v, def));
+        }
+
+        public static int Gravity(string v)
+        {
+            if (string.IsNullOrEmpty(v)) return 0;
+            int g = 0;
+            foreach (var part in v.Split('|'))
+                switch (part.Trim())
+                {
+                    case "left": g |= (int)GravityFlags.Left; break;
+                    case "right": g |= (int)GravityFlags.Right; break;
+                    case "start": g |= (int)GravityFlags.Start; break;
+                    case "end": g |= (int)GravityFlags.End; break;
+                    case "top": g |= (int)GravityFlags.Top; break;
+                    case "bottom": g |= (int)GravityFlags.Bottom; break;
+                    case "center": g |= (int)GravityFlags.Center; break;
+                    case "center_vertical": g |= (int)GravityFlags.CenterVertical; break;
+                    case "center_horizontal": g |= (int)GravityFlags.CenterHorizontal; break;
+                }
+            return g;
+        }
+    }
+
     public class ViewGroup : View, IViewParent
     {
         public class LayoutParams : Java.Lang.Object
@@ -319,7 +401,11 @@ namespace Android.Views
             public const int MatchParent = -1, FillParent = -1, WrapContent = -2;
             public LayoutParams(int width, int height) { Width = width; Height = height; }
             public LayoutParams(LayoutParams source) { Width = source.Width; Height = source.Height; }
-            public LayoutParams(Context c, IAttributeSet attrs) { Width = WrapContent; Height = WrapContent; }
+            public LayoutParams(Context c, IAttributeSet attrs)
+            {
+                Width = Attrs.Size(Attrs.Get(attrs, "layout_width"), WrapContent);
+                Height = Attrs.Size(Attrs.Get(attrs, "layout_height"), WrapContent);
+            }
             public int Width { get; set; }
             public int Height { get; set; }
         }
@@ -331,7 +417,14 @@ namespace Android.Views
             {
                 if (source is MarginLayoutParams m) { LeftMargin = m.LeftMargin; TopMargin = m.TopMargin; RightMargin = m.RightMargin; BottomMargin = m.BottomMargin; }
             }
-            public MarginLayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
+            public MarginLayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
+            {
+                int all = Attrs.Size(Attrs.Get(attrs, "layout_margin"), 0);
+                LeftMargin = Attrs.Size(Attrs.Get(attrs, "layout_marginLeft") ?? Attrs.Get(attrs, "layout_marginStart"), all);
+                TopMargin = Attrs.Size(Attrs.Get(attrs, "layout_marginTop"), all);
+                RightMargin = Attrs.Size(Attrs.Get(attrs, "layout_marginRight") ?? Attrs.Get(attrs, "layout_marginEnd"), all);
+                BottomMargin = Attrs.Size(Attrs.Get(attrs, "layout_marginBottom"), all);
+            }
             public int LeftMargin { get; set; }
             public int TopMargin { get; set; }
             public int RightMargin { get; set; }
@@ -362,6 +455,9 @@ namespace Android.Views
         {
             if (child == null) throw new ArgumentNullException(nameof(child));
             if (child.ParentView != null) throw new Java.Lang.IllegalStateException("The specified child already has a parent. You must call removeView() on the child's parent first.");
+            var lp = child.LayoutParameters;
+            if (lp == null) child.LayoutParameters = child.Attributes != null ? GenerateLayoutParams(child.Attributes) : GenerateDefaultLayoutParams();
+            else if (!CheckLayoutParams(lp)) child.LayoutParameters = GenerateLayoutParams(lp);
             child.ParentView = this;
             if (index < 0 || index > children.Count) children.Add(child); else children.Insert(index, child);
             OnViewAdded(child);
@@ -383,6 +479,12 @@ namespace Android.Views
         public void AddChildrenForAccessibility(IList<View> outChildren) { foreach (var c in children) outChildren.Add(c); }
         internal void MoveToFront(View child) { if (children.Remove(child)) children.Add(child); }
         public virtual void OnViewAdded(View child) { }
+
+        // Layout params of this group's own type, as Android makes them for children.
+        protected virtual LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
+        public virtual LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+        protected virtual LayoutParams GenerateLayoutParams(LayoutParams p) => p;
+        protected virtual bool CheckLayoutParams(LayoutParams p) => p != null;
         public virtual void OnViewRemoved(View child) { }
 
         public override View FindViewById(int id)

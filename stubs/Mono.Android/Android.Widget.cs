@@ -30,9 +30,13 @@ namespace Android.Widget
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height) { Gravity = gravity; }
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
-            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
-            public GravityFlags Gravity { get; set; }
+            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { Gravity = (GravityFlags)Attrs.Gravity(Attrs.Get(attrs, "layout_gravity")); }
+            public GravityFlags Gravity { get; set; } = (GravityFlags)(-1);
         }
+        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+        protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p);
+        protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
         public FrameLayout(Context context) : base(context) { }
         public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
@@ -47,15 +51,28 @@ namespace Android.Widget
         {
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
-            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
-            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
+            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { if (source is LayoutParams l) { Weight = l.Weight; Gravity = l.Gravity; } }
+            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
+            {
+                Weight = Attrs.Dimension(Attrs.Get(attrs, "layout_weight"), 0);
+                Gravity = (GravityFlags)Attrs.Gravity(Attrs.Get(attrs, "layout_gravity"));
+            }
             public float Weight { get; set; }
-            public GravityFlags Gravity { get; set; }
+            public GravityFlags Gravity { get; set; } = (GravityFlags)(-1);
         }
+        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() =>
+            Orientation == Orientation.Horizontal ? new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent) : new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+        protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p);
+        protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
         public LinearLayout(Context context) : base(context) { }
-        public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
+        public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            if (Attrs.Get(attrs, "orientation") == "vertical") Orientation = Orientation.Vertical;
+            Gravity = (GravityFlags)Attrs.Gravity(Attrs.Get(attrs, "gravity"));
+        }
+        public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs) { }
+        public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this(context, attrs) { }
         protected LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Orientation Orientation { get; set; }
         public bool BaselineAligned { get; set; } = true;
@@ -72,14 +89,28 @@ namespace Android.Widget
         {
             readonly Dictionary<LayoutRules, int> rules = new Dictionary<LayoutRules, int>();
             public LayoutParams(int width, int height) : base(width, height) { }
-            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
-            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
+            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { if (source is LayoutParams l) foreach (var kv in l.rules) rules[kv.Key] = kv.Value; }
+            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
+            {
+                foreach (LayoutRules rule in Enum.GetValues(typeof(LayoutRules)))
+                {
+                    var name = "layout_" + char.ToLowerInvariant(rule.ToString()[0]) + rule.ToString().Substring(1);
+                    var v = attrs?.GetAttributeValue(Attrs.NS, name);
+                    if (v == null) continue;
+                    if (v == "true") rules[rule] = -1;
+                    else if (v != "false") { var id = Attrs.Id(attrs, name); if (id.HasValue) rules[rule] = id.Value; }
+                }
+            }
             public void AddRule([GeneratedEnum] LayoutRules verb) { rules[verb] = -1; }
             public void AddRule([GeneratedEnum] LayoutRules verb, int subject) { rules[verb] = subject; }
             public void RemoveRule([GeneratedEnum] LayoutRules verb) { rules.Remove(verb); }
             public int[] GetRules() { var r = new int[22]; foreach (var kv in rules) r[(int)kv.Key] = kv.Value; return r; }
         }
         public RelativeLayout(Context context) : base(context) { }
+        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+        protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p);
+        protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
@@ -114,9 +145,23 @@ namespace Android.Widget
     {
         string text = "";
         public TextView(Context context) : base(context) { }
-        public TextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public TextView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public TextView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
+        public TextView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            if (attrs == null) return;
+            var t = Attrs.Get(attrs, "text");
+            if (t != null) Text = t;
+            Hint = Attrs.Get(attrs, "hint");
+            var size = Attrs.Get(attrs, "textSize");
+            if (size != null) TextSize = Attrs.Dimension(size, TextSize);
+            var g = Attrs.Get(attrs, "gravity");
+            if (g != null) Gravity = (GravityFlags)Attrs.Gravity(g);
+            var color = Attrs.Get(attrs, "textColor");
+            if (color != null && color.StartsWith("#")) { try { CurrentTextColor = Color.ParseColor(color); } catch (ArgumentException) { } }
+            if (Attrs.Get(attrs, "singleLine") == "true") MaxLines = 1;
+            else if (int.TryParse(Attrs.Get(attrs, "maxLines") ?? Attrs.Get(attrs, "lines"), out var lines)) MaxLines = lines;
+        }
+        public TextView(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs) { }
+        public TextView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this(context, attrs) { }
         protected TextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public event EventHandler<TextChangedEventArgs> TextChanged;
@@ -253,8 +298,8 @@ namespace Android.Widget
         }
         bool isChecked;
         protected CompoundButton(Context context) : base(context) { }
-        protected CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        protected CompoundButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        protected CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs) { if (Attrs.Get(attrs, "checked") == "true") isChecked = true; }
+        protected CompoundButton(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs) { }
         protected CompoundButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
         public virtual bool Checked
@@ -317,9 +362,13 @@ namespace Android.Widget
         }
 
         public ImageView(Context context) : base(context) { }
-        public ImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public ImageView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public ImageView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
+        public ImageView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            var src = Attrs.Id(attrs, "src");
+            if (src.HasValue && src.Value != 0) { ImageResourceId = src.Value; }
+        }
+        public ImageView(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs) { }
+        public ImageView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this(context, attrs) { }
         protected ImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public Drawable Drawable { get; private set; }
@@ -351,9 +400,14 @@ namespace Android.Widget
     {
         int progress;
         public ProgressBar(Context context) : base(context) { }
-        public ProgressBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public ProgressBar(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public ProgressBar(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
+        public ProgressBar(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            if (int.TryParse(Attrs.Get(attrs, "max"), out var max)) Max = max;
+            if (int.TryParse(Attrs.Get(attrs, "progress"), out var p)) progress = Math.Min(Max, Math.Max(0, p));
+            if (Attrs.Get(attrs, "indeterminate") == "true") Indeterminate = true;
+        }
+        public ProgressBar(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs) { }
+        public ProgressBar(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this(context, attrs) { }
         protected ProgressBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public int Max { get; set; } = 100;
         public bool Indeterminate { get; set; }
@@ -427,9 +481,16 @@ namespace Android.Widget
         }
         float rating;
         public RatingBar(Context context) : base(context) { }
-        public RatingBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public RatingBar(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public RatingBar(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr) { }
+        public RatingBar(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            if (int.TryParse(Attrs.Get(attrs, "numStars"), out var n)) NumStars = n;
+            var inv = System.Globalization.CultureInfo.InvariantCulture;
+            if (float.TryParse(Attrs.Get(attrs, "stepSize"), System.Globalization.NumberStyles.Float, inv, out var step)) StepSize = step;
+            if (float.TryParse(Attrs.Get(attrs, "rating"), System.Globalization.NumberStyles.Float, inv, out var r)) rating = r;
+            if (Attrs.Get(attrs, "isIndicator") == "true") IsIndicator = true;
+        }
+        public RatingBar(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs) { }
+        public RatingBar(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this(context, attrs) { }
         protected RatingBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public event EventHandler<RatingBarChangeEventArgs> RatingBarChange;
         public int NumStars { get; set; } = 5;
@@ -705,7 +766,12 @@ namespace Android.Widget
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(int width, int height, int viewType) : base(width, height) { }
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
+            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
         }
+        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+        protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p);
+        protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
         public class ScrollEventArgs : EventArgs
         {
             public ScrollEventArgs(AbsListView view, int firstVisibleItem, int visibleItemCount, int totalItemCount) { View = view; FirstVisibleItem = firstVisibleItem; VisibleItemCount = visibleItemCount; TotalItemCount = totalItemCount; }
@@ -756,9 +822,12 @@ namespace Android.Widget
     public class GridView : AbsListView
     {
         public GridView(Context context) : base(context) { }
-        public GridView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public GridView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public GridView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr) { }
+        public GridView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            if (int.TryParse(Attrs.Get(attrs, "numColumns"), out var n)) NumColumns = n;
+        }
+        public GridView(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs) { }
+        public GridView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this(context, attrs) { }
         protected GridView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public int NumColumns { get; private set; } = 1;
         public void SetNumColumns(int numColumns) { NumColumns = numColumns; }
