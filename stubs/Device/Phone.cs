@@ -1,0 +1,190 @@
+// Device host (stand-in for the phone): the main looper (one UI thread with a SynchronizationContext), the host hooks of
+// the Android stand-in, and the app's start: its [Application] class, then its MainLauncher activity.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Android.App;
+using Android.Content;
+using Android.Runtime;
+using Android.Views;
+
+namespace Device
+{
+    // The main looper: a thread that runs posted callbacks one at a time, in order.
+    public sealed class Looper : SynchronizationContext
+    {
+        readonly BlockingCollection<(SendOrPostCallback Callback, object State, ManualResetEventSlim Done)> queue =
+            new BlockingCollection<(SendOrPostCallback, object, ManualResetEventSlim)>();
+        readonly Thread thread;
+        int running;
+
+        public Looper()
+        {
+            thread = new Thread(Loop) { IsBackground = true, Name = "main" };
+            thread.Start();
+        }
+
+        public bool IsIdle => queue.Count == 0 && Volatile.Read(ref running) == 0;
+        public bool OnLooperThread => Thread.CurrentThread == thread;
+        public event Action<Exception> Crashed;
+
+        void Loop()
+        {
+            SetSynchronizationContext(this);
+            foreach (var item in queue.GetConsumingEnumerable())
+            {
+                Interlocked.Exchange(ref running, 1);
+                try { item.Callback(item.State); }
+                catch (Exception e) { Report(e); }
+                finally { Interlocked.Exchange(ref running, 0); item.Done?.Set(); }
+            }
+        }
+
+        // An exception nobody caught on the UI thread: the app's handlers get it first, as on Android.
+        void Report(Exception e)
+        {
+            bool handled = false;
+            try { handled = AndroidEnvironment.RaiseThrowable(e); } catch (Exception inner) { e = new AggregateException(e, inner); }
+            Crashed?.Invoke(e);
+            Console.Error.WriteLine("E/AndroidRuntime: " + (handled ? "(handled by the app) " : "FATAL EXCEPTION: main ") + e);
+        }
+
+        public override void Post(SendOrPostCallback d, object state) => queue.Add((d, state, null));
+
+        // Runs on the UI thread and waits; the caller gets the exception.
+        public override void Send(SendOrPostCallback d, object state)
+        {
+            if (OnLooperThread) { d(state); return; }
+            Exception error = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                queue.Add((s => { try { d(s); } catch (Exception e) { error = e; } }, state, done));
+                done.Wait();
+            }
+            if (error != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        public T Run<T>(Func<T> f) { T r = default; Send(_ => r = f(), null); return r; }
+        public void Run(Action a) => Send(_ => a(), null);
+
+        public override SynchronizationContext CreateCopy() => this;
+
+        public void Quit() => queue.CompleteAdding();
+    }
+
+    // A phone with the app installed: device folder, resources, UI thread, the app started.
+    public sealed class Phone
+    {
+        public const string AppAssembly = "FenmeLio", CoreAssembly = "Torritix";
+        public Looper Ui { get; }
+        public ResourceTable Resources { get; }
+        public Inflater Inflater { get; }
+        public IReadOnlyList<Assembly> Assemblies { get; }
+        public Application App { get; private set; }
+        public readonly List<Exception> Crashes = new List<Exception>();
+
+        Phone(string dataDir, string appDir)
+        {
+            Assemblies = new[] { CoreAssembly, AppAssembly, "Vendors", "Mono.Android" }
+                .Select(n => { try { return Assembly.Load(new AssemblyName(n)); } catch (FileNotFoundException) { return null; } })
+                .Where(a => a != null).ToList();
+            var app = Assemblies.First(a => a.GetName().Name == AppAssembly);
+            appDir ??= Path.GetDirectoryName(app.Location);
+            var resourceClass = app.GetType("Torritix.MineLia.Mobile.FenmeLio.Resource", true);
+
+            Host.DataDir = dataDir;
+            Directory.CreateDirectory(dataDir);
+            Host.AssetsDir = Path.Combine(appDir, "Assets");
+            Resources = new ResourceTable(resourceClass, Path.Combine(appDir, "Resources"));
+            Inflater = new Inflater(Resources, Assemblies);
+            Host.ResourceResolver = Resources.Resolve;
+            Host.IdentifierResolver = (name, type) => Resources.IdOf(type, name);
+            Host.LayoutInflater = Inflater.Inflate;
+            Host.MenuInflater = Inflater.InflateMenu;
+
+            Ui = new Looper();
+            Ui.Crashed += e => { lock (Crashes) Crashes.Add(e); };
+            Host.UiContext = Ui;
+            TaskScheduler_Unobserved();
+        }
+
+        static bool unobservedHooked;
+        static void TaskScheduler_Unobserved()
+        {
+            if (unobservedHooked) return;
+            unobservedHooked = true;
+            System.Threading.Tasks.TaskScheduler.UnobservedTaskException += (s, e) =>
+                Console.Error.WriteLine("W/Device: a background task failed and nobody looked: " + e.Exception.InnerException);
+        }
+
+        // Installs the app on a device folder and starts it: returns once the launcher activity is created.
+        public static Phone Start(string dataDir, string appDir = null)
+        {
+            var phone = new Phone(Path.GetFullPath(dataDir), appDir);
+            phone.Ui.Run(() =>
+            {
+                phone.App = phone.CreateApplication();
+                phone.App.OnCreate();
+                var launcher = phone.FindClass(t => typeof(Activity).IsAssignableFrom(t) && (t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher ?? false))
+                    ?? throw new InvalidOperationException("no [Activity(MainLauncher = true)] class in the app");
+                var intent = new Intent(phone.App, launcher);
+                intent.SetAction("android.intent.action.MAIN");
+                Host.StartActivity(phone.App, intent);
+            });
+            return phone;
+        }
+
+        Application CreateApplication()
+        {
+            var type = FindClass(t => typeof(Application).IsAssignableFrom(t) && t.GetCustomAttribute<ApplicationAttribute>() != null)
+                       ?? typeof(Application);
+            var app = type.GetConstructor(Type.EmptyTypes) != null
+                ? (Application)Activator.CreateInstance(type)
+                : (Application)Activator.CreateInstance(type, IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+            Host.Application = app;
+            return app;
+        }
+
+        public Type FindClass(Func<Type, bool> match) =>
+            Assemblies.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                .FirstOrDefault(t => t.IsClass && !t.IsAbstract && match(t));
+
+        // Lets background work and the UI queue settle: true once the UI queue is empty and no pool thread is busy
+        // for a quiet period; false when the timeout ends first.
+        public bool WaitIdle(TimeSpan timeout, TimeSpan? quiet = null)
+        {
+            var q = quiet ?? TimeSpan.FromMilliseconds(600);
+            var end = DateTime.UtcNow + timeout;
+            DateTime? idleSince = null;
+            while (DateTime.UtcNow < end)
+            {
+                if (Ui.IsIdle && BusyWorkers() == 0)
+                {
+                    idleSince ??= DateTime.UtcNow;
+                    if (DateTime.UtcNow - idleSince >= q) return true;
+                }
+                else idleSince = null;
+                Thread.Sleep(25);
+            }
+            return false;
+        }
+
+        static int BusyWorkers()
+        {
+            ThreadPool.GetMaxThreads(out var max, out _);
+            ThreadPool.GetAvailableThreads(out var available, out _);
+            int busy = max - available - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
+            return busy + (int)ThreadPool.PendingWorkItemCount;
+        }
+
+        public void Quit()
+        {
+            Ui.Quit();
+            if (Host.UiContext == Ui) Host.UiContext = null;
+        }
+    }
+}

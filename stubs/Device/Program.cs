@@ -1,0 +1,204 @@
+// Device host (stand-in for the phone): console that starts the app on the Android stand-in, reads commands one a line
+// from stdin and prints the screen as text after each.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+
+namespace Device
+{
+    public static class Program
+    {
+        const string Usage = "commands: tap ID [ITEM] | type ID TEXT | menu [ID] | back | push KEY=VALUE... | offline | online | wait | screen | quit";
+
+        public static int Main(string[] args)
+        {
+            string data = null;
+            for (int i = 0; i < args.Length; i++)
+                if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
+            if (data == null) { Console.Error.WriteLine("usage: Device --data DIR   (then " + Usage + ")"); return 2; }
+
+            var phone = Phone.Start(data);
+            int crashes = 0;
+            void Show(Action<System.IO.TextWriter> extra = null)
+            {
+                phone.Ui.Run(() => { });   // let what the command posted run first
+                phone.Ui.Run(() =>
+                {
+                    extra?.Invoke(Console.Out);
+                    Screen.Print(phone, Console.Out);
+                });
+                lock (phone.Crashes)
+                    for (; crashes < phone.Crashes.Count; crashes++)
+                        Console.WriteLine("-- crash: " + First(phone.Crashes[crashes]));
+                Console.WriteLine();
+            }
+            Show();
+
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                Console.WriteLine("> " + line);
+                var parts = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                var cmd = parts[0].ToLowerInvariant();
+                if (cmd == "quit" || cmd == "exit") break;
+                Action<System.IO.TextWriter> extra = null;
+                try
+                {
+                    switch (cmd)
+                    {
+                        case "tap": phone.Ui.Run(() => Tap(phone, parts)); break;
+                        case "type":
+                            {
+                                var three = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+                                var text = three.Length > 2 ? three[2] : "";
+                                phone.Ui.Run(() => Type(phone, Arg(parts, 1), text));
+                                break;
+                            }
+                        case "menu": phone.Ui.Run(() => extra = Menu(phone, parts.Length > 1 ? parts[1] : null)); break;
+                        case "back": phone.Ui.Run(Host.Back); break;
+                        case "push": Push(phone, parts.Skip(1)); break;
+                        case "offline": case "online": SetOnline(phone, cmd == "online"); break;
+                        case "wait":
+                            if (!phone.WaitIdle(TimeSpan.FromSeconds(60))) Console.WriteLine("(still busy after 60 s)");
+                            break;
+                        case "screen": break;
+                        default: Console.WriteLine(Usage); continue;
+                    }
+                }
+                catch (Exception e) { Console.WriteLine("!! " + First(e)); Console.Error.WriteLine(e); }
+                Show(extra);
+            }
+            phone.Quit();
+            return 0;
+        }
+
+        static string First(Exception e)
+        {
+            while ((e is AggregateException || e is System.Reflection.TargetInvocationException) && e.InnerException != null) e = e.InnerException;
+            return e.GetType().Name + ": " + e.Message;
+        }
+
+        static string Arg(string[] parts, int i) => i < parts.Length ? parts[i] : throw new ArgumentException("missing argument; " + Usage);
+
+        // The views on screen with id name 'name': top dialog first, then the activity and its action bar.
+        static List<View> Find(Phone phone, string name)
+        {
+            int id = phone.Resources.IdOf("id", name);
+            var found = new List<View>();
+            if (id == 0) return found;
+            var roots = new List<View>();
+            foreach (var d in Enumerable.Reverse(Host.Dialogs.ToList())) roots.Add(d.Window.DecorView);
+            var a = Host.CurrentActivity;
+            if (a != null)
+            {
+                roots.Add(a.Window.DecorView);
+                roots.AddRange(Screen.ActionBars(a).Where(b => b.CustomView != null).Select(b => b.CustomView));
+            }
+            void Walk(View v)
+            {
+                if (v.Id == id) found.Add(v);
+                if (v is ViewGroup g) foreach (var c in g.Children.ToList()) Walk(c);
+            }
+            foreach (var r in roots) Walk(r);
+            return found;
+        }
+
+        static View One(Phone phone, string name, int nth = 0)
+        {
+            var views = Find(phone, name);
+            if (views.Count <= nth) throw new ArgumentException("no view '" + name + "'" + (nth > 0 ? " #" + nth : "") + " on screen");
+            return views[nth];
+        }
+
+        // tap ID: clicks the view. tap LIST N: taps item N of a list/grid, or turns a pager to page N.
+        // tap ID N on another view: the N-th view with that id (e.g. a button in list rows). positive/negative/neutral: dialog buttons.
+        static void Tap(Phone phone, string[] parts)
+        {
+            var name = Arg(parts, 1);
+            int? item = parts.Length > 2 ? int.Parse(parts[2]) : (int?)null;
+            var views = Find(phone, name);
+            if (views.Count == 0 && Host.Dialogs.LastOrDefault() is AlertDialog ad)
+            {
+                var which = ad.Buttons.Keys.FirstOrDefault(k => Screen.ButtonName(k) == name);
+                if (which != 0) { ad.PerformButtonClick(which); return; }
+            }
+            var v = One(phone, name, views.Count > 0 && item.HasValue && !(views[0] is AdapterView) && !(views[0] is Android.Support.V4.View.ViewPager) ? item.Value : 0);
+            if (item.HasValue && v is AdapterView list)
+            {
+                if (!list.PerformItemClick(item.Value)) Console.WriteLine("(item " + item + " of " + name + " did nothing)");
+            }
+            else if (item.HasValue && v is Android.Support.V4.View.ViewPager pager) pager.CurrentItem = item.Value;
+            else if (!v.PerformClick()) Console.WriteLine("(" + name + " did nothing)");
+        }
+
+        static void Type(Phone phone, string name, string text)
+        {
+            var v = One(phone, name) as TextView ?? throw new ArgumentException(name + " takes no text");
+            v.RequestFocus();
+            v.Text = text;
+        }
+
+        // menu: shows the options menu; menu ID: selects an item in it.
+        static Action<System.IO.TextWriter> Menu(Phone phone, string name)
+        {
+            var a = Host.CurrentActivity ?? throw new InvalidOperationException("no activity");
+            var menu = a.BuildOptionsMenu();
+            if (name == null)
+            {
+                var lines = new List<string>();
+                void List(Android.Views.Menu m, int depth)
+                {
+                    foreach (var i in m.Items)
+                    {
+                        lines.Add(new string(' ', depth * 2 + 2) + (phone.Resources.IdName(i.ItemId) ?? "-") + " \"" + i.TitleFormatted + "\""
+                            + (i.IsVisible ? "" : " hidden") + (i.IsEnabled ? "" : " disabled") + (i.IsChecked ? " checked" : ""));
+                        if (i.SubMenu is Android.Views.Menu sub) List(sub, depth + 1);
+                    }
+                }
+                List(menu, 0);
+                return w => { w.WriteLine("-- menu:"); foreach (var l in lines) w.WriteLine(l); };
+            }
+            var item = menu.FindItem(phone.Resources.IdOf("id", name)) ?? throw new ArgumentException("no menu item '" + name + "'");
+            if (!item.IsVisible || !item.IsEnabled) throw new ArgumentException("menu item '" + name + "' is not shown");
+            if (!a.OnOptionsItemSelected(item)) Console.WriteLine("(menu " + name + " did nothing)");
+            return null;
+        }
+
+        // push KEY=VALUE...: Play services hands the message to the app's GcmListenerService on a worker thread.
+        static void Push(Phone phone, IEnumerable<string> pairs)
+        {
+            var service = phone.FindClass(t => typeof(Android.Gms.Gcm.GcmListenerService).IsAssignableFrom(t))
+                ?? throw new InvalidOperationException("the app has no GcmListenerService");
+            var data = new Bundle();
+            string key = null, value = null;
+            foreach (var p in pairs)
+            {
+                int eq = p.IndexOf('=');
+                if (eq > 0) { if (key != null) data.PutString(key, value); key = p.Substring(0, eq); value = p.Substring(eq + 1); }
+                else if (key != null) value += " " + p;   // a value with spaces
+                else throw new ArgumentException("push takes KEY=VALUE pairs");
+            }
+            if (key != null) data.PutString(key, value);
+            Task.Run(() =>
+            {
+                try { Android.Gms.Gcm.GcmListenerService.Deliver(service, "device", data); }
+                catch (Exception e) { Console.Error.WriteLine("E/Device: push failed: " + e); }
+            }).Wait();
+        }
+
+        static void SetOnline(Phone phone, bool online)
+        {
+            Host.Online = online;
+            phone.Ui.Run(() => Application.Context.SendBroadcast(new Intent(Android.Net.ConnectivityManager.ConnectivityAction)));
+        }
+    }
+}

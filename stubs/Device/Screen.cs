@@ -1,0 +1,96 @@
+// Device host (stand-in for the phone's display): prints what the screen shows as text.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Android.App;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+
+namespace Device
+{
+    public static class Screen
+    {
+        // The activity stack, action bar, open dialogs, toasts (then cleared) and the view tree. Call on the UI thread.
+        public static void Print(Phone phone, TextWriter w)
+        {
+            var activity = Host.CurrentActivity;
+            w.WriteLine("== activity: " + (activity == null ? "(none)" : activity.GetType().Name)
+                + (Host.Activities.Count > 1 ? "   stack: " + string.Join(" > ", Host.Activities.Select(a => a.GetType().Name)) : ""));
+            if (activity != null)
+            {
+                foreach (var bar in ActionBars(activity))
+                {
+                    if (!bar.IsShowing) continue;
+                    if (bar.Title != null || activity.Title != null) w.WriteLine("actionbar: \"" + (bar.Title ?? activity.Title) + "\"");
+                    if (bar.CustomView != null) { w.WriteLine("actionbar view:"); Tree(phone, bar.CustomView, w, 1, null); }
+                }
+                var root = activity.Window.ContentView;
+                if (root != null) Tree(phone, root, w, 0, null);
+            }
+            foreach (var d in Host.Dialogs.ToList())
+            {
+                w.Write("-- dialog: " + d.GetType().Name);
+                if (!string.IsNullOrEmpty(d.Title)) w.Write(" \"" + d.Title + "\"");
+                if (d is AlertDialog ad)
+                {
+                    if (!string.IsNullOrEmpty(ad.Message)) w.Write(" \"" + ad.Message + "\"");
+                    foreach (var b in ad.Buttons.OrderByDescending(b => b.Key)) w.Write("  [" + ButtonName(b.Key) + ": " + b.Value.Text + "]");
+                }
+                w.WriteLine();
+                if (d.Window.ContentView != null) Tree(phone, d.Window.ContentView, w, 1, null);
+            }
+            List<string> toasts;
+            lock (Host.Toasts) { toasts = Host.Toasts.ToList(); Host.Toasts.Clear(); }
+            foreach (var t in toasts) w.WriteLine("-- toast: \"" + t + "\"");
+        }
+
+        public static IEnumerable<Android.App.ActionBar> ActionBars(Activity a)
+        {
+            if (a is Android.Support.V7.App.AppCompatActivity c) yield return c.SupportActionBar;
+            yield return a.ActionBar;
+        }
+
+        public static string ButtonName(int which) =>
+            which == Android.Content.DialogButtonType.Positive ? "positive" : which == Android.Content.DialogButtonType.Negative ? "negative"
+            : which == Android.Content.DialogButtonType.Neutral ? "neutral" : which.ToString();
+
+        static void Tree(Phone phone, View v, TextWriter w, int depth, int? item)
+        {
+            var line = new System.Text.StringBuilder(new string(' ', depth * 2));
+            if (item != null) line.Append("[" + item + "] ");
+            var id = v.Id != -1 ? phone.Resources.IdName(v.Id) : null;
+            if (id != null) line.Append(id + " ");
+            line.Append(v.GetType().Name);
+            if (v is TextView t)
+            {
+                if (t.Text.Length > 0) line.Append(" \"" + Short(t.Text) + "\"");
+                else if (!string.IsNullOrEmpty(t.Hint)) line.Append(" hint=\"" + Short(t.Hint) + "\"");
+                if (t is EditText e && !string.IsNullOrEmpty(e.Error)) line.Append(" error=\"" + e.Error + "\"");
+            }
+            if (v is Android.Webkit.WebView web) line.Append(" url=" + (web.Url ?? "-") + (web.Data != null ? " html=\"" + Short(web.Data) + "\"" : ""));
+            if (v.Visibility == ViewStates.Gone) line.Append(" gone");
+            else if (v.Visibility == ViewStates.Invisible) line.Append(" invisible");
+            if (!v.Enabled) line.Append(" disabled");
+            if (v is ICheckable c) line.Append(c.Checked ? " checked" : " unchecked");
+            if (v is ProgressBar p && !(v is AbsSeekBar) && p.Progress > 0) line.Append(" progress=" + p.Progress + "/" + p.Max);
+            if (v is SeekBar s) line.Append(" value=" + s.Progress + "/" + s.Max);
+            if (v is RatingBar r) line.Append(" rating=" + r.Rating);
+            bool numbered = v is AdapterView || v is Android.Support.V4.View.ViewPager;
+            if (v is AdapterView av) line.Append(" (" + av.Count + " items)");
+            if (v is Android.Support.V4.View.ViewPager vp) line.Append(" (page " + vp.CurrentItem + " of " + (vp.Adapter?.Count ?? 0) + ")");
+            w.WriteLine(line);
+            if (v.Visibility == ViewStates.Gone || !(v is ViewGroup g)) return;
+            int i = 0;
+            foreach (var child in g.Children.ToList())
+                Tree(phone, child, w, depth + 1, numbered ? i++ : (int?)null);
+        }
+
+        static string Short(string s)
+        {
+            s = s.Replace("\r", "").Replace("\n", "\\n");
+            return s.Length > 120 ? s.Substring(0, 117) + "..." : s;
+        }
+    }
+}
