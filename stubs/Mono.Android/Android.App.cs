@@ -124,8 +124,10 @@ namespace Android.App
         public virtual MenuInflater MenuInflater => new MenuInflater(this);
         public IWindowManager WindowManager => WindowManagerImpl.Instance;
         public bool IsFinishing { get; private set; }
-        public bool IsDestroyed { get; private set; }
-        public bool IsResumed { get; private set; }
+        public bool IsDestroyed => State == -1;
+        // Lifecycle state the host keeps: -1 destroyed, 0 created/stopped, 1 started, 2 resumed.
+        internal int State;
+        public bool IsResumed => State == 2;
         public string Title { get; set; }
         public ScreenOrientation RequestedOrientation { get; set; } = ScreenOrientation.Unspecified;
         public View CurrentFocus => null;
@@ -145,10 +147,10 @@ namespace Android.App
         protected internal virtual void OnCreate(Bundle savedInstanceState) { }
         protected internal virtual void OnStart() { }
         protected internal virtual void OnRestart() { }
-        protected internal virtual void OnResume() { IsResumed = true; }
-        protected internal virtual void OnPause() { IsResumed = false; }
+        protected internal virtual void OnResume() { }
+        protected internal virtual void OnPause() { }
         protected internal virtual void OnStop() { }
-        protected internal virtual void OnDestroy() { IsDestroyed = true; }
+        protected internal virtual void OnDestroy() { }
         protected internal virtual void OnSaveInstanceState(Bundle outState) { }
         protected internal virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
         protected internal virtual void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data) { }

@@ -140,7 +140,32 @@ namespace Android.Runtime
 
         public static object Resolve(int id) => ResourceResolver?.Invoke(id);
 
-        // Starts an activity: creates it, hands it the intent, runs OnCreate/OnStart/OnResume; the one below pauses and stops.
+        internal static void Start(Activity a)
+        {
+            if (a.State == 0) { a.OnStart(); a.State = 1; }
+        }
+        internal static void Resume(Activity a)
+        {
+            Start(a);
+            if (a.State == 1) { a.OnResume(); a.State = 2; }
+        }
+        internal static void Pause(Activity a)
+        {
+            if (a.State == 2) { a.OnPause(); a.State = 1; }
+        }
+        internal static void Stop(Activity a)
+        {
+            Pause(a);
+            if (a.State == 1) { a.OnStop(); a.State = 0; }
+        }
+        static void Destroy(Activity a)
+        {
+            Stop(a);
+            if (a.State == 0) { a.OnDestroy(); a.State = -1; }
+            foreach (var d in Dialogs.ToArray()) if (d.Context == a) d.Dismiss();
+        }
+
+        // Starts an activity: creates it, hands it the intent, runs OnCreate/OnStart/OnResume; the one below pauses, then stops.
         public static Activity StartActivity(Context from, Intent intent, int requestCode = -1)
         {
             var activity = ActivityFactory != null ? ActivityFactory(intent) : CreateActivity(intent);
@@ -150,14 +175,15 @@ namespace Android.Runtime
             activity.Caller = from as Activity ?? below;
             activity.RequestCode = requestCode;
             if (Application != null) activity.SetApplication(Application);
-            below?.OnPause();
+            if (below != null) Pause(below);
             Activities.Add(activity);
             activity.OnCreate(null);
             if (!activity.IsFinishing)
             {
-                activity.OnStart();
-                activity.OnResume();
-                below?.OnStop();
+                Resume(activity);
+                if (below != null) Stop(below);
+                // As on a device, the action bar's options menu is built once the activity is up.
+                Later(() => { if (!activity.IsFinishing && activity.OptionsMenu == null) activity.BuildOptionsMenu(); });
             }
             NotifyChanged();
             return activity;
@@ -170,14 +196,12 @@ namespace Android.Runtime
             return (Activity)Activator.CreateInstance(type);
         }
 
-        // Finishes an activity: OnPause/OnStop/OnDestroy, then delivers its result and resumes the one below.
+        // Finishes an activity: OnPause/OnStop/OnDestroy as its state needs, then delivers its result to the one below and resumes it.
         public static void FinishActivity(Activity activity)
         {
             bool wasTop = CurrentActivity == activity;
             if (!Activities.Remove(activity)) return;
-            activity.OnPause();
-            activity.OnStop();
-            activity.OnDestroy();
+            Destroy(activity);
             if (wasTop)
             {
                 var below = CurrentActivity;
@@ -185,9 +209,8 @@ namespace Android.Runtime
                 {
                     if (activity.RequestCode >= 0 && activity.Caller == below)
                         below.OnActivityResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
-                    below.OnRestart();
-                    below.OnStart();
-                    below.OnResume();
+                    if (below.State == 0) below.OnRestart();
+                    Resume(below);
                 }
             }
             NotifyChanged();
@@ -200,10 +223,8 @@ namespace Android.Runtime
             if (index < 0) return null;
             var state = new Android.OS.Bundle();
             old.OnSaveInstanceState(state);
-            bool wasTop = index == Activities.Count - 1;
-            old.OnPause();
-            old.OnStop();
-            old.OnDestroy();
+            bool wasResumed = old.State == 2;
+            Destroy(old);
             var fresh = (Activity)Activator.CreateInstance(old.GetType());
             fresh.Intent = old.Intent;
             fresh.Caller = old.Caller;
@@ -211,9 +232,9 @@ namespace Android.Runtime
             if (Application != null) fresh.SetApplication(Application);
             Activities[index] = fresh;
             fresh.OnCreate(state);
-            fresh.OnStart();
+            Start(fresh);
             fresh.OnRestoreInstanceState(state);
-            if (wasTop) fresh.OnResume(); else fresh.OnStop();
+            if (wasResumed) Resume(fresh);
             NotifyChanged();
             return fresh;
         }

@@ -128,7 +128,7 @@ namespace Android.Support.V4.App
         public Fragment FindFragmentById(int id) => active.LastOrDefault(f => f.Id == id && id != 0);
         public Fragment FindFragmentByTag(string tag) => active.LastOrDefault(f => f.Tag == tag && tag != null);
         public bool ExecutePendingTransactions() => false;
-        public bool IsDestroyed => host == null || host.IsDestroyed;
+        public bool IsDestroyed => Activity == null || Activity.IsDestroyed;
 
         public void PopBackStack() { if (backStack.Count > 0) foreach (var undo in backStack.Pop()) undo(); }
         public bool PopBackStackImmediate() { if (backStack.Count == 0) return false; PopBackStack(); return true; }
@@ -311,7 +311,8 @@ namespace Android.Support.V4.App
         protected DialogFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public Dialog Dialog { get; private set; }
-        public bool Cancelable { get; set; } = true;
+        bool cancelable = true;
+        public bool Cancelable { get => cancelable; set { cancelable = value; Dialog?.SetCancelable(value); } }
         public bool ShowsDialog { get; set; } = true;
         public int Style { get; private set; }
         public int Theme { get; private set; }
