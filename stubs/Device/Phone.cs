@@ -124,18 +124,27 @@ namespace Device
         // Installs the app on a device folder and starts it: returns once the launcher activity is created.
         public static Phone Start(string dataDir, string appDir = null)
         {
-            var phone = new Phone(Path.GetFullPath(dataDir), appDir);
-            phone.Ui.Run(() =>
-            {
-                phone.App = phone.CreateApplication();
-                phone.App.OnCreate();
-                var launcher = phone.FindClass(t => typeof(Activity).IsAssignableFrom(t) && (t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher ?? false))
-                    ?? throw new InvalidOperationException("no [Activity(MainLauncher = true)] class in the app");
-                var intent = new Intent(phone.App, launcher);
-                intent.SetAction("android.intent.action.MAIN");
-                Host.StartActivity(phone.App, intent);
-            });
+            var phone = Install(dataDir, appDir);
+            phone.Launch();
             return phone;
+        }
+
+        // The device with the app's resources and the UI thread, nothing started yet.
+        public static Phone Install(string dataDir, string appDir = null) => new Phone(Path.GetFullPath(dataDir), appDir);
+
+        // Creates the [Application] class and calls OnCreate, then starts the MainLauncher activity.
+        public void Launch()
+        {
+            Ui.Run(() =>
+            {
+                App = CreateApplication();
+                App.OnCreate();
+                var launcher = FindClass(t => typeof(Activity).IsAssignableFrom(t) && (t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher ?? false))
+                    ?? throw new InvalidOperationException("no [Activity(MainLauncher = true)] class in the app");
+                var intent = new Intent(App, launcher);
+                intent.SetAction("android.intent.action.MAIN");
+                Host.StartActivity(App, intent);
+            });
         }
 
         Application CreateApplication()

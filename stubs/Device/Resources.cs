@@ -33,7 +33,9 @@ namespace Device
             ["Plurals"] = "plurals", ["Mipmap"] = "mipmap",
         };
 
-        readonly Dictionary<int, (string Type, string Name)> names = new Dictionary<int, (string, string)>();
+        // Per kind, as kinds may share numbers (the Designer pieces come from different builds).
+        readonly Dictionary<string, Dictionary<int, string>> names = new Dictionary<string, Dictionary<int, string>>();
+        static readonly string[] ValueKinds = { "string", "color", "dimen", "integer", "bool", "array" };
         readonly Dictionary<(string Type, string Name), int> ids = new Dictionary<(string, string), int>();
         readonly Dictionary<(string Type, string Name), int> framework = new Dictionary<(string, string), int>();
         readonly Dictionary<string, Dictionary<(string Type, string Name), XElement>> valuesByQualifier = new Dictionary<string, Dictionary<(string, string), XElement>>();
@@ -45,7 +47,8 @@ namespace Device
             ResourcesDir = resourcesDir;
             Collect(resourceClass, (kind, name, id) =>
             {
-                if (!names.ContainsKey(id)) names[id] = (kind, name);
+                if (!names.TryGetValue(kind, out var byId)) names[kind] = byId = new Dictionary<int, string>();
+                byId.TryAdd(id, name);
                 ids.TryAdd((kind, name), id);
             });
             Collect(typeof(Android.Resource), (kind, name, id) => framework.TryAdd((kind, Key(name)), id));
@@ -93,8 +96,9 @@ namespace Device
             }
         }
 
-        public (string Type, string Name)? NameOf(int id) => names.TryGetValue(id, out var n) ? n : ((string, string)?)null;
-        public string IdName(int id) => names.TryGetValue(id, out var n) ? n.Name : null;
+        // The name of resource 'id' of the given kind ("layout", "id", "attr"...), or null.
+        public string NameOf(int id, string type) => names.TryGetValue(type, out var byId) && byId.TryGetValue(id, out var n) ? n : null;
+        public string IdName(int id) => NameOf(id, "id");
 
         public int IdOf(string type, string name) => ids.TryGetValue((type, name), out var id) ? id : 0;
 
@@ -115,14 +119,19 @@ namespace Device
         // The value behind an id: string, Color, float (pixels), int, bool, string[]/int[]; null for other kinds.
         public object Resolve(int id)
         {
-            if (!names.TryGetValue(id, out var n))
+            foreach (var kind in ValueKinds)
             {
-                foreach (var kv in framework) if (kv.Value == id && kv.Key.Type == "color") return FrameworkColor(kv.Key.Name);
-                return null;
+                var name = NameOf(id, kind);
+                var e = name == null ? null : Lookup(kind, name);
+                if (e != null) return Value(kind, e);
             }
-            var e = Lookup(n.Type, n.Name);
-            if (e == null) return null;
-            switch (n.Type)
+            foreach (var kv in framework) if (kv.Value == id && kv.Key.Type == "color") return FrameworkColor(kv.Key.Name);
+            return null;
+        }
+
+        object Value(string kind, XElement e)
+        {
+            switch (kind)
             {
                 case "string": return Text(e);
                 case "color": return ParseColor(e.Value.Trim());
@@ -241,9 +250,8 @@ namespace Device
         // App attributes (Resource.Attribute.x) are written as app:x / custom namespaces; framework ones as android:x.
         public string GetAttributeValueByResource(int attrId)
         {
-            var n = table.NameOf(attrId);
-            if (n == null || n.Value.Type != "attr") return null;
-            var name = n.Value.Name;
+            var name = table.NameOf(attrId, "attr");
+            if (name == null) return null;
             return (attrs.FirstOrDefault(a => a.Name.LocalName == name && !ResourceTable.IsAndroidNs(a.Name))
                     ?? attrs.FirstOrDefault(a => a.Name.LocalName == name))?.Value;
         }
@@ -317,10 +325,10 @@ namespace Device
 
         public View Inflate(Context context, int layoutId, ViewGroup parent)
         {
-            var n = table.NameOf(layoutId);
-            if (n == null) throw new Android.Content.Res.Resources.NotFoundException("Resource ID #0x" + layoutId.ToString("x"));
-            var file = table.FindFile("layout", n.Value.Name)
-                ?? throw new Android.Content.Res.Resources.NotFoundException("layout/" + n.Value.Name);
+            var name = table.NameOf(layoutId, "layout")
+                ?? throw new Android.Content.Res.Resources.NotFoundException("Resource ID #0x" + layoutId.ToString("x"));
+            var file = table.FindFile("layout", name)
+                ?? throw new Android.Content.Res.Resources.NotFoundException("layout/" + name);
             var root = XDocument.Load(file).Root;
             if (root.Name.LocalName == "merge")
             {
@@ -451,8 +459,8 @@ namespace Device
         // Fills a menu from Resources/menu/<name>.xml: items, groups, sub-menus, action views and providers.
         public void InflateMenu(Context context, int menuId, IMenu menu)
         {
-            var n = table.NameOf(menuId);
-            var file = n == null ? null : table.FindFile("menu", n.Value.Name);
+            var name = table.NameOf(menuId, "menu");
+            var file = name == null ? null : table.FindFile("menu", name);
             if (file == null) throw new Android.Content.Res.Resources.NotFoundException("Resource ID #0x" + menuId.ToString("x"));
             FillMenu(context, XDocument.Load(file).Root, menu, 0);
         }
