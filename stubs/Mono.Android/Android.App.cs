@@ -116,7 +116,7 @@ namespace Android.App
 
         public Intent Intent { get; set; } = new Intent();
         public Window Window => window ??= new Window(this);
-        public virtual ActionBar ActionBar => actionBar ??= new ActionBar();
+        public virtual ActionBar ActionBar => actionBar ??= new ActionBar(this);
         ActionBar actionBar;
         public Application Application => application ?? Host.Application;
         internal void SetApplication(Application app) { application = app; }
@@ -211,6 +211,10 @@ namespace Android.App
 
     public class ActionBar : Java.Lang.Object
     {
+        // The activity whose window shows this bar: its FindViewById also finds views in the custom view.
+        internal Activity Owner;
+        public ActionBar() { }
+        internal ActionBar(Activity owner) { Owner = owner; owner?.Window.Bars.Add(this); }
         public const int DisplayShowCustom = 16, DisplayShowHome = 2, DisplayHomeAsUp = 4, DisplayShowTitle = 8, DisplayUseLogo = 1;
         public bool IsShowing { get; private set; } = true;
         public View CustomView { get; set; }
@@ -228,7 +232,7 @@ namespace Android.App
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) { Background = d; }
         public Android.Graphics.Drawables.Drawable Background { get; private set; }
         public void SetCustomView(View view) { CustomView = view; }
-        public void SetCustomView(int resId) { CustomView = Host.LayoutInflater?.Invoke(Application.Context, resId, null); }
+        public void SetCustomView(int resId) { CustomView = Host.LayoutInflater?.Invoke((Context)Owner ?? Application.Context, resId, null); }
         public void SetIcon(int resId) { }
         public void SetHomeButtonEnabled(bool enabled) { }
     }

@@ -12,6 +12,7 @@ namespace Android.Support.V7.App
     public class ActionBar : Android.App.ActionBar
     {
         public ActionBar() { }
+        internal ActionBar(Android.App.Activity owner) : base(owner) { }
     }
 
     public class AppCompatActivity : Android.Support.V4.App.FragmentActivity
@@ -19,7 +20,7 @@ namespace Android.Support.V7.App
         ActionBar supportActionBar;
         public AppCompatActivity() { }
         protected AppCompatActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public ActionBar SupportActionBar => supportActionBar ??= new ActionBar();
+        public ActionBar SupportActionBar => supportActionBar ??= new ActionBar(this);
         public Android.Support.V7.Widget.Toolbar Toolbar { get; private set; }
         public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) { Toolbar = toolbar; }
         public bool SupportRequestWindowFeature(int featureId) => true;

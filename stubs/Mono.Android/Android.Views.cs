@@ -457,7 +457,14 @@ namespace Android.Views
             if (child.ParentView != null) throw new Java.Lang.IllegalStateException("The specified child already has a parent. You must call removeView() on the child's parent first.");
             var lp = child.LayoutParameters;
             if (lp == null) child.LayoutParameters = child.Attributes != null ? GenerateLayoutParams(child.Attributes) : GenerateDefaultLayoutParams();
-            else if (!CheckLayoutParams(lp)) child.LayoutParameters = GenerateLayoutParams(lp);
+            else if (!CheckLayoutParams(lp))
+            {
+                // Plain params from code or the inflater: keep their size, take the rest (gravity, weight, rules) from the child's layout attributes.
+                var conv = child.Attributes != null ? GenerateLayoutParams(child.Attributes) : GenerateLayoutParams(lp);
+                conv.Width = lp.Width;
+                conv.Height = lp.Height;
+                child.LayoutParameters = conv;
+            }
             child.ParentView = this;
             if (index < 0 || index > children.Count) children.Add(child); else children.Insert(index, child);
             OnViewAdded(child);
@@ -744,7 +751,14 @@ namespace Android.Views
             if (view != null) { if (view.ParentView != null) view.ParentView.RemoveView(view); decor.AddView(view); }
             Host.NotifyChanged();
         }
-        public View FindViewById(int id) => decor.FindViewById(id);
+        internal readonly List<Android.App.ActionBar> Bars = new List<Android.App.ActionBar>();
+        public View FindViewById(int id)
+        {
+            var v = decor.FindViewById(id);
+            if (v != null) return v;
+            foreach (var bar in Bars) { v = bar.CustomView?.FindViewById(id); if (v != null) return v; }
+            return null;
+        }
         public void AddFlags(WindowManagerFlags flags) { Flags |= flags; }
         public void ClearFlags(WindowManagerFlags flags) { Flags &= ~flags; }
         public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) { Flags = (Flags & ~mask) | (flags & mask); }
