@@ -245,6 +245,20 @@ app.MapGet("/svc/2/titles/{id:int}", (int id) =>
     }
 });
 
+// The client sends no cookie here; a cookie that is sent must belong to that user.
+app.MapGet("/svc/users/{userId}/titles", (HttpContext c, string userId) =>
+{
+    lock (store.Lock)
+    {
+        var user = S.Users.FirstOrDefault(u => u.Id == userId);
+        if (user == null) return Error("User " + userId + " not found");
+        if (Token(c) != null && store.UserOf(Token(c))?.Id != userId) return NotAuthorised();
+        // The titles the user bought, or bought an issue of.
+        var ids = S.Purchases.Where(p => p.UserId == userId).Select(p => p.ItemType == 1 ? int.Parse(p.ItemId) : content.Issue(int.Parse(p.ItemId))?.PublicationId ?? 0).ToHashSet();
+        return Ok(content.Seed.Titles.Where(t => ids.Contains(t.Id)).Select(t => TitleOut(t, false)).ToList());
+    }
+});
+
 app.MapGet("/svc/publications/search/{text}", (string text) =>
 {
     lock (store.Lock)
@@ -389,6 +403,12 @@ app.MapGet("/svc/products/app/{appId}/issue/{issueId:int}", (string appId, int i
     if (issue == null || !content.IsAppTitle(appId, issue.PublicationId)) return Error("Issue " + issueId + " not found for application " + appId);
     return Ok(content.Seed.Products.Where(p => p.AppId == appId &&
         ((p.ItemType == 0 && p.ItemId == issueId.ToString()) || (p.ItemType == 1 && p.ItemId == issue.PublicationId.ToString()))).ToList());
+});
+
+app.MapGet("/svc/products/{id}", (string id) =>
+{
+    var p = content.Seed.Products.FirstOrDefault(x => x.Id == id);
+    return p == null ? Error("Product " + id + " not found") : Ok(p);
 });
 
 app.MapGet("/svc/products/value/{sku}", (HttpContext c, string sku) =>
@@ -709,6 +729,13 @@ app.MapGet("/publisher/{code}", (string code) =>
     var p = content.Seed.Publishers.First(x => x.Id == content.App.PublisherId);
     return Results.Content(Content.HtmlPage(p.Name, "<h1>" + Content.Esc(p.Name) + "</h1><p>" + Content.Esc(p.Description) + "</p><p>" +
         Content.Esc(p.MainContact) + "</p>"), "text/html; charset=utf-8");
+});
+app.MapGet("/publisher/{code}/{titleId:int}", (string code, int titleId) =>
+{
+    var t = content.Title(titleId);
+    if (code != content.App.Code || t == null || !content.App.Titles.Contains(titleId)) return Results.NotFound();
+    return Results.Content(Content.HtmlPage(t.Title, "<h1>" + Content.Esc(t.Title) + "</h1><p>" + Content.Esc(Regex.Replace(t.Description ?? "", "<[^>]+>", "")) + "</p><p>" +
+        Content.Esc(t.Publisher.Name) + ", " + Content.Esc(t.Publisher.MainContact) + "</p>"), "text/html; charset=utf-8");
 });
 app.MapGet("/terms", () => Results.Content(Content.HtmlPage("Terms", content.Seed.Pages["terms"]), "text/html; charset=utf-8"));
 app.MapGet("/help", () => Results.Content(Content.HtmlPage("Help", content.Seed.Pages["help"]), "text/html; charset=utf-8"));
