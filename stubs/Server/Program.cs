@@ -378,7 +378,7 @@ app.MapGet("/svc/3/issue/{issueId:int}/page/{page:int}/annotations", (HttpContex
 {
     var issue = content.Issue(issueId);
     if (issue == null) return Error("Issue " + issueId + " not found");
-    if (page < 1 || page > issue.PageCount) return Invalid("Issue " + issueId + " has no page " + page);
+    // A page outside the issue (the viewer asks for the facing page of the first and last) has none.
     var cdn = Cdn(c);
     return Ok(content.Seed.Annotations.Where(a => a.IssueId == issueId && a.PageNumber == page).OrderBy(a => a.Order)
         .Select(a => WithCdn(a, cdn)).ToList());
