@@ -85,6 +85,8 @@ namespace Device
         public Inflater Inflater { get; }
         public IReadOnlyList<Assembly> Assemblies { get; }
         public Application App { get; private set; }
+        // The MainLauncher activity as started.
+        public Activity Launcher { get; private set; }
         public readonly List<Exception> Crashes = new List<Exception>();
 
         Phone(string dataDir, string appDir)
@@ -143,7 +145,7 @@ namespace Device
                     ?? throw new InvalidOperationException("no [Activity(MainLauncher = true)] class in the app");
                 var intent = new Intent(App, launcher);
                 intent.SetAction("android.intent.action.MAIN");
-                Host.StartActivity(App, intent);
+                Launcher = Host.StartActivity(App, intent);
             });
         }
 

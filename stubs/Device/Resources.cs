@@ -112,8 +112,8 @@ namespace Device
             int slash = r.IndexOf('/');
             if (slash < 0) return null;
             string type = r.Substring(0, slash), name = r.Substring(slash + 1);
-            if (android) return framework.TryGetValue((type, Key(name)), out var f) ? f : 0;
-            return IdOf(type, name);
+            if (android) return framework.TryGetValue((type, Key(name)), out var f) ? f : (int?)null;
+            return ids.TryGetValue((type, name), out var id) ? id : (int?)null;
         }
 
         // The value behind an id: string, Color, float (pixels), int, bool, string[]/int[]; null for other kinds.
@@ -323,6 +323,7 @@ namespace Device
             return null;
         }
 
+        // Like Android's inflate(resource, root, false): with a parent, the root view gets the parent's layout params.
         public View Inflate(Context context, int layoutId, ViewGroup parent)
         {
             var name = table.NameOf(layoutId, "layout")
@@ -336,30 +337,43 @@ namespace Device
                 foreach (var c in root.Elements()) AddChild(context, c, parent);
                 return parent;
             }
-            return Create(context, root, parent);
-        }
-
-        void AddChild(Context context, XElement e, ViewGroup parent)
-        {
-            if (e.Name.LocalName == "include") { parent.AddView(Include(context, e, parent)); return; }
-            if (e.Name.LocalName == "requestFocus") return;
-            var v = Create(context, e, parent);
-            if (v != null) parent.AddView(v);
-        }
-
-        View Include(Context context, XElement e, ViewGroup parent)
-        {
-            var layout = table.ParseReference((string)e.Attribute("layout")) ?? 0;
-            var view = Inflate(context, layout, parent);
-            if (view == parent) return null;
-            var id = (string)e.Attribute(AId);
-            if (id != null) view.Id = table.ParseReference(id) ?? -1;
-            ApplyCommon(view, new AttributeSet(e, table), e, parent);
+            var view = Create(context, root);
+            if (parent != null && view.Attributes != null) view.LayoutParameters = parent.GenerateLayoutParams(view.Attributes);
             return view;
         }
 
-        // Creates the view for one tag with its (Context, IAttributeSet) constructor, sets what the tag says, then its children.
-        View Create(Context context, XElement e, ViewGroup parent)
+        // A child tag: the view is made, then added to its parent (which gives it layout params from its attributes).
+        void AddChild(Context context, XElement e, ViewGroup parent)
+        {
+            switch (e.Name.LocalName)
+            {
+                case "include": Include(context, e, parent); return;
+                case "requestFocus": return;
+            }
+            parent.AddView(Create(context, e));
+        }
+
+        // <include layout=...>: the tag's id, visibility and layout size override the included root's.
+        void Include(Context context, XElement e, ViewGroup parent)
+        {
+            var layout = table.ParseReference((string)e.Attribute("layout")) ?? 0;
+            var view = Inflate(context, layout, parent);
+            if (view == parent) return;
+            var attrs = new AttributeSet(e, table);
+            if (attrs.ResolveId((string)e.Attribute(AId)) is int id) view.Id = id;
+            switch ((string)e.Attribute(XName.Get("visibility", AndroidNs)))
+            {
+                case "gone": view.Visibility = ViewStates.Gone; break;
+                case "invisible": view.Visibility = ViewStates.Invisible; break;
+                case "visible": view.Visibility = ViewStates.Visible; break;
+            }
+            if (e.Attribute(XName.Get("layout_width", AndroidNs)) != null) view.LayoutParameters = parent.GenerateLayoutParams(attrs);
+            parent.AddView(view);
+        }
+
+        // Creates the view for one tag with its (Context, IAttributeSet) constructor (the view reads its attributes there),
+        // then its children, then OnFinishInflate.
+        View Create(Context context, XElement e)
         {
             var tag = e.Name.LocalName;
             if (tag == "fragment") return Fragment(context, e);
@@ -374,28 +388,24 @@ namespace Device
                     : (View)Activator.CreateInstance(type, context);
             }
             catch (TargetInvocationException x) { throw new InvalidOperationException("Binary XML: Error inflating class " + tag, x.InnerException); }
-            var id = (string)e.Attribute(AId);
-            if (id != null) view.Id = table.ParseReference(id) ?? -1;
-            ApplyCommon(view, attrs, e, parent);
+            Background(view, attrs, e);
             if (view is ViewGroup g) foreach (var c in e.Elements()) AddChild(context, c, g);
             view.FinishInflate();
             return view;
         }
 
-        // <fragment android:name android:id>: the fragment is created and added to the activity at its place.
+        // <fragment android:name android:id>: the fragment is created and added to the activity in a holder at its place.
         View Fragment(Context context, XElement e)
         {
             var name = (string)e.Attribute(XName.Get("name", AndroidNs)) ?? (string)e.Attribute("class");
             var type = FindClass(name) ?? throw new InvalidOperationException("Binary XML: Error inflating class fragment " + name);
-            var holder = new FrameLayout(context);
-            var id = (string)e.Attribute(AId);
-            if (id != null) holder.Id = table.ParseReference(id) ?? -1;
+            var holder = new FrameLayout(context, new AttributeSet(e, table));
             if (context is Android.Support.V4.App.FragmentActivity activity)
             {
                 var fragment = (Android.Support.V4.App.Fragment)Activator.CreateInstance(type);
                 var tx = activity.SupportFragmentManager.BeginTransaction();
                 // The stand-in adds a fragment into a given container through its internal Add(ViewGroup, Fragment, string).
-                var add = typeof(Android.Support.V4.App.FragmentTransaction).GetMethod("Add", BindingFlags.Instance | BindingFlags.NonPublic,
+                var add = typeof(Android.Support.V4.App.FragmentTransaction).GetMethod("Add", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public,
                     null, new[] { typeof(ViewGroup), typeof(Android.Support.V4.App.Fragment), typeof(string) }, null);
                 if (add != null) add.Invoke(tx, new object[] { holder, fragment, (string)e.Attribute(XName.Get("tag", AndroidNs)) });
                 else tx.Add(holder.Id, fragment);
@@ -404,56 +414,14 @@ namespace Device
             return holder;
         }
 
-        void ApplyCommon(View view, AttributeSet attrs, XElement e, ViewGroup parent)
+        // android:background as a colour (the stand-in's views do not read it themselves).
+        void Background(View view, AttributeSet attrs, XElement e)
         {
-            string A(string name) => (string)e.Attribute(XName.Get(name, AndroidNs));
-            var lp = LayoutParamsFor(parent, A("layout_width"), A("layout_height"), A("layout_weight"));
-            if (lp != null) view.LayoutParameters = lp;
-            switch (A("visibility"))
-            {
-                case "gone": view.Visibility = ViewStates.Gone; break;
-                case "invisible": view.Visibility = ViewStates.Invisible; break;
-                case "visible": view.Visibility = ViewStates.Visible; break;
-            }
-            if (A("enabled") is string en) view.Enabled = en != "false";
-            if (A("clickable") is string cl) view.Clickable = cl == "true";
-            if (A("background") is string bg)
-            {
-                var v = attrs.ResolveReference(bg);
-                if (v is Color c) view.Background = new ColorDrawable(c);
-                else if (v is string s && s.StartsWith("#")) view.Background = new ColorDrawable(Color.ParseColor(s));
-                else if (table.ParseReference(bg) is int rid && rid != 0) view.Background = new ResourceDrawable(rid);
-            }
-            if (view is TextView t)
-            {
-                if (A("text") is string text) t.Text = Convert.ToString(attrs.ResolveReference(text), CultureInfo.InvariantCulture);
-                if (A("hint") is string hint) t.Hint = Convert.ToString(attrs.ResolveReference(hint), CultureInfo.InvariantCulture);
-            }
-            if (view is ICheckable ch && A("checked") == "true") ch.Checked = true;
-            if (view is LinearLayout ll && A("orientation") == "vertical") ll.Orientation = Orientation.Vertical;
-            if (view is GridView gv && int.TryParse(A("numColumns"), out var cols)) gv.SetNumColumns(cols);
-        }
-
-        ViewGroup.LayoutParams LayoutParamsFor(ViewGroup parent, string w, string h, string weight)
-        {
-            if (w == null && h == null) return null;
-            int W = Size(w), H = Size(h);
-            switch (parent)
-            {
-                case LinearLayout _:
-                    float.TryParse(weight, NumberStyles.Float, CultureInfo.InvariantCulture, out var wt);
-                    return new LinearLayout.LayoutParams(W, H, wt);
-                case RelativeLayout _: return new RelativeLayout.LayoutParams(W, H);
-                case FrameLayout _: return new FrameLayout.LayoutParams(W, H);
-                default: return new ViewGroup.MarginLayoutParams(W, H);
-            }
-        }
-
-        int Size(string v)
-        {
-            if (v == null || v == "wrap_content") return ViewGroup.LayoutParams.WrapContent;
-            if (v == "match_parent" || v == "fill_parent") return ViewGroup.LayoutParams.MatchParent;
-            return table.ParseDimension(v) is float f ? (int)Math.Round(f) : ViewGroup.LayoutParams.WrapContent;
+            if (!(e.Attribute(XName.Get("background", AndroidNs))?.Value is string bg) || view.Background != null) return;
+            var v = attrs.ResolveReference(bg);
+            if (v is Color c) view.Background = new ColorDrawable(c);
+            else if (v is string s && s.StartsWith("#")) view.Background = new ColorDrawable(Color.ParseColor(s));
+            else if (table.ParseReference(bg) is int rid && rid != 0) view.Background = new ResourceDrawable(rid);
         }
 
         // Fills a menu from Resources/menu/<name>.xml: items, groups, sub-menus, action views and providers.
