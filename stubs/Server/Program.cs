@@ -146,16 +146,15 @@ app.MapPost("/svc/login/auto", async (HttpContext c) =>
     var b = await Body<PhoneIdentification>(c);
     lock (store.Lock)
     {
-        // A session that is still open is kept.
-        var current = store.UserOf(Token(c));
-        if (current != null)
+        if (b == null || string.IsNullOrWhiteSpace(b.Id)) return Invalid("The device identification is missing");
+        // The device's own account: an open session of it (the cookie) is kept, another user's is left alone.
+        var cred = S.Credentials.FirstOrDefault(x => x.DeviceId == b.Id);
+        var user = cred == null ? null : S.Users.First(u => u.Id == cred.UserId);
+        if (user != null && store.UserOf(Token(c))?.Id == user.Id)
         {
             c.Response.Headers.Append("Set-Cookie", $"mwr.sid={Token(c)}; Path=/");
             return Ok(Token(c));
         }
-        if (b == null || string.IsNullOrWhiteSpace(b.Id)) return Invalid("The device identification is missing");
-        var cred = S.Credentials.FirstOrDefault(x => x.DeviceId == b.Id);
-        var user = cred == null ? null : S.Users.First(u => u.Id == cred.UserId);
         if (user == null)
         {
             user = new UserRecord { Id = Store.NewId(), AutoLogin = true, Provider = "autologin" };
