@@ -10,6 +10,7 @@ using Android.Widget;
 using Torritix.MineLia.Mobile.FenmeLio;
 using Torritix.MineLia.Mobile.FenmeLio.Utils;
 using Torritix.MineLia.Mobile.ViewModels;
+using Torritix.MineLia.Mobile.Domain;
 using Android.Text;
 
 namespace Torritix.MineLia.Mobile.FenmeLio

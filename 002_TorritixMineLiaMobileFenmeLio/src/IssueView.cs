@@ -165,7 +165,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                             break;
                     }
                         }
-            } else if (e.PropertyName == Extensions.GetPropertyName<IssueViewModel>(l => l.DisplayedPaymentModels))
+            } else if (e.PropertyName == Extensions.GetPropertyName<PaymentModelsViewModel>(l => l.DisplayedPaymentModels))
             {
                 RefreshPaymentModelList();
             }

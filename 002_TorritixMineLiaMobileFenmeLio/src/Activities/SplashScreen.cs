@@ -175,7 +175,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
         /// <summary>
         /// Handles progress events from the initial load model. A migration sets a flag so the
         /// title list is force-refreshed, errors show a dialog that closes the activity, and
-        /// allFinished records timing and navigates.
+        /// Stop records timing and navigates.
         /// </summary>
         private async void OnStatusChanged(object sender, LoadEventStatusChangeArgs e)
         {

@@ -78,7 +78,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Utils
 
             if(userService.AuthorisationToken == null)
             {
-                // Only WCF configurations try a silent login with the device identification. Every
+                // Only torritix configurations try a silent login with the device identification. Every
                 // other provider goes straight to the alert.
                 if(config.Authentication == AuthProviders.torritix)
                 {
@@ -97,7 +97,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Utils
             }
         }
 
-        public static int ConvertInPixels(int value, Context c)
+        public static int ConvertInPixels(this int value, Context c)
         {
             float scale = c.Resources.DisplayMetrics.Density;
             c = null;
