@@ -28,11 +28,8 @@ namespace Android.App
         public bool Exported { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; }
         public ConfigChanges ConfigurationChanges { get; set; }
-        public LaunchMode LaunchMode { get; set; }
         public SoftInput WindowSoftInputMode { get; set; }
     }
-
-    public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly)]
     public sealed class ApplicationAttribute : Attribute
@@ -64,23 +61,6 @@ namespace Android.App
         public string DataHost { get; set; }
         public string DataMimeType { get; set; }
         public int Priority { get; set; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true)]
-    public sealed class MetaDataAttribute : Attribute
-    {
-        public MetaDataAttribute(string name) { Name = name; }
-        public string Name { get; }
-        public string Value { get; set; }
-        public string Resource { get; set; }
-    }
-
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-    public sealed class UsesPermissionAttribute : Attribute
-    {
-        public UsesPermissionAttribute() { }
-        public UsesPermissionAttribute(string name) { Name = name; }
-        public string Name { get; set; }
     }
 
     public class Application : ContextWrapper
@@ -367,18 +347,6 @@ namespace Android.App
         }
     }
 
-    public class ProgressDialog : AlertDialog
-    {
-        public ProgressDialog(Context context) : base(context) { }
-        public bool Indeterminate { get; set; }
-        public static ProgressDialog Show(Context context, string title, string message)
-        {
-            var d = new ProgressDialog(context);
-            d.SetTitle(title); d.SetMessage(message); d.Show();
-            return d;
-        }
-    }
-
     public enum StartCommandResult { StickyCompatibility = 0, Sticky = 1, NotSticky = 2, RedeliverIntent = 3 }
     [Flags] public enum StartCommandFlags { None = 0, Redelivery = 1, Retry = 2 }
 
@@ -418,7 +386,6 @@ namespace Android.App
     }
 
     [Flags] public enum NotificationFlags { None = 0, ShowLights = 1, OngoingEvent = 2, Insistent = 4, OnlyAlertOnce = 8, AutoCancel = 16, NoClear = 32, ForegroundService = 64 }
-    [Flags] public enum NotificationDefaults { Sound = 1, Vibrate = 2, Lights = 4, All = -1 }
 
     public class Notification : Java.Lang.Object
     {
@@ -429,7 +396,6 @@ namespace Android.App
         public string TickerText { get; set; }
         public long When { get; set; }
         public NotificationFlags Flags { get; set; }
-        public NotificationDefaults Defaults { get; set; }
         public string ContentTitle { get; private set; }
         public string ContentText { get; private set; }
         public PendingIntent ContentIntent { get; set; }

@@ -66,7 +66,6 @@ namespace Android.Content
                 case NotificationService: return NotificationManager.Instance;
                 case ActivityService: return ActivityManager.Instance;
                 case WindowService: return WindowManagerImpl.Instance;
-                case InputMethodService: return new Android.Views.InputMethods.InputMethodManager();
                 default: return null;
             }
         }
@@ -235,11 +234,6 @@ namespace Android.Content
         void Dismiss();
     }
 
-    public interface IDialogInterfaceOnClickListener
-    {
-        void OnClick(IDialogInterface dialog, int which);
-    }
-
     public class DialogClickEventArgs : EventArgs
     {
         public DialogClickEventArgs(int which) { Which = which; }
@@ -387,13 +381,6 @@ namespace Android.Content.PM
     {
         Unspecified = -1, Landscape = 0, Portrait = 1, User = 2, Behind = 3, Sensor = 4, Nosensor = 5,
         SensorLandscape = 6, SensorPortrait = 7, ReverseLandscape = 8, ReversePortrait = 9, FullSensor = 10, Locked = 14
-    }
-
-    public class PackageInfo : Java.Lang.Object
-    {
-        public string VersionName { get; set; } = "1.0";
-        public int VersionCode { get; set; } = 1;
-        public string PackageName { get; set; }
     }
 }
 

@@ -65,6 +65,4 @@ namespace Android.Media
         // Ends playback, as reaching the end of the track would.
         public void PlayToEnd() { IsPlaying = false; Completion?.Invoke(this, EventArgs.Empty); }
     }
-
-    public class AudioManager : Java.Lang.Object { }
 }

@@ -67,11 +67,6 @@ namespace Android.Preferences
         protected PreferenceActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public void AddPreferencesFromResource(int preferencesResId) { }
     }
-
-    public static class PreferenceManager
-    {
-        public static ISharedPreferences GetDefaultSharedPreferences(Context context) => context.GetSharedPreferences(Host.PackageName + "_preferences", FileCreationMode.Private);
-    }
 }
 
 namespace Android.Gms.Common
@@ -202,7 +197,6 @@ namespace Android.Gms.Gcm
 
 namespace Java.Util.Concurrent
 {
-    public class ConcurrentHashMap : Java.Lang.Object { }
     public class TimeUnit : Java.Lang.Object { }
 }
 
@@ -224,14 +218,11 @@ namespace Android.Text.Util
 namespace Android.Views.Accessibility
 {
     public class AccessibilityEvent : Java.Lang.Object { }
-    public class AccessibilityManager : Java.Lang.Object { public bool IsEnabled => false; }
 }
 
 namespace Android.Animation
 {
     public abstract class Animator : Java.Lang.Object { }
-    public class ValueAnimator : Animator { }
-    public class ObjectAnimator : ValueAnimator { }
 }
 
 namespace Android.Hardware
@@ -247,6 +238,4 @@ namespace Android.Renderscripts
 namespace Android.Graphics.Drawables.Shapes
 {
     public abstract class Shape : Java.Lang.Object { }
-    public class OvalShape : Shape { }
-    public class RectShape : Shape { }
 }

@@ -366,8 +366,6 @@ namespace Android.Support.V4.App
         }
     }
 
-    public class ListFragment : Fragment { }
-
     public abstract class FragmentStatePagerAdapter : Android.Support.V4.View.PagerAdapter
     {
         readonly FragmentManager manager;
@@ -391,11 +389,6 @@ namespace Android.Support.V4.App
             if (@object is Fragment f) f.UserVisibleHint = true;
         }
         public override bool IsViewFromObject(Android.Views.View view, Java.Lang.Object @object) => @object is Fragment f && f.View == view;
-    }
-
-    public abstract class FragmentPagerAdapter : FragmentStatePagerAdapter
-    {
-        protected FragmentPagerAdapter(FragmentManager fm) : base(fm) { }
     }
 
     public class ActivityCompat : Android.Support.V4.Content.ContextCompat
@@ -438,8 +431,6 @@ namespace Android.Support.V4.App
         public virtual void OnDrawerSlide(Android.Views.View drawerView, float slideOffset) { }
         public virtual void OnDrawerStateChanged(int newState) { }
     }
-
-    public class NotificationCompat : Java.Lang.Object { }
 }
 
 namespace Android.Support.V4.View
@@ -711,15 +702,6 @@ namespace Android.Support.V4.Widget
         public bool IsDrawerOpen(int gravity) { var d = FindDrawer(gravity); return d != null && open.Contains(d); }
         public bool IsDrawerOpen(Android.Views.View drawer) => open.Contains(drawer);
         public bool IsDrawerVisible(int gravity) => IsDrawerOpen(gravity);
-    }
-
-    public class SwipeRefreshLayout : ViewGroup
-    {
-        public SwipeRefreshLayout(Context context) : base(context) { }
-        public SwipeRefreshLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public bool Refreshing { get; set; }
-        public event EventHandler Refresh;
-        public void PerformRefresh() { Refreshing = true; Refresh?.Invoke(this, EventArgs.Empty); }
     }
 }
 

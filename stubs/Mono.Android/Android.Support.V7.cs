@@ -21,8 +21,6 @@ namespace Android.Support.V7.App
         public AppCompatActivity() { }
         protected AppCompatActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public ActionBar SupportActionBar => supportActionBar ??= new ActionBar(this);
-        public Android.Support.V7.Widget.Toolbar Toolbar { get; private set; }
-        public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) { Toolbar = toolbar; }
         public bool SupportRequestWindowFeature(int featureId) => true;
     }
 
@@ -35,12 +33,6 @@ namespace Android.Support.V7.App
 
 namespace Android.Support.V7.Widget
 {
-    public class Toolbar : ViewGroup
-    {
-        public Toolbar(Context context) : base(context) { }
-        public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public string Title { get; set; }
-    }
 
     // A search box: its query text field, search button, close button and magnifier icon are real child views,
     // with ids looked up by name (search_src_text, search_button, search_close_btn, search_mag_icon).
@@ -186,13 +178,4 @@ namespace Android.Support.V7.View
 namespace Android.Support.V7.View.Menu
 {
     public class MenuBuilder : Java.Lang.Object { }
-}
-
-namespace Android.Support.Design.Widget
-{
-    public class FloatingActionButton : Android.Widget.ImageButton
-    {
-        public FloatingActionButton(Context context) : base(context) { }
-        public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
 }

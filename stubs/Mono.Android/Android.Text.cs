@@ -46,8 +46,6 @@ namespace Android.Text
         public Editable(string text) : base(text) { }
     }
 
-    public enum FromHtmlOptions { ModeLegacy = 0, ModeCompact = 63 }
-
     // HTML to plain text: tags dropped, <br>/<p> become line breaks, entities decoded.
     public static class Html
     {
@@ -60,7 +58,6 @@ namespace Android.Text
             s = System.Net.WebUtility.HtmlDecode(s);
             return new SpannedString(s.TrimEnd('\n'));
         }
-        public static ISpanned FromHtml(string source, [GeneratedEnum] FromHtmlOptions flags) => FromHtml(source);
     }
 
     public class TextChangedEventArgs : EventArgs
@@ -78,26 +75,6 @@ namespace Android.Text
         public IEditable Editable { get; }
     }
 
-    [Flags]
-    public enum InputTypes
-    {
-        Null = 0, ClassText = 1, ClassNumber = 2, ClassPhone = 3, ClassDatetime = 4,
-        TextVariationEmailAddress = 32, TextVariationPassword = 128, TextVariationVisiblePassword = 144, TextFlagNoSuggestions = 524288, TextFlagCapSentences = 16384, TextFlagMultiLine = 131072
-    }
-
-    public static class TextUtils
-    {
-        public sealed class TruncateAt : Java.Lang.Object
-        {
-            TruncateAt() { }
-            public static TruncateAt End { get; } = new TruncateAt();
-            public static TruncateAt Start { get; } = new TruncateAt();
-            public static TruncateAt Middle { get; } = new TruncateAt();
-            public static TruncateAt Marquee { get; } = new TruncateAt();
-        }
-        public static bool IsEmpty(string str) => string.IsNullOrEmpty(str);
-    }
-
     public class TextPaint : Paint
     {
         public TextPaint() { }
@@ -113,7 +90,6 @@ namespace Android.Text.Method
         static readonly LinkMovementMethod instance = new LinkMovementMethod();
         public static IMovementMethod Instance => instance;
     }
-    public class ScrollingMovementMethod : Java.Lang.Object, IMovementMethod { }
 }
 
 namespace Android.Views.Animations
@@ -152,7 +128,6 @@ namespace Android.Views.Animations
         public int RepeatCount { get; set; }
         public bool HasEnded { get; private set; }
         public bool HasStarted { get; private set; }
-        public IInterpolator Interpolator { get; set; }
         public event EventHandler<AnimationStartEventArgs> AnimationStart;
         public event EventHandler<AnimationEndEventArgs> AnimationEnd;
         public event EventHandler<AnimationRepeatEventArgs> AnimationRepeat;
@@ -176,11 +151,6 @@ namespace Android.Views.Animations
         }
     }
 
-    public interface IInterpolator { }
-    public class LinearInterpolator : Java.Lang.Object, IInterpolator { }
-    public class AccelerateInterpolator : Java.Lang.Object, IInterpolator { }
-    public class DecelerateInterpolator : Java.Lang.Object, IInterpolator { }
-
     public class AlphaAnimation : Animation
     {
         public AlphaAnimation(float fromAlpha, float toAlpha) { FromAlpha = fromAlpha; ToAlpha = toAlpha; }
@@ -197,23 +167,6 @@ namespace Android.Views.Animations
         public float FromYDelta { get; }
         public float ToYDelta { get; }
     }
-
-    public class ScaleAnimation : Animation
-    {
-        public ScaleAnimation(float fromX, float toX, float fromY, float toY) { }
-    }
-
-    public class AnimationSet : Animation
-    {
-        readonly List<Animation> animations = new List<Animation>();
-        public AnimationSet(bool shareInterpolator) { }
-        public void AddAnimation(Animation a) => animations.Add(a);
-    }
-
-    public static class AnimationUtils
-    {
-        public static Animation LoadAnimation(Context context, int id) => new AlphaAnimation(1f, 1f);
-    }
 }
 
 namespace Android.Views.InputMethods
@@ -223,26 +176,12 @@ namespace Android.Views.InputMethods
 
     public enum ImeAction { ImeNull = 0, None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6, Previous = 7 }
 
-    [Flags]
-    public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
-    [Flags]
-    public enum ShowFlags { Implicit = 1, Forced = 2 }
-
     public class EditorInfo : Java.Lang.Object
     {
         public ImeFlags ImeOptions { get; set; }
-        public Android.Text.InputTypes InputType { get; set; }
     }
 
     public interface IInputConnection { }
-
-    public class InputMethodManager : Java.Lang.Object
-    {
-        public bool HideSoftInputFromWindow(Android.OS.IBinder windowToken, [GeneratedEnum] HideSoftInputFlags flags) => true;
-        public bool ShowSoftInput(View view, [GeneratedEnum] ShowFlags flags) => true;
-        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) { }
-    }
-
 }
 
 namespace Android.Views
@@ -293,10 +232,5 @@ namespace Android.Support.Multidex
     {
         public MultiDexApplication() { }
         protected MultiDexApplication(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
-
-    public static class MultiDex
-    {
-        public static void Install(Context context) { }
     }
 }

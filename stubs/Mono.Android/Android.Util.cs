@@ -86,13 +86,6 @@ namespace Android.Util
         public float Width { get; }
         public float Height { get; }
     }
-
-    public class Size : Java.Lang.Object
-    {
-        public Size(int width, int height) { Width = width; Height = height; }
-        public int Width { get; }
-        public int Height { get; }
-    }
 }
 
 namespace Android.Net

@@ -796,7 +796,6 @@ namespace Android.Views
     }
 
     public enum SurfaceOrientation { Rotation0 = 0, Rotation90 = 1, Rotation180 = 2, Rotation270 = 3 }
-
 }
 
 namespace Android.Content

@@ -10,15 +10,11 @@ using Android.Views;
 namespace Android.Webkit
 {
     public enum ClientError { Unknown = -1, HostLookup = -2, UnsupportedAuthScheme = -3, Authentication = -4, ProxyAuthentication = -5, Connect = -6, Io = -7, Timeout = -8, RedirectLoop = -9, UnsupportedScheme = -10, FailedSslHandshake = -11, BadUrl = -12, File = -13, FileNotFound = -14, TooManyRequests = -15 }
-    public enum CacheModes { Default = -1, Normal = 0, CacheElseNetwork = 1, NoCache = 2, CacheOnly = 3 }
 
     public interface IValueCallback
     {
         void OnReceiveValue(Java.Lang.Object value);
     }
-
-    [AttributeUsage(AttributeTargets.Method)]
-    public sealed class JavascriptInterfaceAttribute : Attribute { }
 
     public class WebSettings : Java.Lang.Object
     {
@@ -28,13 +24,6 @@ namespace Android.Webkit
             public static PluginState On { get; } = new PluginState();
             public static PluginState OnDemand { get; } = new PluginState();
             public static PluginState Off { get; } = new PluginState();
-        }
-        public sealed class LayoutAlgorithm : Java.Lang.Object
-        {
-            LayoutAlgorithm() { }
-            public static LayoutAlgorithm Normal { get; } = new LayoutAlgorithm();
-            public static LayoutAlgorithm SingleColumn { get; } = new LayoutAlgorithm();
-            public static LayoutAlgorithm NarrowColumns { get; } = new LayoutAlgorithm();
         }
         public bool JavaScriptEnabled { get; set; }
         public bool BuiltInZoomControls { get; set; }
@@ -49,12 +38,10 @@ namespace Android.Webkit
         public int TextZoom { get; set; } = 100;
         public string DefaultTextEncodingName { get; set; } = "UTF-8";
         public string UserAgentString { get; set; } = "Mozilla/5.0 (Linux; Android 7.0) StandIn";
-        public CacheModes CacheMode { get; set; }
         public PluginState CurrentPluginState { get; private set; } = PluginState.Off;
         public bool SupportZoom { get; private set; } = true;
         public void SetPluginState(PluginState state) { CurrentPluginState = state; }
         public void SetSupportZoom(bool support) { SupportZoom = support; }
-        public void SetLayoutAlgorithm(LayoutAlgorithm l) { }
         public void SetAppCacheEnabled(bool flag) { }
     }
 

@@ -20,8 +20,6 @@ namespace Android.Widget
         AlignParentLeft = 9, AlignParentTop = 10, AlignParentRight = 11, AlignParentBottom = 12, CenterInParent = 13, CenterHorizontal = 14,
         CenterVertical = 15, StartOf = 16, EndOf = 17, AlignStart = 18, AlignEnd = 19, AlignParentStart = 20, AlignParentEnd = 21
     }
-    public enum ChoiceMode { None = 0, Single = 1, Multiple = 2 }
-    public enum ScrollState { Idle = 0, TouchScroll = 1, Fling = 2 }
 
     public class FrameLayout : ViewGroup
     {
@@ -132,15 +130,6 @@ namespace Android.Widget
         public bool FullScroll([GeneratedEnum] FocusSearchDirection direction) => true;
     }
 
-    public class HorizontalScrollView : FrameLayout
-    {
-        public HorizontalScrollView(Context context) : base(context) { }
-        public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        protected HorizontalScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public void ScrollTo(int x, int y) { ScrollX = x; ScrollY = y; }
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
-    }
-
     public class TextView : View
     {
         string text = "";
@@ -190,7 +179,6 @@ namespace Android.Widget
             get => Formatted ?? (Java.Lang.ICharSequence)new Java.Lang.String(text);
             set { Text = value?.ToString(); Formatted = value as ISpanned; }
         }
-        public void SetText(string t, BufferType type) { Text = t; }
         public void SetText(int resid) { Text = Context.GetString(resid); }
         public void Append(string t) { Text = text + t; }
         public string Hint { get; set; }
@@ -214,7 +202,6 @@ namespace Android.Widget
         public void SetLines(int lines) { MaxLines = lines; }
         public void SetSingleLine(bool singleLine) { if (singleLine) MaxLines = 1; }
         public void SetSingleLine() => SetSingleLine(true);
-        public TextUtils.TruncateAt Ellipsize { get; set; }
         public void SetHeight(int pixels) { }
         public void SetWidth(int pixels) { }
         public void SetMaxHeight(int maxHeight) { }
@@ -226,13 +213,11 @@ namespace Android.Widget
         public void SetLineSpacing(float add, float mult) { }
         public void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom) { }
         public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) { }
-        public Android.Text.InputTypes InputType { get; set; }
         public Android.Views.InputMethods.ImeAction ImeOptions { get; set; }
         public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
         public bool LinksClickable { get; set; }
         public int LineCount => text.Length == 0 ? 0 : text.Split('\n').Length;
         public void SetShadowLayer(float radius, float dx, float dy, Color color) { }
-        public void SetFilters(IInputFilter[] filters) { }
         public void SetSelection(int index) { }
         public void SelectAll() { }
         // Presses the keyboard's action key (Done/Search/Go).
@@ -246,9 +231,6 @@ namespace Android.Widget
     }
 
     public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
-    public enum BufferType { Normal, Spannable, Editable }
-
-    public interface IInputFilter { }
 
     public class EditorActionEventArgs : EventArgs
     {
@@ -266,12 +248,6 @@ namespace Android.Widget
         protected EditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public string Error { get; set; }
         public void SetError(string error, Drawable icon) { Error = error; }
-    }
-
-    public class AutoCompleteTextView : EditText
-    {
-        public AutoCompleteTextView(Context context) : base(context) { }
-        public AutoCompleteTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     public class Button : TextView
@@ -321,13 +297,6 @@ namespace Android.Widget
         protected CheckBox(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
-    public class RadioButton : CompoundButton
-    {
-        public RadioButton(Context context) : base(context) { }
-        public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public override void Toggle() { if (!Checked) Checked = true; }
-    }
-
     public class ToggleButton : CompoundButton
     {
         public ToggleButton(Context context) : base(context) { }
@@ -336,12 +305,6 @@ namespace Android.Widget
         protected ToggleButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public string TextOn { get; set; }
         public string TextOff { get; set; }
-    }
-
-    public class Switch : CompoundButton
-    {
-        public Switch(Context context) : base(context) { }
-        public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     public class ImageView : View
@@ -785,7 +748,6 @@ namespace Android.Widget
         protected AbsListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AbsListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public event EventHandler<ScrollEventArgs> Scroll;
-        public ChoiceMode ChoiceMode { get; set; }
         public bool FastScrollEnabled { get; set; }
         public bool ScrollingCacheEnabled { get; set; }
         public bool SmoothScrollbarEnabled { get; set; }
@@ -837,11 +799,8 @@ namespace Android.Widget
         public int VerticalSpacing { get; private set; }
         public void SetHorizontalSpacing(int spacing) { HorizontalSpacing = spacing; }
         public void SetVerticalSpacing(int spacing) { VerticalSpacing = spacing; }
-        public StretchMode StretchMode { get; set; }
         public void SetGravity(GravityFlags gravity) { }
     }
-
-    public enum StretchMode { NoStretch = 0, StretchSpacing = 1, StretchColumnWidth = 2, StretchSpacingUniform = 3 }
 
     public abstract class AbsSpinner : AdapterView<ISpinnerAdapter>
     {
@@ -849,15 +808,6 @@ namespace Android.Widget
         protected AbsSpinner(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected AbsSpinner(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AbsSpinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
-
-    public class Spinner : AbsSpinner
-    {
-        public Spinner(Context context) : base(context) { }
-        public Spinner(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public Spinner(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected Spinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public string Prompt { get; set; }
     }
 
     public class PopupWindow : Java.Lang.Object

@@ -175,23 +175,6 @@ namespace Java.Util
         public abstract void Run();
         public virtual bool Cancel() { bool was = !cancelled; cancelled = true; return was; }
     }
-
-    public class Timer : Java.Lang.Object
-    {
-        readonly System.Collections.Generic.List<System.Threading.Timer> timers = new System.Collections.Generic.List<System.Threading.Timer>();
-        public void Schedule(TimerTask task, long delay)
-        {
-            System.Threading.Timer t = null;
-            t = new System.Threading.Timer(_ => { if (!task.cancelled) task.Run(); }, null, delay, System.Threading.Timeout.Infinite);
-            lock (timers) timers.Add(t);
-        }
-        public void Schedule(TimerTask task, long delay, long period)
-        {
-            var t = new System.Threading.Timer(_ => { if (!task.cancelled) task.Run(); }, null, delay, period);
-            lock (timers) timers.Add(t);
-        }
-        public void Cancel() { lock (timers) { foreach (var t in timers) t.Dispose(); timers.Clear(); } }
-    }
 }
 
 namespace Java.IO
