@@ -78,6 +78,8 @@ namespace Device
                 Show(extra);
             }
             phone.Quit();
+            Console.Out.Flush();
+            System.Environment.Exit(0);   // the app's own threads, if any, end with the device
             return 0;
         }
 
@@ -151,7 +153,7 @@ namespace Device
         static Action<System.IO.TextWriter> Menu(Phone phone, string name)
         {
             var a = Host.CurrentActivity ?? throw new InvalidOperationException("no activity");
-            var menu = a.BuildOptionsMenu();
+            var menu = a.OptionsMenu ?? a.BuildOptionsMenu();
             if (name == null)
             {
                 var lines = new List<string>();
