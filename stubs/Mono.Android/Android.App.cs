@@ -28,7 +28,6 @@ namespace Android.App
         public bool Exported { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; }
         public ConfigChanges ConfigurationChanges { get; set; }
-        public SoftInput WindowSoftInputMode { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly)]
@@ -38,8 +37,6 @@ namespace Android.App
         public string Label { get; set; }
         public string Icon { get; set; }
         public string Theme { get; set; }
-        public bool AllowBackup { get; set; }
-        public bool LargeHeap { get; set; }
         public string Name { get; set; }
     }
 
@@ -57,10 +54,6 @@ namespace Android.App
         public IntentFilterAttribute(string[] actions) { Actions = actions; }
         public string[] Actions { get; }
         public string[] Categories { get; set; }
-        public string DataScheme { get; set; }
-        public string DataHost { get; set; }
-        public string DataMimeType { get; set; }
-        public int Priority { get; set; }
     }
 
     public class Application : ContextWrapper
@@ -76,7 +69,6 @@ namespace Android.App
 
         public override Context ApplicationContext => this;
         public virtual void OnCreate() { }
-        public virtual void OnTerminate() { }
         public virtual void OnLowMemory() { }
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
 
@@ -110,7 +102,6 @@ namespace Android.App
         public bool IsResumed => State == 2;
         public string Title { get; set; }
         public ScreenOrientation RequestedOrientation { get; set; } = ScreenOrientation.Unspecified;
-        public View CurrentFocus => null;
         public Android.App.Activity Parent => null;
         public override Context ApplicationContext => (Context)Application ?? this;
 
@@ -148,7 +139,6 @@ namespace Android.App
         }
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
         public virtual void OnLowMemory() { }
-        public virtual void OnWindowFocusChanged(bool hasFocus) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) { }
         public virtual void OnAttachedToWindow() { }
 
@@ -184,9 +174,7 @@ namespace Android.App
             Host.Later(() => OnRequestPermissionsResult(requestCode, permissions, results));
         }
         public bool RequestWindowFeature(WindowFeatures featureId) => Window.RequestFeature(featureId);
-        public void OverridePendingTransition(int enterAnim, int exitAnim) { }
         public void SetTitle(int titleId) { Title = GetString(titleId); }
-        public bool MoveTaskToBack(bool nonRoot) => true;
     }
 
     public class ActionBar : Java.Lang.Object
@@ -205,7 +193,6 @@ namespace Android.App
         public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => SetFlag(DisplayHomeAsUp, showHomeAsUp);
         public void SetDisplayShowHomeEnabled(bool showHome) => SetFlag(DisplayShowHome, showHome);
         public void SetDisplayShowCustomEnabled(bool showCustom) => SetFlag(DisplayShowCustom, showCustom);
-        public void SetDisplayShowTitleEnabled(bool showTitle) => SetFlag(DisplayShowTitle, showTitle);
         public void SetDisplayOptions(int options) { DisplayOptions = options; }
         public void SetDisplayOptions(int options, int mask) { DisplayOptions = (DisplayOptions & ~mask) | (options & mask); }
         void SetFlag(int flag, bool on) { DisplayOptions = on ? DisplayOptions | flag : DisplayOptions & ~flag; }
@@ -214,7 +201,6 @@ namespace Android.App
         public void SetCustomView(View view) { CustomView = view; }
         public void SetCustomView(int resId) { CustomView = Host.LayoutInflater?.Invoke((Context)Owner ?? Application.Context, resId, null); }
         public void SetIcon(int resId) { }
-        public void SetHomeButtonEnabled(bool enabled) { }
     }
 
     public class Dialog : Java.Lang.Object, IDialogInterface
@@ -273,12 +259,10 @@ namespace Android.App
         public virtual void OnBackPressed() { if (Cancelable) Cancel(); }
 
         public void SetCancelable(bool flag) { Cancelable = flag; }
-        public void SetCanceledOnTouchOutside(bool cancel) { }
         public virtual void SetTitle(string title) { Title = title; }
         public virtual void SetTitle(int titleId) { Title = Context.GetString(titleId); }
         public bool RequestWindowFeature(int featureId) => true;
         public bool RequestWindowFeature(WindowFeatures featureId) => true;
-        public void SetOnDismissListener(IDialogInterfaceOnDismissListener listener) { if (listener != null) DismissEvent += (s, e) => listener.OnDismiss(this); }
     }
 
     public interface IDialogInterfaceOnDismissListener
@@ -331,7 +315,6 @@ namespace Android.App
             public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(context.GetString(textId), handler);
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons[DialogButtonType.Negative] = (text, handler); return this; }
             public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(context.GetString(textId), handler);
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons[DialogButtonType.Neutral] = (text, handler); return this; }
 
             public AlertDialog Create()
             {
@@ -360,7 +343,6 @@ namespace Android.App
         public virtual StartCommandResult OnStartCommand(Intent intent, [GeneratedEnum] StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
         public abstract IBinder OnBind(Intent intent);
         public virtual void OnDestroy() { }
-        public void StopSelf() => OnDestroy();
     }
 
     public abstract class IntentService : Service
@@ -412,7 +394,6 @@ namespace Android.App
         public IReadOnlyDictionary<int, Notification> Posted { get { lock (posted) return new Dictionary<int, Notification>(posted); } }
         public void Notify(int id, Notification notification) { lock (posted) posted[id] = notification; Host.NotifyChanged(); }
         public void Cancel(int id) { lock (posted) posted.Remove(id); }
-        public void CancelAll() { lock (posted) posted.Clear(); }
     }
 
     [Flags] public enum PendingIntentFlags { OneShot = 1073741824, NoCreate = 536870912, CancelCurrent = 268435456, UpdateCurrent = 134217728, Immutable = 67108864 }
@@ -423,7 +404,6 @@ namespace Android.App
         public Intent Intent { get; }
         PendingIntent(Context context, Intent intent) { this.context = context; Intent = intent; }
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, [GeneratedEnum] PendingIntentFlags flags) => new PendingIntent(context, intent);
-        public static PendingIntent GetService(Context context, int requestCode, Intent intent, [GeneratedEnum] PendingIntentFlags flags) => new PendingIntent(context, intent);
         // Fires the intent: starts the activity it names.
         public void Send() => Host.Later(() => Host.StartActivity(context, Intent));
     }

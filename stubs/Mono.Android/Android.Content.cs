@@ -46,7 +46,6 @@ namespace Android.Content
         {
             get { var d = Path.Combine(Host.DataDir, "cache"); Directory.CreateDirectory(d); return new Java.IO.File(d); }
         }
-        public virtual Java.IO.File GetExternalFilesDir(string type) => Android.OS.Environment.ExternalStorageDirectory;
 
         public virtual void SetTheme(int resid) { }
 
@@ -87,7 +86,6 @@ namespace Android.Content
             return ComponentOf(service);
         }
         static ComponentName ComponentOf(Intent i) => i?.ComponentType == null ? null : new ComponentName(Host.PackageName, i.ComponentType.FullName);
-        public virtual bool StopService(Intent service) => true;
         public virtual void SendBroadcast(Intent intent) => Android.Support.V4.Content.LocalBroadcastManager.GetInstance(this).SendBroadcast(intent);
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)
         {
@@ -117,7 +115,6 @@ namespace Android.Content
         public ComponentName(Context context, Type type) { PackageName = context?.PackageName ?? Host.PackageName; ClassName = type.FullName; }
         public string PackageName { get; }
         public string ClassName { get; }
-        public string ShortClassName => ClassName;
     }
 
     [Flags]
@@ -162,11 +159,9 @@ namespace Android.Content
         public string Type { get; set; }
         public ActivityFlags Flags { get; set; }
         public System.Type ComponentType { get; set; }
-        public ComponentName Component => ComponentType == null ? null : new ComponentName(Host.PackageName, ComponentType.FullName);
         public ICollection<string> Categories { get; } = new List<string>();
 
         public Bundle Extras => extras == null ? null : new Bundle(extras);
-        public bool HasExtra(string name) => extras != null && extras.ContainsKey(name);
 
         Bundle E => extras ?? (extras = new Bundle());
         public Intent PutExtra(string name, string value) { E.PutString(name, value); return this; }
@@ -177,22 +172,16 @@ namespace Android.Content
         public Intent PutExtra(string name, double value) { E.PutDouble(name, value); return this; }
         public Intent PutExtra(string name, string[] value) { E.PutStringArray(name, value); return this; }
         public Intent PutExtra(string name, Bundle value) { E.PutBundle(name, value); return this; }
-        public Intent PutExtras(Bundle value) { if (value != null) E.PutAll(value); return this; }
 
         public string GetStringExtra(string name) => extras?.GetString(name);
         public int GetIntExtra(string name, int defaultValue) => extras == null ? defaultValue : extras.GetInt(name, defaultValue);
-        public long GetLongExtra(string name, long defaultValue) => extras == null ? defaultValue : extras.GetLong(name, defaultValue);
         public bool GetBooleanExtra(string name, bool defaultValue) => extras == null ? defaultValue : extras.GetBoolean(name, defaultValue);
-        public string[] GetStringArrayExtra(string name) => extras?.GetStringArray(name);
-        public Bundle GetBundleExtra(string name) => extras?.GetBundle(name);
 
         public Intent SetType(string type) { Type = type; return this; }
         public Intent SetAction(string action) { Action = action; return this; }
-        public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent AddCategory(string category) { Categories.Add(category); return this; }
-        public Intent SetClass(Context packageContext, Type type) { ComponentType = type; return this; }
 
         public static Intent CreateChooser(Intent target, string title)
         {
@@ -213,7 +202,6 @@ namespace Android.Content
         public void AddAction(string action) => actions.Add(action);
         public void AddCategory(string category) { }
         public bool HasAction(string action) => actions.Contains(action);
-        public int CountActions() => actions.Count;
     }
 
     public abstract class BroadcastReceiver : Java.Lang.Object
@@ -461,7 +449,6 @@ namespace Android.Content.Res
         public int GetInteger(int id) => Convert.ToInt32(Value(id), global::System.Globalization.CultureInfo.InvariantCulture);
         public float GetDimension(int id) => Convert.ToSingle(Value(id), global::System.Globalization.CultureInfo.InvariantCulture);
         public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
-        public int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
         public Android.Graphics.Color GetColor(int id)
         {
             var v = Value(id);
@@ -523,7 +510,6 @@ namespace Android.Content.Res
             if (v is int i) return new Android.Graphics.Color(i);
             try { return Android.Graphics.Color.ParseColor(v.ToString()); } catch (ArgumentException) { return new Android.Graphics.Color(defValue); }
         }
-        public int GetResourceId(int index, int defValue) { var raw = Raw(index); return raw != null && set is IResourceReferenceResolver r ? r.ResolveId(raw) ?? defValue : defValue; }
         public void Recycle() { }
 
         static float ParseDimension(object v, float defValue)

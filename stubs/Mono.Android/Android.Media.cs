@@ -33,12 +33,9 @@ namespace Android.Media
         public bool IsPlaying { get; private set; }
         public int CurrentPosition { get; private set; }
         public int Duration => prepared ? 0 : -1;
-        public bool Looping { get; set; }
-        public string DataSource => source;
 
         public void SetDataSource(string path) { CheckIdle(); source = path; }
         public void SetDataSource(Context context, Android.Net.Uri uri) { CheckIdle(); source = uri?.ToString(); }
-        public void SetAudioStreamType([GeneratedEnum] Stream streamtype) { }
         void CheckIdle() { if (source != null) throw new Java.Lang.IllegalStateException("setDataSource called in state " + (prepared ? "prepared" : "initialized")); }
 
         public void Prepare()
@@ -61,7 +58,6 @@ namespace Android.Media
         public void SeekTo(int msec) { CurrentPosition = Math.Max(0, msec); }
         public void Reset() { IsPlaying = false; prepared = false; source = null; CurrentPosition = 0; }
         public void Release() => Reset();
-        public void SetVolume(float leftVolume, float rightVolume) { }
         // Ends playback, as reaching the end of the track would.
         public void PlayToEnd() { IsPlaying = false; Completion?.Invoke(this, EventArgs.Empty); }
     }

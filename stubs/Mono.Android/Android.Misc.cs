@@ -14,34 +14,14 @@ namespace Android
         public sealed class Attribute
         {
             public const int ActionBarSize = 16843499;
-            public const int SelectableItemBackground = 16843534;
         }
         public sealed class Id
         {
             public const int Home = 16908332;
-            public const int Content = 16908290;
-            public const int Text1 = 16908308;
         }
         public sealed class Style
         {
             public const int Theme = 16973829;
-            public const int ThemeTranslucentNoTitleBar = 16973841;
-        }
-        public sealed class Layout
-        {
-            public const int SimpleListItem1 = 17367043;
-            public const int SimpleSpinnerItem = 17367048;
-            public const int SimpleSpinnerDropDownItem = 17367049;
-        }
-        public sealed class Color
-        {
-            public const int Transparent = 17170445;
-            public const int White = 17170443;
-            public const int Black = 17170444;
-        }
-        public sealed class Drawable
-        {
-            public const int IcDialogAlert = 17301543;
         }
     }
 
@@ -51,10 +31,6 @@ namespace Android
         {
             public const string ReadPhoneState = "android.permission.READ_PHONE_STATE";
             public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
-            public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
-            public const string Internet = "android.permission.INTERNET";
-            public const string AccessNetworkState = "android.permission.ACCESS_NETWORK_STATE";
-            public const string WakeLock = "android.permission.WAKE_LOCK";
         }
     }
 }
@@ -65,7 +41,6 @@ namespace Android.Preferences
     {
         public PreferenceActivity() { }
         protected PreferenceActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public void AddPreferencesFromResource(int preferencesResId) { }
     }
 }
 
@@ -141,10 +116,6 @@ namespace Android.Gms.Iid
         {
             lock (gate) File.Delete(Path.Combine(Dir, Safe(authorizedEntity) + "." + Safe(scope) + ".token"));
         }
-        public void DeleteInstanceID()
-        {
-            lock (gate) foreach (var f in Directory.GetFiles(Dir)) File.Delete(f);
-        }
     }
 
     public class InstanceIDListenerService : Service
@@ -164,9 +135,6 @@ namespace Android.Gms.Gcm
         protected GcmListenerService(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public override IBinder OnBind(Intent intent) => null;
         public virtual void OnMessageReceived(string from, Bundle data) { }
-        public virtual void OnDeletedMessages() { }
-        public virtual void OnMessageSent(string msgId) { }
-        public virtual void OnSendError(string msgId, string error) { }
 
         // Hands a push message to a listener service of the given type, as Play services would.
         public static void Deliver(Type serviceType, string from, Bundle data)

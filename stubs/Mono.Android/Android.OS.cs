@@ -18,7 +18,6 @@ namespace Android.OS
         public static string Manufacturer { get; set; } = "StandIn";
         public static string Model { get; set; } = "StandIn Device";
         public static string Serial { get; set; } = "STANDIN0001";
-        public static string Brand => Manufacturer;
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.N;
@@ -46,7 +45,6 @@ namespace Android.OS
     {
         static readonly Looper main = new Looper();
         public static Looper MainLooper => main;
-        public static Looper MyLooper() => main;
         public static void Prepare() { }
     }
 
@@ -56,7 +54,6 @@ namespace Android.OS
         public Handler(Looper looper) { }
         public bool Post(Action action) { Host.PostOnUi(action); return true; }
         public bool PostDelayed(Action action, long delayMillis) { Host.PostOnUi(action, delayMillis); return true; }
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token) { }
     }
 
     public interface IInterface
@@ -132,9 +129,7 @@ namespace Android.OS
 
         public static Parcel Obtain() => new Parcel();
         public void Recycle() { values.Clear(); position = 0; }
-        public int DataPosition() => position;
         public void SetDataPosition(int pos) { position = pos; }
-        public int DataSize() => values.Count;
 
         void Write(object v) { if (position < values.Count) values[position] = v; else values.Add(v); position++; }
         object Read()
@@ -145,8 +140,6 @@ namespace Android.OS
 
         public void WriteInt(int v) => Write(v);
         public int ReadInt() => Convert.ToInt32(Read());
-        public void WriteLong(long v) => Write(v);
-        public long ReadLong() => Convert.ToInt64(Read());
         public void WriteString(string v) => Write(v);
         public string ReadString() => (string)Read();
         public void WriteInterfaceToken(string descriptor) => Write(descriptor);
@@ -225,14 +218,10 @@ namespace Android.OS
         public void PutDouble(string key, double value) => map[key] = value;
         public double GetDouble(string key) => map.TryGetValue(key, out var v) && v is double d ? d : 0d;
         public void PutStringArrayList(string key, IList<string> value) => map[key] = value == null ? null : new List<string>(value);
-        public IList<string> GetStringArrayList(string key) => map.TryGetValue(key, out var v) ? v as IList<string> : null;
         public void PutStringArray(string key, string[] value) => map[key] = value;
         public string[] GetStringArray(string key) => map.TryGetValue(key, out var v) ? v as string[] : null;
         public void PutBundle(string key, Bundle value) => map[key] = value;
         public Bundle GetBundle(string key) => map.TryGetValue(key, out var v) ? v as Bundle : null;
-        public void PutParcelable(string key, IParcelable value) => map[key] = value;
-        public Java.Lang.Object GetParcelable(string key) => map.TryGetValue(key, out var v) ? v as Java.Lang.Object : null;
-        public void PutSerializable(string key, object value) => map[key] = value;
         public void PutStringArrayList(string key, List<string> value) => map[key] = value;
     }
 }

@@ -24,7 +24,6 @@ namespace Android.Runtime
         public string Name { get; }
         public string Signature { get; set; }
         public string Connector { get; set; }
-        public bool DoNotGenerateAcw { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.All)]

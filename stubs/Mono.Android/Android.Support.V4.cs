@@ -37,7 +37,6 @@ namespace Android.Support.V4.App
         public bool IsAdded => Manager != null;
         public bool IsHidden { get; internal set; }
         public bool IsResumed => Resumed;
-        public bool IsDetached => Manager == null;
         public bool IsRemoving { get; internal set; }
         public bool IsVisible => IsAdded && !IsHidden && View != null && View.IsShown;
         public bool UserVisibleHint { get; set; } = true;
@@ -73,7 +72,6 @@ namespace Android.Support.V4.App
         public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) { }
-        public virtual void SetMenuVisibility(bool menuVisible) { }
 
         // Moves the fragment up to 'target' state: 1 created (view made), 2 started, 3 resumed.
         internal virtual void MoveTo(int target)
@@ -123,11 +121,9 @@ namespace Android.Support.V4.App
         internal FragmentManager(FragmentActivity host, Fragment parent) { this.host = host; this.parent = parent; }
 
         public IList<Fragment> Fragments => active.ToList();
-        public int BackStackEntryCount => backStack.Count;
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public Fragment FindFragmentById(int id) => active.LastOrDefault(f => f.Id == id && id != 0);
         public Fragment FindFragmentByTag(string tag) => active.LastOrDefault(f => f.Tag == tag && tag != null);
-        public bool ExecutePendingTransactions() => false;
         public bool IsDestroyed => Activity == null || Activity.IsDestroyed;
 
         public void PopBackStack() { if (backStack.Count > 0) foreach (var undo in backStack.Pop()) undo(); }
@@ -235,9 +231,7 @@ namespace Android.Support.V4.App
         public FragmentTransaction Hide(Fragment fragment) { ops.Add(() => manager.SetHidden(fragment, true)); undo.Insert(0, () => manager.SetHidden(fragment, false)); return this; }
         public FragmentTransaction Show(Fragment fragment) { ops.Add(() => manager.SetHidden(fragment, false)); undo.Insert(0, () => manager.SetHidden(fragment, true)); return this; }
         public FragmentTransaction Detach(Fragment fragment) => Remove(fragment);
-        public FragmentTransaction Attach(Fragment fragment) { ops.Add(() => manager.Add(fragment, fragment.Id, fragment.Container, fragment.Tag)); return this; }
         public FragmentTransaction AddToBackStack(string name) { addToBackStack = true; return this; }
-        public FragmentTransaction SetTransition(int transit) => this;
         public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
         public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
         public bool IsEmpty => ops.Count == 0;
@@ -254,7 +248,6 @@ namespace Android.Support.V4.App
             return 0;
         }
         public int CommitAllowingStateLoss() => Commit();
-        public void CommitNow() => Commit();
     }
 
     public class FragmentActivity : Android.App.Activity, ActivityCompat.IOnRequestPermissionsResultCallback
@@ -299,7 +292,6 @@ namespace Android.Support.V4.App
             SupportFragmentManager.Dispatch(f => { if (!handled && f.HasOptionsMenu && !f.IsHidden) handled = f.OnOptionsItemSelected(item); });
             return handled;
         }
-        public void SupportInvalidateOptionsMenu() => InvalidateOptionsMenu();
     }
 
     public class DialogFragment : Fragment, IDialogInterface, IDialogInterfaceOnDismissListener
@@ -334,7 +326,6 @@ namespace Android.Support.V4.App
             return transaction.Commit();
         }
         public virtual void Dismiss() => DismissInternal();
-        public virtual void DismissAllowingStateLoss() => DismissInternal();
         void DismissInternal()
         {
             if (dismissed) return;
@@ -400,7 +391,6 @@ namespace Android.Support.V4.App
 
         // Permissions asked for are granted, as a user tapping Allow; the result comes back on the UI thread.
         public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
-        public static bool ShouldShowRequestPermissionRationale(Android.App.Activity activity, string permission) => false;
         public static void FinishAffinity(Android.App.Activity activity) => activity.FinishAffinity();
     }
 
@@ -442,7 +432,6 @@ namespace Android.Support.V4.View
         public Context Context { get; }
         public abstract Android.Views.View OnCreateActionView();
         public virtual Android.Views.View OnCreateActionView(IMenuItem forItem) => OnCreateActionView();
-        public virtual bool OnPerformDefaultAction() => false;
         public virtual bool HasSubMenu => false;
     }
 
@@ -472,8 +461,6 @@ namespace Android.Support.V4.View
         public virtual void StartUpdate(ViewGroup container) { }
         public virtual void FinishUpdate(ViewGroup container) { }
         public virtual int GetItemPosition(Java.Lang.Object @object) => PositionUnchanged;
-        public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => null;
-        public virtual float GetPageWidth(int position) => 1f;
         public virtual void NotifyDataSetChanged() { foreach (var o in observers.ToList()) o.OnChanged(); }
         public void RegisterDataSetObserver(Android.Database.DataSetObserver observer) => observers.Add(observer);
         public void UnregisterDataSetObserver(Android.Database.DataSetObserver observer) => observers.Remove(observer);
@@ -520,10 +507,7 @@ namespace Android.Support.V4.View
         public event EventHandler<PageScrolledEventArgs> PageScrolled;
         public event EventHandler<PageScrollStateChangedEventArgs> PageScrollStateChanged;
         public int OffscreenPageLimit { get; set; } = 1;
-        public int PageMargin { get; set; }
         public void AddOnPageChangeListener(IOnPageChangeListener listener) => listeners.Add(listener);
-        public void RemoveOnPageChangeListener(IOnPageChangeListener listener) => listeners.Remove(listener);
-        public void SetOnPageChangeListener(IOnPageChangeListener listener) { listeners.Clear(); if (listener != null) listeners.Add(listener); }
 
         sealed class Observer : Android.Database.DataSetObserver
         {
@@ -665,11 +649,7 @@ namespace Android.Support.V4.Widget
 
         public int LockMode { get; private set; }
         public void SetDrawerListener(IDrawerListener listener) { listeners.Clear(); if (listener != null) listeners.Add(listener); }
-        public void AddDrawerListener(IDrawerListener listener) => listeners.Add(listener);
-        public void RemoveDrawerListener(IDrawerListener listener) => listeners.Remove(listener);
         public void SetDrawerLockMode(int lockMode) { LockMode = lockMode; if (lockMode == LockModeLockedClosed) CloseDrawers(); }
-        public void SetDrawerShadow(int resId, int gravity) { }
-        public void SetScrimColor(Android.Graphics.Color color) { }
 
         // The drawer for a gravity: a child whose DrawerLayout.LayoutParams gravity matches (start/left or end/right); else the last child.
         Android.Views.View FindDrawer(int gravity)

@@ -21,7 +21,6 @@ namespace Android.Support.V7.App
         public AppCompatActivity() { }
         protected AppCompatActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public ActionBar SupportActionBar => supportActionBar ??= new ActionBar(this);
-        public bool SupportRequestWindowFeature(int featureId) => true;
     }
 
     public class ActionBarActivity : AppCompatActivity
@@ -112,11 +111,8 @@ namespace Android.Support.V7.Widget
         public event EventHandler<CloseEventArgs> Close;
 
         public string Query => queryText.Text;
-        public string QueryHint { get => queryText.Hint; set => queryText.Hint = value; }
         public int ImeOptions { get; set; }
         public int InputType { get; set; }
-        public int MaxWidth { get; set; }
-        public bool SubmitButtonEnabled { get; set; }
         public bool Iconified
         {
             get => iconified;
@@ -129,7 +125,6 @@ namespace Android.Support.V7.Widget
                 UpdateVisibility();
             }
         }
-        public bool IsIconfiedByDefault => iconifiedByDefault;
         public virtual void SetIconifiedByDefault(bool iconified) { iconifiedByDefault = iconified; Iconified = iconified; }
         public void SetQuery(string query, bool submit)
         {
@@ -153,7 +148,6 @@ namespace Android.Support.V7.Widget
         public Intent ShareIntent { get; private set; }
         public Intent LastShared { get; private set; }
         public void SetShareIntent(Intent shareIntent) { ShareIntent = shareIntent; }
-        public void SetShareHistoryFileName(string shareHistoryFile) { }
         public void SetOnShareTargetSelectedListener(IOnShareTargetSelectedListener listener) { this.listener = listener; }
         public override Android.Views.View OnCreateActionView() => new ImageButton(Context);
 

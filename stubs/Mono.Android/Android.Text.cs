@@ -123,8 +123,6 @@ namespace Android.Views.Animations
         protected Animation() { }
         public long Duration { get; set; }
         public bool FillAfter { get; set; }
-        public bool FillBefore { get; set; }
-        public long StartOffset { get; set; }
         public int RepeatCount { get; set; }
         public bool HasEnded { get; private set; }
         public bool HasStarted { get; private set; }
@@ -222,7 +220,6 @@ namespace Android.Views
         public SurfaceView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected SurfaceView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public ISurfaceHolder Holder { get; } = new SurfaceHolder();
-        public void SetZOrderOnTop(bool onTop) { }
     }
 }
 

@@ -49,7 +49,6 @@ namespace Android.Util
         public float ScaledDensity { get; set; } = 3f;
         public float Xdpi { get; set; } = 480f;
         public float Ydpi { get; set; } = 480f;
-        public void SetToDefaults() { }
         internal void CopyFrom(DisplayMetrics o)
         {
             WidthPixels = o.WidthPixels; HeightPixels = o.HeightPixels; Density = o.Density; DensityDpi = o.DensityDpi;
@@ -63,7 +62,6 @@ namespace Android.Util
     {
         public int Data { get; set; }
         public string String { get; set; }
-        public int ResourceId { get; set; }
         public int Type { get; set; }
         public static int ComplexToDimensionPixelSize(int data, DisplayMetrics metrics) => data;
         public static float ApplyDimension([GeneratedEnum] ComplexUnitType unit, float value, DisplayMetrics metrics)
@@ -98,21 +96,9 @@ namespace Android.Net
         Uri(string text) { this.text = text; }
         public static Uri Parse(string uriString) => new Uri(uriString);
         public static Uri FromParts(string scheme, string ssp, string fragment) => new Uri(scheme + ":" + (ssp ?? "") + (fragment != null ? "#" + fragment : ""));
-        public static Uri FromFile(Java.IO.File file) => new Uri("file://" + file.AbsolutePath);
         public string Scheme { get { int i = text.IndexOf(':'); return i > 0 ? text.Substring(0, i) : null; } }
         public string Host => System.Uri.TryCreate(text, UriKind.Absolute, out var u) ? u.Host : null;
         public string Path => System.Uri.TryCreate(text, UriKind.Absolute, out var u) ? u.AbsolutePath : text;
-        public string LastPathSegment { get { var p = Path?.TrimEnd('/'); return p == null ? null : p.Substring(p.LastIndexOf('/') + 1); } }
-        public string GetQueryParameter(string key)
-        {
-            if (!System.Uri.TryCreate(text, UriKind.Absolute, out var u)) return null;
-            foreach (var part in u.Query.TrimStart('?').Split('&'))
-            {
-                var kv = part.Split(new[] { '=' }, 2);
-                if (System.Uri.UnescapeDataString(kv[0]) == key) return kv.Length > 1 ? System.Uri.UnescapeDataString(kv[1].Replace('+', ' ')) : "";
-            }
-            return null;
-        }
         public override string ToString() => text;
         public override bool Equals(object obj) => obj is Uri u && u.text == text;
         public override int GetHashCode() => text.GetHashCode();
@@ -139,10 +125,8 @@ namespace Android.Net
         internal NetworkInfo(ConnectivityType type, bool connected) { Type = type; IsConnected = connected; }
         public ConnectivityType Type { get; }
         public bool IsConnected { get; }
-        public bool IsConnectedOrConnecting => IsConnected;
         public bool IsAvailable => IsConnected;
         public string TypeName => Type == ConnectivityType.Wifi ? "WIFI" : "MOBILE";
-        public NetworkInfoState GetState() => IsConnected ? NetworkInfoState.Connected : NetworkInfoState.Disconnected;
     }
 }
 
@@ -165,7 +149,6 @@ namespace Android.Telephony
             }
         }
         public string SimSerialNumber => null;
-        public string NetworkOperatorName => "";
     }
 }
 
@@ -224,7 +207,6 @@ namespace Org.Json
         public int Length() => map.Count;
         public IEnumerable<string> Keys() => map.Keys;
         public object Opt(string name) => map.TryGetValue(name, out var v) ? v : null;
-        public string OptString(string name) => Opt(name)?.ToString() ?? "";
         public string GetString(string name) => Opt(name)?.ToString() ?? throw new JSONException("No value for " + name);
         public override string ToString()
         {

@@ -93,7 +93,6 @@ namespace Android.Views
         {
             public static int MakeMeasureSpec(int size, [GeneratedEnum] MeasureSpecMode mode) => (size & 0x3fffffff) | (int)mode;
             public static int GetSize(int measureSpec) => measureSpec & 0x3fffffff;
-            public static MeasureSpecMode GetMode(int measureSpec) => (MeasureSpecMode)(measureSpec & unchecked((int)0xc0000000));
         }
 
         Context context;
@@ -132,19 +131,15 @@ namespace Android.Views
         public virtual int Id { get; set; } = -1;
         public Java.Lang.Object Tag { get; set; }
         readonly Dictionary<int, Java.Lang.Object> keyedTags = new Dictionary<int, Java.Lang.Object>();
-        public Java.Lang.Object GetTag(int key) => keyedTags.TryGetValue(key, out var v) ? v : null;
-        public void SetTag(int key, Java.Lang.Object tag) => keyedTags[key] = tag;
 
         public virtual ViewStates Visibility { get; set; }
         public virtual bool Enabled { get; set; } = true;
         public bool Selected { get; set; }
         public bool Activated { get; set; }
         public bool Focusable { get; set; }
-        public bool FocusableInTouchMode { get; set; }
         public bool Clickable { get; set; }
         public bool LongClickable { get; set; }
         public bool HasFocus { get; private set; }
-        public bool IsFocused => HasFocus;
         public virtual bool IsInTouchMode => true;
         public bool DrawingCacheEnabled { get; set; }
         public DrawingCacheQuality DrawingCacheQuality { get; set; }
@@ -153,15 +148,12 @@ namespace Android.Views
         public float Alpha { get; set; } = 1f;
         public float TranslationX { get; set; }
         public float TranslationY { get; set; }
-        public float ScaleX { get; set; } = 1f;
-        public float ScaleY { get; set; } = 1f;
         public float Rotation { get; set; }
         public string ContentDescription { get; set; }
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
 
         public IViewParent Parent => ParentView;
         internal ViewGroup ParentView;
-        public View RootView { get { View v = this; while (v.ParentView != null) v = v.ParentView; return v; } }
 
         // Geometry: set by Layout(); the stand-in does no real measuring.
         public int Left { get; private set; }
@@ -251,23 +243,16 @@ namespace Android.Views
         }
 
         public void SetBackgroundColor(Color color) { Background = new ColorDrawable(color); }
-        public void SetBackgroundResource(int resid) { Background = resid == 0 ? null : Resources.GetDrawable(resid); }
         public void SetBackgroundDrawable(Drawable d) { Background = d; }
         public void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
         public void SetPaddingRelative(int start, int top, int end, int bottom) => SetPadding(start, top, end, bottom);
         public void SetMinimumHeight(int minHeight) { MinimumHeight = minHeight; }
-        public void SetMinimumWidth(int minWidth) { MinimumWidth = minWidth; }
         public void SetWillNotDraw(bool willNotDraw) { }
         public void SetWillNotCacheDrawing(bool willNotCacheDrawing) { }
         public void DestroyDrawingCache() { }
-        public void BuildDrawingCache() { }
-        public Bitmap DrawingCache => null;
-        public void SetLayerType(LayerType layerType, Paint paint) { }
 
         public void Invalidate() { }
-        public void PostInvalidate() { }
         public void RequestLayout() { }
-        public void ForceLayout() { }
         public void BringToFront() { ParentView?.MoveToFront(this); }
         public bool RequestFocus() { HasFocus = true; FocusChange?.Invoke(this, new FocusChangeEventArgs(true)); return true; }
         public bool RequestFocus([GeneratedEnum] FocusSearchDirection direction) => RequestFocus();
@@ -278,13 +263,11 @@ namespace Android.Views
             outRect.Set(0, 0, m.WidthPixels, m.HeightPixels);
         }
         public void GetLocationOnScreen(int[] location) { if (location != null && location.Length >= 2) { location[0] = (int)GetX(); location[1] = (int)GetY(); } }
-        public void GetLocationInWindow(int[] location) => GetLocationOnScreen(location);
 
         public bool Post(Action action) { Host.PostOnUi(action); return true; }
         public bool PostDelayed(Action action, long delayMillis) { Host.PostOnUi(action, delayMillis); return true; }
 
         public void StartAnimation(Android.Views.Animations.Animation animation) { Animation = animation; animation?.RunInstantly(); }
-        public void ClearAnimation() { Animation = null; }
 
         public void Measure(int widthMeasureSpec, int heightMeasureSpec) => OnMeasure(widthMeasureSpec, heightMeasureSpec);
         protected virtual void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
@@ -316,7 +299,6 @@ namespace Android.Views
         protected virtual void OnSizeChanged(int w, int h, int oldw, int oldh) { }
         protected virtual void OnVisibilityChanged(View changedView, [GeneratedEnum] ViewStates visibility) { }
         public virtual Android.Views.InputMethods.IInputConnection OnCreateInputConnection(Android.Views.InputMethods.EditorInfo outAttrs) => null;
-        public virtual bool OnCheckIsTextEditor() => false;
         public void SetItemText(int id, string text) { if (FindViewById(id) is Android.Widget.TextView t) t.Text = text; }
 
         public override string ToString() => GetType().Name + (Id != -1 ? "#" + Id : "");
@@ -429,7 +411,6 @@ namespace Android.Views
             public int TopMargin { get; set; }
             public int RightMargin { get; set; }
             public int BottomMargin { get; set; }
-            public void SetMargins(int left, int top, int right, int bottom) { LeftMargin = left; TopMargin = top; RightMargin = right; BottomMargin = bottom; }
         }
 
         readonly List<View> children = new List<View>();
@@ -444,11 +425,9 @@ namespace Android.Views
         public IReadOnlyList<View> Children => children;
         public int ChildCount => children.Count;
         public View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
-        public int IndexOfChild(View child) => children.IndexOf(child);
         public bool AddStatesFromChildren { get; private set; }
         public void SetAddStatesFromChildren(bool addsStates) { AddStatesFromChildren = addsStates; }
         public bool ClipChildren { get; set; } = true;
-        public void SetClipChildren(bool clipChildren) { ClipChildren = clipChildren; }
 
         public virtual void AddView(View child) => AddView(child, -1);
         public virtual void AddView(View child, int index)
@@ -476,12 +455,10 @@ namespace Android.Views
         {
             if (view != null && children.Remove(view)) { view.ParentView = null; OnViewRemoved(view); }
         }
-        public virtual void RemoveViewAt(int index) => RemoveView(GetChildAt(index));
         public virtual void RemoveAllViews()
         {
             foreach (var c in children.ToList()) RemoveView(c);
         }
-        public void RemoveAllViewsInLayout() => RemoveAllViews();
         public void ClearDisappearingChildren() { }
         public void AddChildrenForAccessibility(IList<View> outChildren) { foreach (var c in children) outChildren.Add(c); }
         internal void MoveToFront(View child) { if (children.Remove(child)) children.Add(child); }
@@ -536,8 +513,6 @@ namespace Android.Views
         public float GetY(int pointerIndex) => y;
         public float RawX => x;
         public float RawY => y;
-        public int PointerCount => 1;
-        public long EventTime => System.Environment.TickCount64;
         public void Recycle() { }
     }
 
@@ -764,11 +739,8 @@ namespace Android.Views
         public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) { Flags = (Flags & ~mask) | (flags & mask); }
         public bool RequestFeature(WindowFeatures featureId) => Features.Add(featureId) || true;
         public void SetBackgroundDrawable(Drawable drawable) { BackgroundDrawable = drawable; }
-        public void SetBackgroundDrawableResource(int resId) { BackgroundDrawable = context.Resources.GetDrawable(resId); }
         public void SetSoftInputMode(SoftInput mode) { SoftInputMode = mode; }
-        public void SetLayout(int width, int height) { Attributes.Width = width; Attributes.Height = height; }
         public void SetGravity(GravityFlags gravity) { Attributes.Gravity = gravity; }
-        public void SetStatusBarColor(Color color) { }
     }
 
     public class WindowManagerLayoutParams : ViewGroup.LayoutParams
@@ -776,7 +748,6 @@ namespace Android.Views
         public WindowManagerLayoutParams() : base(MatchParent, MatchParent) { }
         public GravityFlags Gravity { get; set; }
         public WindowManagerFlags Flags { get; set; }
-        public float DimAmount { get; set; }
         public int X { get; set; }
         public int Y { get; set; }
     }

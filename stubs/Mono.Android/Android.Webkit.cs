@@ -22,7 +22,6 @@ namespace Android.Webkit
         {
             PluginState() { }
             public static PluginState On { get; } = new PluginState();
-            public static PluginState OnDemand { get; } = new PluginState();
             public static PluginState Off { get; } = new PluginState();
         }
         public bool JavaScriptEnabled { get; set; }
@@ -31,18 +30,10 @@ namespace Android.Webkit
         public bool LoadWithOverviewMode { get; set; }
         public bool LoadsImagesAutomatically { get; set; } = true;
         public bool UseWideViewPort { get; set; }
-        public bool DomStorageEnabled { get; set; }
-        public bool AllowFileAccess { get; set; } = true;
-        public bool JavaScriptCanOpenWindowsAutomatically { get; set; }
-        public bool MediaPlaybackRequiresUserGesture { get; set; } = true;
-        public int TextZoom { get; set; } = 100;
-        public string DefaultTextEncodingName { get; set; } = "UTF-8";
-        public string UserAgentString { get; set; } = "Mozilla/5.0 (Linux; Android 7.0) StandIn";
         public PluginState CurrentPluginState { get; private set; } = PluginState.Off;
         public bool SupportZoom { get; private set; } = true;
         public void SetPluginState(PluginState state) { CurrentPluginState = state; }
         public void SetSupportZoom(bool support) { SupportZoom = support; }
-        public void SetAppCacheEnabled(bool flag) { }
     }
 
     public class WebViewClient : Java.Lang.Object
@@ -53,7 +44,6 @@ namespace Android.Webkit
         public virtual void OnPageStarted(WebView view, string url, Bitmap favicon) { }
         public virtual void OnPageFinished(WebView view, string url) { }
         public virtual void OnReceivedError(WebView view, [GeneratedEnum] ClientError errorCode, string description, string failingUrl) { }
-        public virtual void OnLoadResource(WebView view, string url) { }
     }
 
     public class WebChromeClient : Java.Lang.Object
@@ -61,7 +51,6 @@ namespace Android.Webkit
         public WebChromeClient() { }
         protected WebChromeClient(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual void OnProgressChanged(WebView view, int newProgress) { }
-        public virtual void OnReceivedTitle(WebView view, string title) { }
     }
 
     public static class URLUtil
@@ -72,7 +61,6 @@ namespace Android.Webkit
             var u = url.ToLowerInvariant();
             return u.StartsWith("http://") || u.StartsWith("https://") || u.StartsWith("file://") || u.StartsWith("about:") || u.StartsWith("data:") || u.StartsWith("content:") || u.StartsWith("javascript:") || u.StartsWith("assets://");
         }
-        public static bool IsNetworkUrl(string url) => url != null && (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase));
     }
 
     public class WebView : ViewGroup
@@ -92,7 +80,6 @@ namespace Android.Webkit
 
         public WebSettings Settings { get; } = new WebSettings();
         public string Url => index >= 0 ? history[index] : null;
-        public string OriginalUrl => Url;
         // HTML given by LoadData/LoadDataWithBaseURL (null after LoadUrl).
         public string Data { get; private set; }
         public string MimeType { get; private set; }
@@ -158,7 +145,6 @@ namespace Android.Webkit
         public void GoForward() { if (CanGoForward()) { index++; Load(Url); } }
         public void Reload() { if (Url != null) Load(Url); }
         public void StopLoading() { }
-        public void ClearHistory() { if (index >= 0) { var cur = history[index]; history.Clear(); history.Add(cur); index = 0; } }
         public void ClearCache(bool includeDiskFiles) { }
         public void OnPause() { }
         public void OnResume() { }

@@ -40,7 +40,6 @@ namespace Android.Widget
         public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public GravityFlags ForegroundGravity { get; set; }
     }
 
     public class LinearLayout : ViewGroup
@@ -74,7 +73,6 @@ namespace Android.Widget
         protected LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Orientation Orientation { get; set; }
         public bool BaselineAligned { get; set; } = true;
-        public float WeightSum { get; set; }
         public GravityFlags Gravity { get; private set; }
         public void SetGravity(GravityFlags gravity) { Gravity = gravity; }
         public void SetHorizontalGravity(GravityFlags horizontalGravity) { Gravity = horizontalGravity; }
@@ -101,8 +99,6 @@ namespace Android.Widget
             }
             public void AddRule([GeneratedEnum] LayoutRules verb) { rules[verb] = -1; }
             public void AddRule([GeneratedEnum] LayoutRules verb, int subject) { rules[verb] = subject; }
-            public void RemoveRule([GeneratedEnum] LayoutRules verb) { rules.Remove(verb); }
-            public int[] GetRules() { var r = new int[22]; foreach (var kv in rules) r[(int)kv.Key] = kv.Value; return r; }
         }
         public RelativeLayout(Context context) : base(context) { }
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
@@ -126,8 +122,6 @@ namespace Android.Widget
         public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public void ScrollTo(int x, int y) { ScrollX = x; ScrollY = y; }
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
-        public bool FullScroll([GeneratedEnum] FocusSearchDirection direction) => true;
     }
 
     public class TextView : View
@@ -182,13 +176,10 @@ namespace Android.Widget
         public void SetText(int resid) { Text = Context.GetString(resid); }
         public void Append(string t) { Text = text + t; }
         public string Hint { get; set; }
-        public void SetHint(int resid) { Hint = Context.GetString(resid); }
         public int Length() => text.Length;
 
         public Color CurrentTextColor { get; private set; } = Color.Black;
         public void SetTextColor(Color color) { CurrentTextColor = color; }
-        public void SetHintTextColor(Color color) { }
-        public void SetLinkTextColor(Color color) { }
         public float TextSize { get => Paint.TextSize; set => Paint.TextSize = value; }
         public void SetTextSize([GeneratedEnum] ComplexUnitType unit, float size) { TextSize = size; }
         public Typeface Typeface { get => Paint.Typeface; set => Paint.Typeface = value; }
@@ -198,28 +189,17 @@ namespace Android.Widget
         public TextPaint TextPaint => new TextPaint(Paint);
         public GravityFlags Gravity { get; set; } = GravityFlags.Top | GravityFlags.Start;
         public int MaxLines { get; private set; } = int.MaxValue;
-        public void SetMaxLines(int maxLines) { MaxLines = maxLines; }
-        public void SetLines(int lines) { MaxLines = lines; }
         public void SetSingleLine(bool singleLine) { if (singleLine) MaxLines = 1; }
         public void SetSingleLine() => SetSingleLine(true);
         public void SetHeight(int pixels) { }
         public void SetWidth(int pixels) { }
         public void SetMaxHeight(int maxHeight) { }
         public void SetMaxWidth(int maxpixels) { }
-        public void SetMinHeight(int minHeight) { }
-        public void SetMinWidth(int minpixels) { }
-        public void SetTextAppearance(Context context, int resId) { }
-        public void SetTextAppearance(int resId) { }
-        public void SetLineSpacing(float add, float mult) { }
         public void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom) { }
         public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) { }
         public Android.Views.InputMethods.ImeAction ImeOptions { get; set; }
-        public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
-        public bool LinksClickable { get; set; }
-        public int LineCount => text.Length == 0 ? 0 : text.Split('\n').Length;
         public void SetShadowLayer(float radius, float dx, float dy, Color color) { }
         public void SetSelection(int index) { }
-        public void SelectAll() { }
         // Presses the keyboard's action key (Done/Search/Go).
         public bool PerformEditorAction(Android.Views.InputMethods.ImeAction action)
         {
@@ -247,7 +227,6 @@ namespace Android.Widget
         public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected EditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public string Error { get; set; }
-        public void SetError(string error, Drawable icon) { Error = error; }
     }
 
     public class Button : TextView
@@ -303,8 +282,6 @@ namespace Android.Widget
         public ToggleButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ToggleButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected ToggleButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public string TextOn { get; set; }
-        public string TextOff { get; set; }
     }
 
     public class ImageView : View
@@ -315,10 +292,7 @@ namespace Android.Widget
             ScaleType(string name) { this.name = name; }
             public static ScaleType Center { get; } = new ScaleType("CENTER");
             public static ScaleType CenterCrop { get; } = new ScaleType("CENTER_CROP");
-            public static ScaleType CenterInside { get; } = new ScaleType("CENTER_INSIDE");
             public static ScaleType FitCenter { get; } = new ScaleType("FIT_CENTER");
-            public static ScaleType FitEnd { get; } = new ScaleType("FIT_END");
-            public static ScaleType FitStart { get; } = new ScaleType("FIT_START");
             public static ScaleType FitXy { get; } = new ScaleType("FIT_XY");
             public static ScaleType Matrix { get; } = new ScaleType("MATRIX");
             public override string ToString() => name;
@@ -338,17 +312,13 @@ namespace Android.Widget
         // The image resource id last set (0 when the image came from a bitmap or drawable).
         public int ImageResourceId { get; private set; }
         public ScaleType CurrentScaleType { get; private set; } = ScaleType.FitCenter;
-        public bool AdjustViewBounds { get; set; }
         public virtual void SetImageDrawable(Drawable drawable) { Drawable = drawable; ImageResourceId = 0; }
         public virtual void SetImageBitmap(Bitmap bm) { Drawable = bm == null ? null : new BitmapDrawable(bm); ImageResourceId = 0; }
         public virtual void SetImageResource(int resId) { Drawable = resId == 0 ? null : Resources.GetDrawable(resId); ImageResourceId = resId; }
-        public void SetImageURI(Android.Net.Uri uri) { Drawable = uri == null ? null : Drawable.CreateFromPath(uri.Path); ImageResourceId = 0; }
         public void SetScaleType(ScaleType scaleType) { CurrentScaleType = scaleType; }
         public void SetColorFilter(Color color) { }
         public void SetColorFilter(ColorFilter cf) { }
-        public void ClearColorFilter() { }
         public void SetAlpha(int alpha) { Alpha = alpha / 255f; }
-        public int ImageAlpha { get; set; } = 255;
     }
 
     public class ImageButton : ImageView
@@ -374,16 +344,12 @@ namespace Android.Widget
         protected ProgressBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public int Max { get; set; } = 100;
         public bool Indeterminate { get; set; }
-        public Drawable ProgressDrawable { get; set; }
-        public Drawable IndeterminateDrawable { get; set; }
-        public int SecondaryProgress { get; set; }
         public virtual int Progress
         {
             get => progress;
             set { int v = Math.Max(0, Math.Min(Max, value)); if (v == progress) return; progress = v; OnProgressSet(v, false); }
         }
         internal virtual void OnProgressSet(int value, bool fromUser) { }
-        public void IncrementProgressBy(int diff) => Progress = progress + diff;
     }
 
     public abstract class AbsSeekBar : ProgressBar
@@ -393,7 +359,6 @@ namespace Android.Widget
         protected AbsSeekBar(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AbsSeekBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Drawable Thumb { get; set; }
-        public void SetThumb(Drawable thumb) { Thumb = thumb; }
     }
 
     public class SeekBar : AbsSeekBar
@@ -542,7 +507,6 @@ namespace Android.Widget
         public virtual void RegisterDataSetObserver(Android.Database.DataSetObserver observer) { lock (observers) observers.Add(observer); }
         public virtual void UnregisterDataSetObserver(Android.Database.DataSetObserver observer) { lock (observers) observers.Remove(observer); }
         public virtual void NotifyDataSetChanged() { foreach (var o in Snapshot()) o.OnChanged(); }
-        public virtual void NotifyDataSetInvalidated() { foreach (var o in Snapshot()) o.OnInvalidated(); }
         List<Android.Database.DataSetObserver> Snapshot() { lock (observers) return observers.ToList(); }
     }
 
@@ -573,7 +537,6 @@ namespace Android.Widget
         }
         public void Add(object item) { items.Add(item); NotifyDataSetChanged(); }
         public void Clear() { items.Clear(); NotifyDataSetChanged(); }
-        public void SetDropDownViewResource(int resource) { }
     }
 
     public class ArrayAdapter<T> : ArrayAdapter
@@ -583,9 +546,7 @@ namespace Android.Widget
         public ArrayAdapter(Context context, int textViewResourceId, T[] objects) : base(context, textViewResourceId, objects) { }
         public new T GetItem(int position) => (T)items[position];
         public void Add(T item) => base.Add(item);
-        public void AddAll(ICollection<T> collection) { foreach (var i in collection) items.Add(i); NotifyDataSetChanged(); }
         public void Remove(T item) { items.Remove(item); NotifyDataSetChanged(); }
-        public int GetPosition(T item) => items.IndexOf(item);
     }
 
     // Adapter views ask their adapter for every item view (no recycling of off-screen rows).
@@ -635,13 +596,9 @@ namespace Android.Widget
         public event EventHandler<NothingSelectedEventArgs> NothingSelected;
 
         public abstract IAdapter RawAdapter { get; set; }
-        public View EmptyView { get; set; }
         public int Count => RawAdapter?.Count ?? 0;
         public int SelectedItemPosition { get; private set; } = InvalidPosition;
         public Java.Lang.Object SelectedItem => SelectedItemPosition >= 0 && SelectedItemPosition < Count ? RawAdapter.GetItem(SelectedItemPosition) : null;
-        public int FirstVisiblePosition => 0;
-        public int LastVisiblePosition => Count - 1;
-        public Java.Lang.Object GetItemAtPosition(int position) => RawAdapter?.GetItem(position);
 
         IAdapter observed;
         internal void Watch(IAdapter adapter)
@@ -748,18 +705,8 @@ namespace Android.Widget
         protected AbsListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AbsListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public event EventHandler<ScrollEventArgs> Scroll;
-        public bool FastScrollEnabled { get; set; }
-        public bool ScrollingCacheEnabled { get; set; }
-        public bool SmoothScrollbarEnabled { get; set; }
         public Drawable Selector { get; set; }
-        public void SetSelector(int resID) { }
-        public void SetSelector(Drawable sel) { Selector = sel; }
-        public void SmoothScrollToPosition(int position) { }
-        public bool IsItemChecked(int position) => checkedItems.Contains(position);
-        public void SetItemChecked(int position, bool value) { if (value) checkedItems.Add(position); else checkedItems.Remove(position); }
         readonly HashSet<int> checkedItems = new HashSet<int>();
-        public int CheckedItemPosition => checkedItems.Count > 0 ? checkedItems.Min() : InvalidPosition;
-        public void InvalidateViews() => Refresh();
     }
 
     public class ListView : AbsListView
@@ -772,13 +719,6 @@ namespace Android.Widget
         public Drawable Divider { get; set; }
         public int DividerHeight { get; set; }
         readonly List<View> headers = new List<View>(), footers = new List<View>();
-        public void AddHeaderView(View v) => headers.Add(v);
-        public void AddFooterView(View v) => footers.Add(v);
-        public bool RemoveFooterView(View v) => footers.Remove(v);
-        public bool RemoveHeaderView(View v) => headers.Remove(v);
-        public int HeaderViewsCount => headers.Count;
-        public int FooterViewsCount => footers.Count;
-        public bool ItemsCanFocus { get; set; }
     }
 
     public class GridView : AbsListView
@@ -794,11 +734,8 @@ namespace Android.Widget
         public int NumColumns { get; private set; } = 1;
         public void SetNumColumns(int numColumns) { NumColumns = numColumns; }
         public int ColumnWidth { get; private set; }
-        public void SetColumnWidth(int columnWidth) { ColumnWidth = columnWidth; }
         public int HorizontalSpacing { get; private set; }
         public int VerticalSpacing { get; private set; }
-        public void SetHorizontalSpacing(int spacing) { HorizontalSpacing = spacing; }
-        public void SetVerticalSpacing(int spacing) { VerticalSpacing = spacing; }
         public void SetGravity(GravityFlags gravity) { }
     }
 
@@ -821,13 +758,11 @@ namespace Android.Widget
         public int Width { get; set; }
         public int Height { get; set; }
         public bool Focusable { get; set; }
-        public bool OutsideTouchable { get; set; }
         public bool IsShowing { get; private set; }
         public event EventHandler DismissEvent;
         public void SetBackgroundDrawable(Drawable background) { }
         public void ShowAsDropDown(View anchor) => ShowAsDropDown(anchor, 0, 0);
         public void ShowAsDropDown(View anchor, int xoff, int yoff) { Anchor = anchor; IsShowing = true; Host.NotifyChanged(); }
-        public void ShowAtLocation(View parent, GravityFlags gravity, int x, int y) { Anchor = parent; IsShowing = true; Host.NotifyChanged(); }
         public void Dismiss() { if (!IsShowing) return; IsShowing = false; DismissEvent?.Invoke(this, EventArgs.Empty); Host.NotifyChanged(); }
         public void Update() { }
     }

@@ -53,8 +53,6 @@ namespace Java.Lang
         public Throwable(IntPtr handle, JniHandleOwnership transfer) { }
         public IntPtr Handle => IntPtr.Zero;
         public void Dispose() { }
-        public static Throwable FromException(System.Exception e) => e as Throwable ?? new Throwable(e.Message, e);
-        public string LocalizedMessage => Message;
     }
 
     public class Exception : Throwable
@@ -187,8 +185,6 @@ namespace Java.IO
         public string AbsolutePath => System.IO.Path.GetFullPath(Path);
         public string Name => System.IO.Path.GetFileName(Path);
         public bool Exists() => System.IO.File.Exists(Path) || System.IO.Directory.Exists(Path);
-        public bool IsDirectory => System.IO.Directory.Exists(Path);
-        public bool Mkdirs() { System.IO.Directory.CreateDirectory(Path); return true; }
         public override string ToString() => Path;
     }
 
