@@ -691,6 +691,7 @@ namespace Android.Views
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
             var view = Host.LayoutInflater?.Invoke(Context, resource, root) ?? new Android.Widget.FrameLayout(Context);
+            if (view == root) return root;   // a <merge> layout: its children are already in root
             if (root != null && attachToRoot) { root.AddView(view); return root; }
             return view;
         }
