@@ -52,8 +52,6 @@ namespace Android.Content
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Get(name);
 
         public string GetString(int resId) => Resources.GetString(resId);
-        public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
-        public string GetString(int resId, params object[] formatArgs) => string.Format(Resources.GetString(resId), formatArgs);
 
         public virtual Java.Lang.Object GetSystemService(string name)
         {
@@ -441,7 +439,6 @@ namespace Android.Content.Res
         public int GetIdentifier(string name, string defType, string defPackage) => Host.IdentifierResolver?.Invoke(name, defType) ?? 0;
 
         public string GetString(int id) => Convert.ToString(Value(id), global::System.Globalization.CultureInfo.InvariantCulture);
-        public string GetString(int id, params Java.Lang.Object[] formatArgs) => string.Format(GetString(id), formatArgs);
         public string GetText(int id) => GetString(id);
         public string[] GetStringArray(int id) => Value(id) as string[] ?? new string[0];
         public int[] GetIntArray(int id) => Value(id) as int[] ?? new int[0];

@@ -46,7 +46,6 @@ namespace Android.Support.V4.App
 
         public void SetHasOptionsMenu(bool hasMenu) { HasOptionsMenu = hasMenu; }
         public string GetString(int resId) => Resources.GetString(resId);
-        public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
         public void StartActivity(Intent intent) => Host.StartActivity(HostActivity, intent);
         public void StartActivityForResult(Intent intent, int requestCode) => HostActivity.StartActivityForResult(intent, requestCode);
 
