@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Threading;
+using Android.Runtime;
+using Torritix.MineLia.Mobile.Domain;
+using Torritix.MineLia.Mobile.FenmeLio;
+using Torritix.MineLia.Mobile.FenmeLio.Activities;
+using Torritix.MineLia.Mobile.Services;
+using Torritix.MineLia.Mobile.Services.Utils;
+using Torritix.MineLia.Mobile.ViewModels;
+using Xunit;
+
+// The app's services are static singletons (ServiceFactory.Instance, FactoryFacade, the Android host): one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Torritix.Tests
+{
+    [CollectionDefinition("app")]
+    public class AppCollection : ICollectionFixture<AppFixture> { }
+
+    // The backend stand-in on a free loopback port, and the app's core joined as SplashScreen.InitApp joins it,
+    // with a copy of the app's config.json pointing at that port. The bootstrap (J1) runs once here.
+    public sealed class AppFixture : IDisposable
+    {
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "torritix-tests-" + Guid.NewGuid().ToString("N"));
+        public int Port { get; private set; }
+        public string Url => "http://127.0.0.1:" + Port;
+        public IServiceFactory Factory { get; private set; }
+        public InitialLoadViewModel Load { get; private set; }
+        public readonly List<LoadEventStatusChangeArgs> LoadEvents = new List<LoadEventStatusChangeArgs>();
+        public readonly string ServerData;
+        Process server;
+
+        public AppFixture()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);           // tests/Torritix.Tests/bin/<cfg>/<tfm>/
+            string tfm = dir.Name, cfg = dir.Parent.Name;
+            while (!File.Exists(Path.Combine(dir.FullName, "Torritix.sln"))) dir = dir.Parent;
+            ServerDll = Path.Combine(dir.FullName, "stubs", "Server", "bin", cfg, tfm, "Torritix.Server.dll");
+            ServerData = Path.Combine(Path.GetDirectoryName(ServerDll), "data");
+            Port = FreePort();
+            StartServer(ServerData);
+
+            var assets = Directory.CreateDirectory(Path.Combine(Root, "assets")).FullName;
+            File.WriteAllText(Path.Combine(assets, "config.json"),
+                File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Assets", "config.json")).Replace("127.0.0.1:5080", "127.0.0.1:" + Port));
+            Host.DataDir = Path.Combine(Root, "device");
+            Host.AssetsDir = assets;
+            Host.UiContext = null;
+            // A string resource reads as its name (the device host reads Resources/values; here only the ids matter).
+            var names = new Dictionary<int, object>();
+            foreach (var f in typeof(Resource.String).GetFields()) if (f.GetValue(null) is int id) names[id] = f.Name;
+            Host.ResourceResolver = id => names.TryGetValue(id, out var n) ? n : null;
+            ServiceFactory.SetInstance(null);
+
+            var app = new TorritixApp(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+            app.OnCreate();
+
+            // SplashScreen.InitApp, step by step (it runs on the UI thread: ViewModelFactory.Init needs a context).
+            var previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            try
+            {
+                Factory = ServiceFactory.Instance;
+                Factory.Loger.Init();
+                FactoryFacade.Factory = Factory;
+                FactoryFacade.LogerFactory = LogerFactory.Instance;
+                Factory.FilesDir = new Android.Content.ContextWrapper(Android.App.Application.Context).FilesDir.AbsolutePath;
+                Directory.CreateDirectory(Factory.Storage.IssuesRootDirectory);
+                new SQLite.SQLiteConnection(Factory.DatabasePath, true).Close();
+                TorritixApp.AppRouter = MWRouterMonoDroid.Create();
+                ViewModelFactory.Init(Factory, new StringProviderAndroid(TorritixApp.Context));
+                Factory.Analytics.Initialize(Android.App.Application.Context);
+            }
+            finally { SynchronizationContext.SetSynchronizationContext(previous); }
+
+            Load = ViewModelFactory.CreateInitLoadModel();
+            Load.OnStatusChanged += (s, e) => { lock (LoadEvents) LoadEvents.Add(e); };
+            Load.BootStrap();
+        }
+
+        public readonly string ServerDll;
+
+        static int FreePort()
+        {
+            var l = new TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int p = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return p;
+        }
+
+        // Starts the server's built dll with its state in Root/server; returns once it answers (30 s at most).
+        public void StartServer(string dataDir)
+        {
+            var psi = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
+            {
+                RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
+            };
+            foreach (var a in new[] { ServerDll, "--urls", Url, "--state", Path.Combine(Root, "server"), "--data", dataDir })
+                psi.ArgumentList.Add(a);
+            server = Process.Start(psi);
+            server.OutputDataReceived += (s, e) => { };
+            server.ErrorDataReceived += (s, e) => { };
+            server.BeginOutputReadLine();
+            server.BeginErrorReadLine();
+            using var http = new HttpClient { Timeout = TimeSpan.FromSeconds(2) };
+            var end = DateTime.UtcNow.AddSeconds(30);
+            while (DateTime.UtcNow < end)
+            {
+                if (server.HasExited) throw new InvalidOperationException("server exited with " + server.ExitCode);
+                try { if (http.GetAsync(Url + "/terms").Result.IsSuccessStatusCode) return; }
+                catch (AggregateException) { }
+                Thread.Sleep(200);
+            }
+            StopServer();
+            throw new TimeoutException("server did not answer on " + Url);
+        }
+
+        public void StopServer()
+        {
+            if (server == null) return;
+            try { if (!server.HasExited) server.Kill(true); server.WaitForExit(10000); } catch (InvalidOperationException) { }
+            server.Dispose();
+            server = null;
+        }
+
+        public void Dispose()
+        {
+            StopServer();
+            ServiceFactory.SetInstance(null);
+            FactoryFacade.Factory = null;
+            Host.Application = null;
+            try { Directory.Delete(Root, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+        }
+    }
+}
