@@ -15,7 +15,7 @@ namespace Device
 {
     public static class Program
     {
-        const string Usage = "commands: tap ID [ITEM] | type ID TEXT | menu [ID] | back | push KEY=VALUE... | offline | online | wait | screen | quit";
+        const string Usage = "commands (ID: id name, or ID#N for the N-th view of that id): tap ID [ITEM] | type ID TEXT | menu [ID] | back | push KEY=VALUE... | offline | online | wait | screen | quit";
 
         public static int Main(string[] args)
         {
@@ -63,7 +63,7 @@ namespace Device
                                 phone.Ui.Run(() => Type(phone, Arg(parts, 1), text));
                                 break;
                             }
-                        case "menu": phone.Ui.Run(() => extra = Menu(phone, parts.Length > 1 ? parts[1] : null)); break;
+                        case "menu": phone.Ui.Run(() => extra = Menu(phone, parts.Length > 1 ? line.Substring(line.IndexOf(' ') + 1).Trim() : null)); break;
                         case "back": phone.Ui.Run(Host.Back); break;
                         case "push": Push(phone, parts.Skip(1)); break;
                         case "offline": case "online": SetOnline(phone, cmd == "online"); break;
@@ -92,8 +92,15 @@ namespace Device
         static string Arg(string[] parts, int i) => i < parts.Length ? parts[i] : throw new ArgumentException("missing argument; " + Usage);
 
         // The views on screen with id name 'name': top dialog first, then the activity and its action bar.
+        // "name#N" keeps only the N-th of them (0 first), for ids repeated in list rows.
         static List<View> Find(Phone phone, string name)
         {
+            int hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out var nth))
+            {
+                var all = Find(phone, name.Substring(0, hash));
+                return all.Count > nth ? new List<View> { all[nth] } : new List<View>();
+            }
             int id = phone.Resources.IdOf("id", name);
             var found = new List<View>();
             if (id == 0) return found;
@@ -114,15 +121,15 @@ namespace Device
             return found;
         }
 
-        static View One(Phone phone, string name, int nth = 0)
+        static View One(Phone phone, string name)
         {
             var views = Find(phone, name);
-            if (views.Count <= nth) throw new ArgumentException("no view '" + name + "'" + (nth > 0 ? " #" + nth : "") + " on screen");
-            return views[nth];
+            if (views.Count == 0) throw new ArgumentException("no view '" + name + "' on screen");
+            return views[0];
         }
 
         // tap ID: clicks the view. tap LIST N: taps item N of a list/grid, or turns a pager to page N.
-        // tap ID N on another view: the N-th view with that id (e.g. a button in list rows). positive/negative/neutral: dialog buttons.
+        // positive/negative/neutral: the open alert dialog's buttons.
         static void Tap(Phone phone, string[] parts)
         {
             var name = Arg(parts, 1);
@@ -133,12 +140,13 @@ namespace Device
                 var which = ad.Buttons.Keys.FirstOrDefault(k => Screen.ButtonName(k) == name);
                 if (which != 0) { ad.PerformButtonClick(which); return; }
             }
-            var v = One(phone, name, views.Count > 0 && item.HasValue && !(views[0] is AdapterView) && !(views[0] is Android.Support.V4.View.ViewPager) ? item.Value : 0);
+            var v = One(phone, name);
             if (item.HasValue && v is AdapterView list)
             {
                 if (!list.PerformItemClick(item.Value)) Console.WriteLine("(item " + item + " of " + name + " did nothing)");
             }
             else if (item.HasValue && v is Android.Support.V4.View.ViewPager pager) pager.CurrentItem = item.Value;
+            else if (item.HasValue) throw new ArgumentException(name + " has no items; use " + name + "#N for the N-th view of that id");
             else if (!v.PerformClick()) Console.WriteLine("(" + name + " did nothing)");
         }
 
@@ -161,7 +169,7 @@ namespace Device
                 {
                     foreach (var i in m.Items)
                     {
-                        lines.Add(new string(' ', depth * 2 + 2) + (phone.Resources.IdName(i.ItemId) ?? "-") + " \"" + i.TitleFormatted + "\""
+                        lines.Add(new string(' ', depth * 2 + 2) + (phone.Resources.IdName(i.ItemId) ?? "#" + i.ItemId) + " \"" + i.TitleFormatted + "\""
                             + (i.IsVisible ? "" : " hidden") + (i.IsEnabled ? "" : " disabled") + (i.IsChecked ? " checked" : ""));
                         if (i.SubMenu is Android.Views.Menu sub) List(sub, depth + 1);
                     }
@@ -169,9 +177,20 @@ namespace Device
                 List(menu, 0);
                 return w => { w.WriteLine("-- menu:"); foreach (var l in lines) w.WriteLine(l); };
             }
-            var item = menu.FindItem(phone.Resources.IdOf("id", name)) ?? throw new ArgumentException("no menu item '" + name + "'");
+            var item = FindItem(phone, menu, name) ?? throw new ArgumentException("no menu item '" + name + "'");
             if (!item.IsVisible || !item.IsEnabled) throw new ArgumentException("menu item '" + name + "' is not shown");
             if (!a.OnOptionsItemSelected(item)) Console.WriteLine("(menu " + name + " did nothing)");
+            return null;
+        }
+
+        // A menu item by id name, "#number" as listed, or title.
+        static IMenuItem FindItem(Phone phone, Android.Views.Menu menu, string key)
+        {
+            foreach (var i in menu.Items)
+            {
+                if (phone.Resources.IdName(i.ItemId) == key || "#" + i.ItemId == key || string.Equals(i.TitleFormatted, key, StringComparison.OrdinalIgnoreCase)) return i;
+                if (i.SubMenu is Android.Views.Menu sub && FindItem(phone, sub, key) is IMenuItem found) return found;
+            }
             return null;
         }
 

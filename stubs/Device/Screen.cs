@@ -85,6 +85,13 @@ namespace Device
             int i = 0;
             foreach (var child in g.Children.ToList())
                 Tree(phone, child, w, depth + 1, numbered ? i++ : (int?)null);
+            // An adapter view that holds no rows (yet): its adapter is asked for the row views, as a layout pass would.
+            if (g.ChildCount == 0 && v is AdapterView list && list.RawAdapter != null)
+                for (int n = 0; n < list.RawAdapter.Count; n++)
+                {
+                    var row = list.RawAdapter.GetView(n, null, list);
+                    if (row != null) Tree(phone, row, w, depth + 1, n);
+                }
         }
 
         static string Short(string s)
