@@ -426,7 +426,6 @@ namespace Android.Content.Res
         public void UpdateConfiguration(Configuration config, DisplayMetrics metrics)
         {
             Configuration.UpdateFrom(config);
-            if (config?.Locale != null) Java.Util.Locale.Default = config.Locale;
         }
 
         object Value(int id)

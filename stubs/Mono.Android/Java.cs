@@ -157,7 +157,14 @@ namespace Java.Util
         {
             get
             {
-                try { return new System.Globalization.CultureInfo(language).EnglishName.Split(' ')[0]; }
+                // Named in the default locale's language as far as .NET knows it: the native name for the default's own language, else English.
+                try
+                {
+                    var c = System.Globalization.CultureInfo.GetCultureInfo(language);
+                    var name = defaultLocale != null && defaultLocale.language == language ? c.NativeName : c.EnglishName;
+                    int paren = name.IndexOf(" (");
+                    return paren > 0 ? name.Substring(0, paren) : name;
+                }
                 catch (System.Globalization.CultureNotFoundException) { return language; }
             }
         }
