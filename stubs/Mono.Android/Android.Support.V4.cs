@@ -374,9 +374,14 @@ namespace Android.Support.V4.App
         {
             if (@object is Fragment f) manager.BeginTransaction().Remove(f).Commit();
         }
+        Fragment primary;
         public override void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object @object)
         {
-            if (@object is Fragment f) f.UserVisibleHint = true;
+            var f = @object as Fragment;
+            if (f == primary) return;
+            if (primary != null) primary.UserVisibleHint = false;
+            if (f != null) f.UserVisibleHint = true;
+            primary = f;
         }
         public override bool IsViewFromObject(Android.Views.View view, Java.Lang.Object @object) => @object is Fragment f && f.View == view;
     }

@@ -601,6 +601,7 @@ namespace Android.Widget
         public Java.Lang.Object SelectedItem => SelectedItemPosition >= 0 && SelectedItemPosition < Count ? RawAdapter.GetItem(SelectedItemPosition) : null;
 
         IAdapter observed;
+        List<int> childTypes = new List<int>();
         internal void Watch(IAdapter adapter)
         {
             if (observed != null) observed.UnregisterDataSetObserver(watcher);
@@ -619,18 +620,24 @@ namespace Android.Widget
         }
 
         // Rebuilds the child views from the adapter.
+        // As on a device, a view is handed back as convertView only for an item of the same view type.
         public virtual void Refresh()
         {
             var old = Children.ToList();
+            var oldTypes = childTypes;
+            childTypes = new List<int>();
             RemoveAllViews();
             var a = RawAdapter;
             if (a == null) return;
             for (int i = 0; i < a.Count; i++)
             {
-                var v = a.GetView(i, i < old.Count ? old[i] : null, this);
+                int type = a.GetItemViewType(i);
+                var convert = i < old.Count && i < oldTypes.Count && oldTypes[i] == type ? old[i] : null;
+                var v = a.GetView(i, convert, this);
                 if (v == null) continue;
                 if (v.ParentView != null) v.ParentView.RemoveView(v);
                 AddView(v);
+                childTypes.Add(type);
             }
             if (SelectedItemPosition >= a.Count) SelectedItemPosition = a.Count - 1;
         }
