@@ -89,8 +89,14 @@ namespace Device
         public Activity Launcher { get; private set; }
         public readonly List<Exception> Crashes = new List<Exception>();
 
-        Phone(string dataDir, string appDir)
+        readonly Action restoreHost;
+
+        Phone(string dataDir, string appDir, string assetsDir)
         {
+            var saved = (Host.DataDir, Host.AssetsDir, Host.UiContext, Host.ResourceResolver, Host.IdentifierResolver,
+                         Host.LayoutInflater, Host.MenuInflater, Host.Application);
+            restoreHost = () => (Host.DataDir, Host.AssetsDir, Host.UiContext, Host.ResourceResolver, Host.IdentifierResolver,
+                                 Host.LayoutInflater, Host.MenuInflater, Host.Application) = saved;
             Assemblies = new[] { CoreAssembly, AppAssembly, "Vendors", "Mono.Android" }
                 .Select(n => { try { return Assembly.Load(new AssemblyName(n)); } catch (FileNotFoundException) { return null; } })
                 .Where(a => a != null).ToList();
@@ -100,7 +106,7 @@ namespace Device
 
             Host.DataDir = dataDir;
             Directory.CreateDirectory(dataDir);
-            Host.AssetsDir = Path.Combine(appDir, "Assets");
+            Host.AssetsDir = assetsDir ?? Path.Combine(appDir, "Assets");
             Resources = new ResourceTable(resourceClass, Path.Combine(appDir, "Resources"));
             Inflater = new Inflater(Resources, Assemblies);
             Host.ResourceResolver = Resources.Resolve;
@@ -124,15 +130,16 @@ namespace Device
         }
 
         // Installs the app on a device folder and starts it: returns once the launcher activity is created.
-        public static Phone Start(string dataDir, string appDir = null)
+        public static Phone Start(string dataDir, string assetsDir = null, string appDir = null)
         {
-            var phone = Install(dataDir, appDir);
+            var phone = Install(dataDir, assetsDir, appDir);
             phone.Launch();
             return phone;
         }
 
-        // The device with the app's resources and the UI thread, nothing started yet.
-        public static Phone Install(string dataDir, string appDir = null) => new Phone(Path.GetFullPath(dataDir), appDir);
+        // The device with the app's resources and the UI thread, nothing started yet. Assets and resources come from the
+        // app's output folder (appDir, default: where the app's assembly is); assetsDir replaces its Assets folder.
+        public static Phone Install(string dataDir, string assetsDir = null, string appDir = null) => new Phone(Path.GetFullPath(dataDir), appDir, assetsDir);
 
         // Creates the [Application] class and calls OnCreate, then starts the MainLauncher activity.
         public void Launch()
@@ -192,10 +199,17 @@ namespace Device
             return busy + (int)ThreadPool.PendingWorkItemCount;
         }
 
+        // Switches the phone off: the UI thread ends, the screen is cleared and the host hooks are as before Install.
         public void Quit()
         {
+            Ui.Run(() =>
+            {
+                Host.Activities.Clear();
+                Host.Dialogs.Clear();
+                lock (Host.Toasts) Host.Toasts.Clear();
+            });
             Ui.Quit();
-            if (Host.UiContext == Ui) Host.UiContext = null;
+            restoreHost();
         }
     }
 }

@@ -404,11 +404,7 @@ namespace Device
             {
                 var fragment = (Android.Support.V4.App.Fragment)Activator.CreateInstance(type);
                 var tx = activity.SupportFragmentManager.BeginTransaction();
-                // The stand-in adds a fragment into a given container through its internal Add(ViewGroup, Fragment, string).
-                var add = typeof(Android.Support.V4.App.FragmentTransaction).GetMethod("Add", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public,
-                    null, new[] { typeof(ViewGroup), typeof(Android.Support.V4.App.Fragment), typeof(string) }, null);
-                if (add != null) add.Invoke(tx, new object[] { holder, fragment, (string)e.Attribute(XName.Get("tag", AndroidNs)) });
-                else tx.Add(holder.Id, fragment);
+                tx.Add(holder, fragment, (string)e.Attribute(XName.Get("tag", AndroidNs)));   // the stand-in's internal: into this container
                 tx.Commit();
             }
             return holder;
