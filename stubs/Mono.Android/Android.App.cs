@@ -131,11 +131,13 @@ namespace Android.App
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
-        public virtual bool OnKeyUp([GeneratedEnum] Keycode keyCode, KeyEvent e) => false;
-        public virtual bool OnKeyDown([GeneratedEnum] Keycode keyCode, KeyEvent e)
+        // The back key is tracked on down and becomes OnBackPressed on up, as in Android.
+        public virtual bool OnKeyDown([GeneratedEnum] Keycode keyCode, KeyEvent e) => keyCode == Keycode.Back;
+        public virtual bool OnKeyUp([GeneratedEnum] Keycode keyCode, KeyEvent e)
         {
-            if (keyCode == Keycode.Back) { OnBackPressed(); return true; }
-            return false;
+            if (keyCode != Keycode.Back) return false;
+            OnBackPressed();
+            return true;
         }
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
         public virtual void OnLowMemory() { }

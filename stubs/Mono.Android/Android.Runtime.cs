@@ -238,12 +238,15 @@ namespace Android.Runtime
             return fresh;
         }
 
-        // Back key: the top dialog is dismissed, else the top activity gets OnBackPressed.
+        // Back key: the top dialog gets it (cancels when cancelable), else the top activity: OnKeyDown, then OnKeyUp (which calls OnBackPressed).
         public static void Back()
         {
             var dialog = Dialogs.Count > 0 ? Dialogs[Dialogs.Count - 1] : null;
-            if (dialog != null) { if (dialog.Cancelable) dialog.Cancel(); return; }
-            CurrentActivity?.OnBackPressed();
+            if (dialog != null) { dialog.OnBackPressed(); return; }
+            var a = CurrentActivity;
+            if (a == null) return;
+            a.OnKeyDown(Keycode.Back, new KeyEvent(KeyEventActions.Down, Keycode.Back));
+            a.OnKeyUp(Keycode.Back, new KeyEvent(KeyEventActions.Up, Keycode.Back));
         }
 
         // Starts a service: IntentService gets OnHandleIntent on a worker thread; other services OnStartCommand.
