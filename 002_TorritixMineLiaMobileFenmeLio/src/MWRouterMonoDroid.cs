@@ -17,6 +17,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
     public class MWRouterMonoDroid : MWRouter
     {
         private readonly List<KeyValuePair<MWNavItem, INavIntent>> openDialogs = new List<KeyValuePair<MWNavItem, INavIntent>>();
+        private readonly List<MWNavItem> notInHistory = new List<MWNavItem>();
         private WeakReference<Activity> lastActivity;
         private object navigationContext;
         private MWNavItem topBeforeChange;
@@ -42,6 +43,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         {
             screenStack.Clear();
             openDialogs.Clear();
+            notInHistory.Clear();
             topBeforeChange = null;
         }
 
@@ -56,9 +58,10 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         }
 
         /// <summary>
-        /// An item that needs the network is not opened while offline. With addToHistory false the
-        /// item takes the place of the current screen; a cluster start begins a new history.
-        /// source is the caller's context when no context is given.
+        /// An item that needs the network is not opened while offline. An item opened with
+        /// addToHistory false is shown on top, but leaves the history as soon as the user moves on
+        /// to another screen, so going back skips it; a cluster start begins a new history. source
+        /// is the caller's context when no context is given.
         /// </summary>
         public MWNavItem[] GoTo(MWNavItem navItem, bool animated = true, object context = null, bool addToHistory = true, bool isClusterStart = false, object source = null)
         {
@@ -75,19 +78,30 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             }
 
             topBeforeChange = Current;
+            notInHistory.RemoveAll(i => !InStack(i));
             var removed = new List<MWNavItem>();
             if (isClusterStart)
             {
                 removed.AddRange(screenStack);
                 screenStack.Clear();
             }
-            else if (!addToHistory && screenStack.Count > 0 && !Contains(navItem))
+            else if (Current != null && notInHistory.Any(i => ReferenceEquals(i, Current)) && !Contains(navItem)
+                && navItem.PresentationStyle != PresentationStyle.Screenless && navItem.PresentationStyle != PresentationStyle.Modal)
             {
                 removed.Add(screenStack.Pop());
             }
 
             removed.AddRange(base.GoTo(navItem, animated, context));
+            if (!addToHistory && InStack(navItem))
+            {
+                notInHistory.Add(navItem);
+            }
             return removed.ToArray();
+        }
+
+        private bool InStack(MWNavItem item)
+        {
+            return screenStack.Any(i => ReferenceEquals(i, item));
         }
 
         public override MWNavItem Pop(object context = null, bool animated = true)

@@ -9,8 +9,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 	{
 		/// <summary>
 		/// Confirm deletes the stored issue contents and opens the issue, which then shows its
-		/// detail screen; cancel opens the existing copy. Both replace the current screen rather
-		/// than adding to history.
+		/// detail screen; cancel opens the existing copy. Neither stays in the history once the
+		/// user moves on from it.
 		/// </summary>
 		public static ConfirmDialog CreateUpdateNeededDialog(this IRouterActivity routerActivity, IssueViewModel issueVm)
 		{
