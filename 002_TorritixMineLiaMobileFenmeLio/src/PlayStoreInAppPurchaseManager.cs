@@ -222,7 +222,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                     purchases.AddRange(subscribtions);
                     foreach (var p in purchases)
                     {
-                        var purchaseTime = DateTime.FromFileTimeUtc(p.PurchaseTime);
+                        var purchaseTime = DateTimeOffset.FromUnixTimeMilliseconds(p.PurchaseTime).UtcDateTime;
                         localService.RecordProductPurchaseLocal(p.ProductId, p.OrderId, purchaseTime);
                     }
                     localService.RaiseRestoreFinished();
