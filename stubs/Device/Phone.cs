@@ -114,6 +114,7 @@ namespace Device
             Host.LayoutInflater = Inflater.Inflate;
             Host.MenuInflater = Inflater.InflateMenu;
 
+            baseline = Enumerable.Range(0, 3).Select(_ => { Thread.Sleep(5); return BusyWorkers(); }).Min();
             Ui = new Looper();
             Ui.Crashed += e => { lock (Crashes) Crashes.Add(e); };
             Host.UiContext = Ui;
@@ -171,8 +172,11 @@ namespace Device
             Assemblies.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
                 .FirstOrDefault(t => t.IsClass && !t.IsAbstract && match(t));
 
-        // Lets background work and the UI queue settle: true once the UI queue is empty and no pool thread is busy
-        // for a quiet period; false when the timeout ends first.
+        // Pool threads busy before the app ran (a test runner's own), not counted as the app's work.
+        readonly int baseline;
+
+        // Lets background work and the UI queue settle: true once the UI queue is empty and no pool thread is busy with
+        // the app's work for a quiet period; false when the timeout ends first.
         public bool WaitIdle(TimeSpan timeout, TimeSpan? quiet = null)
         {
             var q = quiet ?? TimeSpan.FromMilliseconds(600);
@@ -180,7 +184,7 @@ namespace Device
             DateTime? idleSince = null;
             while (DateTime.UtcNow < end)
             {
-                if (Ui.IsIdle && BusyWorkers() == 0)
+                if (Ui.IsIdle && BusyWorkers() <= baseline)
                 {
                     idleSince ??= DateTime.UtcNow;
                     if (DateTime.UtcNow - idleSince >= q) return true;
@@ -195,8 +199,7 @@ namespace Device
         {
             ThreadPool.GetMaxThreads(out var max, out _);
             ThreadPool.GetAvailableThreads(out var available, out _);
-            int busy = max - available - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
-            return busy + (int)ThreadPool.PendingWorkItemCount;
+            return max - available - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
         }
 
         // Switches the phone off: the UI thread ends, the screen is cleared and the host hooks are as before Install.
