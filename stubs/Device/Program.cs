@@ -183,15 +183,14 @@ namespace Device
             return null;
         }
 
-        // A menu item by id name, "#number" as listed, or title.
+        // A menu item by id name, "#number" as listed, or title (an item before the sub-menu it opens).
         static IMenuItem FindItem(Phone phone, Android.Views.Menu menu, string key)
         {
-            foreach (var i in menu.Items)
-            {
-                if (phone.Resources.IdName(i.ItemId) == key || "#" + i.ItemId == key || string.Equals(i.TitleFormatted, key, StringComparison.OrdinalIgnoreCase)) return i;
-                if (i.SubMenu is Android.Views.Menu sub && FindItem(phone, sub, key) is IMenuItem found) return found;
-            }
-            return null;
+            IEnumerable<MenuItem> All(Android.Views.Menu m) =>
+                m.Items.SelectMany(i => i.SubMenu is Android.Views.Menu sub ? All(sub).Append(i) : new[] { i });
+            var items = All(menu).ToList();
+            return items.FirstOrDefault(i => phone.Resources.IdName(i.ItemId) == key || "#" + i.ItemId == key)
+                ?? items.FirstOrDefault(i => string.Equals(i.TitleFormatted, key, StringComparison.OrdinalIgnoreCase));
         }
 
         // push KEY=VALUE...: Play services hands the message to the app's GcmListenerService on a worker thread.

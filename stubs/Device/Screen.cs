@@ -41,6 +41,8 @@ namespace Device
                 w.WriteLine();
                 if (d.Window.ContentView != null) Tree(phone, d.Window.ContentView, w, 1, null);
             }
+            foreach (var n in ((NotificationManager)Android.App.Application.Context.GetSystemService(Android.Content.Context.NotificationService)).Posted)
+                w.WriteLine("-- notification " + n.Key + ": \"" + (n.Value.ContentTitle ?? n.Value.TickerText) + "\" \"" + n.Value.ContentText + "\"");
             List<string> toasts;
             lock (Host.Toasts) { toasts = Host.Toasts.ToList(); Host.Toasts.Clear(); }
             foreach (var t in toasts) w.WriteLine("-- toast: \"" + t + "\"");
