@@ -44,13 +44,13 @@ namespace Device
             }
         }
 
-        // An exception nobody caught on the UI thread: the app's handlers get it first, as on Android.
-        void Report(Exception e)
+        // An exception nobody caught (on the UI thread, or a service's thread): the app's handlers get it first, as on Android.
+        public void Report(Exception e)
         {
             bool handled = false;
             try { handled = AndroidEnvironment.RaiseThrowable(e); } catch (Exception inner) { e = new AggregateException(e, inner); }
             Crashed?.Invoke(e);
-            Console.Error.WriteLine("E/AndroidRuntime: " + (handled ? "(handled by the app) " : "FATAL EXCEPTION: main ") + e);
+            Console.Error.WriteLine("E/AndroidRuntime: " + (handled ? "(handled by the app) " : "FATAL EXCEPTION: ") + e);
         }
 
         public override void Post(SendOrPostCallback d, object state) => queue.Add((d, state, null));

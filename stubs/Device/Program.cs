@@ -13,6 +13,12 @@ using Android.Widget;
 
 namespace Device
 {
+    // A command the device cannot carry out (no such view, bad arguments): told to the user, not to the app.
+    public sealed class CommandException : Exception
+    {
+        public CommandException(string message) : base(message) { }
+    }
+
     public static class Program
     {
         const string Usage = "commands (ID: id name, or ID#N for the N-th view of that id): tap ID [ITEM] | type ID TEXT | menu [ID] | back | push KEY=VALUE... | offline | online | wait | screen | quit";
@@ -74,7 +80,8 @@ namespace Device
                         default: Console.WriteLine(Usage); continue;
                     }
                 }
-                catch (Exception e) { Console.WriteLine("!! " + First(e)); Console.Error.WriteLine(e); }
+                catch (CommandException e) { Console.WriteLine("!! " + e.Message); }
+                catch (Exception e) { phone.Ui.Report(e); }   // thrown by the app in answer to the command: uncaught, as on a phone
                 Show(extra);
             }
             phone.Quit();
@@ -89,7 +96,7 @@ namespace Device
             return e.GetType().Name + ": " + e.Message;
         }
 
-        static string Arg(string[] parts, int i) => i < parts.Length ? parts[i] : throw new ArgumentException("missing argument; " + Usage);
+        static string Arg(string[] parts, int i) => i < parts.Length ? parts[i] : throw new CommandException("missing argument; " + Usage);
 
         // The views on screen with id name 'name': top dialog first, then the activity and its action bar.
         // "name#N" keeps only the N-th of them (0 first), for ids repeated in list rows.
@@ -124,7 +131,7 @@ namespace Device
         static View One(Phone phone, string name)
         {
             var views = Find(phone, name);
-            if (views.Count == 0) throw new ArgumentException("no view '" + name + "' on screen");
+            if (views.Count == 0) throw new CommandException("no view '" + name + "' on screen");
             return views[0];
         }
 
@@ -133,7 +140,7 @@ namespace Device
         static void Tap(Phone phone, string[] parts)
         {
             var name = Arg(parts, 1);
-            int? item = parts.Length > 2 ? int.Parse(parts[2]) : (int?)null;
+            int? item = parts.Length > 2 ? (int.TryParse(parts[2], out var n) ? n : throw new CommandException("ITEM is a number")) : (int?)null;
             var views = Find(phone, name);
             if (views.Count == 0 && Host.Dialogs.LastOrDefault() is AlertDialog ad)
             {
@@ -146,13 +153,13 @@ namespace Device
                 if (!list.PerformItemClick(item.Value)) Console.WriteLine("(item " + item + " of " + name + " did nothing)");
             }
             else if (item.HasValue && v is Android.Support.V4.View.ViewPager pager) pager.CurrentItem = item.Value;
-            else if (item.HasValue) throw new ArgumentException(name + " has no items; use " + name + "#N for the N-th view of that id");
+            else if (item.HasValue) throw new CommandException(name + " has no items; use " + name + "#N for the N-th view of that id");
             else if (!v.PerformClick()) Console.WriteLine("(" + name + " did nothing)");
         }
 
         static void Type(Phone phone, string name, string text)
         {
-            var v = One(phone, name) as TextView ?? throw new ArgumentException(name + " takes no text");
+            var v = One(phone, name) as TextView ?? throw new CommandException(name + " takes no text");
             v.RequestFocus();
             v.Text = text;
         }
@@ -160,7 +167,7 @@ namespace Device
         // menu: shows the options menu; menu ID: selects an item in it.
         static Action<System.IO.TextWriter> Menu(Phone phone, string name)
         {
-            var a = Host.CurrentActivity ?? throw new InvalidOperationException("no activity");
+            var a = Host.CurrentActivity ?? throw new CommandException("no activity");
             var menu = a.OptionsMenu ?? a.BuildOptionsMenu();
             if (name == null)
             {
@@ -177,8 +184,8 @@ namespace Device
                 List(menu, 0);
                 return w => { w.WriteLine("-- menu:"); foreach (var l in lines) w.WriteLine(l); };
             }
-            var item = FindItem(phone, menu, name) ?? throw new ArgumentException("no menu item '" + name + "'");
-            if (!item.IsVisible || !item.IsEnabled) throw new ArgumentException("menu item '" + name + "' is not shown");
+            var item = FindItem(phone, menu, name) ?? throw new CommandException("no menu item '" + name + "'");
+            if (!item.IsVisible || !item.IsEnabled) throw new CommandException("menu item '" + name + "' is not shown");
             if (!a.OnOptionsItemSelected(item)) Console.WriteLine("(menu " + name + " did nothing)");
             return null;
         }
@@ -197,7 +204,7 @@ namespace Device
         static void Push(Phone phone, IEnumerable<string> pairs)
         {
             var service = phone.FindClass(t => typeof(Android.Gms.Gcm.GcmListenerService).IsAssignableFrom(t))
-                ?? throw new InvalidOperationException("the app has no GcmListenerService");
+                ?? throw new CommandException("the app has no GcmListenerService");
             var data = new Bundle();
             string key = null, value = null;
             foreach (var p in pairs)
@@ -205,13 +212,13 @@ namespace Device
                 int eq = p.IndexOf('=');
                 if (eq > 0) { if (key != null) data.PutString(key, value); key = p.Substring(0, eq); value = p.Substring(eq + 1); }
                 else if (key != null) value += " " + p;   // a value with spaces
-                else throw new ArgumentException("push takes KEY=VALUE pairs");
+                else throw new CommandException("push takes KEY=VALUE pairs");
             }
             if (key != null) data.PutString(key, value);
             Task.Run(() =>
             {
                 try { Android.Gms.Gcm.GcmListenerService.Deliver(service, "device", data); }
-                catch (Exception e) { Console.Error.WriteLine("E/Device: push failed: " + e); }
+                catch (Exception e) { phone.Ui.Report(e); }
             }).Wait();
         }
 
