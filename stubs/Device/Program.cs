@@ -135,7 +135,7 @@ namespace Device
             return views[0];
         }
 
-        // tap ID: clicks the view. tap LIST N: taps item N of a list/grid, or turns a pager to page N.
+        // tap ID: taps the view (see Touch). tap LIST N: taps item N of a list/grid, or turns a pager to page N.
         // positive/negative/neutral: the open alert dialog's buttons.
         static void Tap(Phone phone, string[] parts)
         {
@@ -154,7 +154,21 @@ namespace Device
             }
             else if (item.HasValue && v is Android.Support.V4.View.ViewPager pager) pager.CurrentItem = item.Value;
             else if (item.HasValue) throw new CommandException(name + " has no items; use " + name + "#N for the N-th view of that id");
-            else if (!v.PerformClick()) Console.WriteLine("(" + name + " did nothing)");
+            else if (!Touch(v)) Console.WriteLine("(" + name + " did nothing)");
+        }
+
+        // A tap on the view's area: the view takes the click if it handles clicks, else the nearest parent that does;
+        // a row of a list or grid is an item click. A disabled view takes the tap and does nothing.
+        static bool Touch(View v)
+        {
+            for (var cur = v; cur != null; cur = cur.Parent as View)
+            {
+                if (!cur.Enabled) return false;
+                if (cur.PerformClick()) return true;
+                if (cur.Parent is AdapterView list)
+                    { int pos = list.Children.ToList().IndexOf(cur); return pos >= 0 && list.PerformItemClick(pos); }
+            }
+            return false;
         }
 
         static void Type(Phone phone, string name, string text)
