@@ -44,6 +44,12 @@ namespace Torritix.Tests
             ServerData = Path.Combine(Path.GetDirectoryName(ServerDll), "data");
             Port = FreePort();
             StartServer(ServerData);
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => StopServer();
+            try { JoinApp(); } catch { StopServer(); throw; }
+        }
+
+        void JoinApp()
+        {
 
             var assets = Directory.CreateDirectory(Path.Combine(Root, "assets")).FullName;
             File.WriteAllText(Path.Combine(assets, "config.json"),
@@ -85,6 +91,13 @@ namespace Torritix.Tests
 
         public readonly string ServerDll;
 
+        // What the server keeps of what clients posted (its state.json), as text.
+        public string ServerState()
+        {
+            var f = Path.Combine(Root, "server", "state.json");
+            try { return File.Exists(f) ? File.ReadAllText(f) : ""; } catch (IOException) { return ""; }
+        }
+
         static int FreePort()
         {
             var l = new TcpListener(System.Net.IPAddress.Loopback, 0);
@@ -123,9 +136,10 @@ namespace Torritix.Tests
 
         public void StopServer()
         {
-            if (server == null) return;
-            try { if (!server.HasExited) server.Kill(true); server.WaitForExit(10000); } catch (InvalidOperationException) { }
-            server.Dispose();
+            var p = server;
+            if (p == null) return;
+            try { if (!p.HasExited) p.Kill(true); p.WaitForExit(10000); } catch (InvalidOperationException) { }
+            server?.Dispose();
             server = null;
         }
 

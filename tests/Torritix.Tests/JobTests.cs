@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Torritix.MineLia.Mobile.Domain;
 using Torritix.MineLia.Mobile.Services;
 using Torritix.MineLia.Mobile.ViewModels;
@@ -36,6 +37,129 @@ namespace Torritix.Tests
             Assert.Equal("demo", F.BrandedApps.App.Code);
             WaitFor(() => F.Users.AuthorisationToken != null);
             Assert.Equal(AuthProviders.autologin.ToString(), F.Users.GetUser().Provider);
+        }
+
+        // Lists answer from the local cache and refresh it from the server in the background; the screens then read
+        // again (OnRepositoryDataChanged). This reads again until the answer is there.
+        static T Eventually<T>(Func<T> read, Func<T, bool> ok, int seconds = 15)
+        {
+            T r = default;
+            WaitFor(() => ok(r = read()), seconds);
+            return r;
+        }
+
+        IssueViewModel IssueVM(int titleId, int issueId)
+        {
+            var grid = ViewModelFactory.IssueGridViewModelForTitle(F.Publications.ById(titleId));
+            return Eventually(() => { grid.RefreshItems(); return grid.IssueVMS.FirstOrDefault(i => i.Issue.Id == issueId); }, i => i != null);
+        }
+
+        [Fact]
+        public void J2_TitlesListShowsBothTitlesAndFiltersByName()
+        {
+            var list = ViewModelFactory.TitleListViewModel();
+            list.RefreshItems();
+            Assert.Equal(new[] { "City Weekly", "Garden Monthly" }, list.Items.Select(t => t.TitleName).OrderBy(n => n));
+            Assert.Equal(1003, list.Items.Single(t => t.Title.Id == 101).LastIssue.Id);
+            list.Filter = "GARDEN";
+            Assert.Equal(102, list.Items.Single().Title.Id);
+        }
+
+        [Fact]
+        public void J3_IssueGridListsATitlesIssuesNewestFirst()
+        {
+            var grid = ViewModelFactory.IssueGridViewModelForTitle(F.Publications.ById(101));
+            Eventually(() => { grid.RefreshItems(); return grid.IssueVMS.Count; }, n => n == 3);
+            Assert.Equal(new[] { 1003, 1002, 1001 }, grid.IssueVMS.Select(i => i.Issue.Id));
+            Assert.Equal(1003, grid.LastIssue.Issue.Id);
+        }
+
+        [Fact]
+        public void J7_TableOfContentsComesFromTheServer()
+        {
+            var toc = Eventually(() => ViewModelFactory.TableOfContentsViewModel(1001, true, null), t => t.TocList.Count > 0);
+            Assert.Equal(new[] { "Cover", "Harbour opens", "Autumn market", "Events" }, toc.TocList.OrderBy(t => t.PageNumber).Select(t => t.Title));
+        }
+
+        [Fact]
+        public void J9_FreeIssueDownloadsAndIsCountedWhileAPaidOneOffersOnlyPurchase()
+        {
+            var paid = IssueVM(101, 1002);
+            Assert.All(paid.PaymentModelsViewModel.DisplayedPaymentModels, m => Assert.Equal(PaymentModelActionType.Purchase, m.Action));
+
+            var free = IssueVM(101, 1001);
+            var model = free.PaymentModelsViewModel.DisplayedPaymentModels.Single();
+            Assert.Equal(PaymentModelActionType.Download, model.Action);
+            free.DownloadFullIssue(model);
+            WaitFor(() => !F.CDN.IsFullIssueDownloading(free.Issue) && F.Storage.IsIssueDocumentDownloaded(free.Issue), 30);
+            Assert.True(File.Exists(free.IssueFilePath));
+            Assert.Contains(F.Issues.GetMyLibraryIssues(), i => i.Id == 1001);
+            WaitFor(() => app.ServerState().Contains("\"Kind\":\"download\""));
+        }
+
+        [Fact]
+        public async Task J14_J15_BookmarkIsSavedLocallyAndOnTheServerThenDeletedFromTheList()
+        {
+            var issue = IssueVM(101, 1001).Issue;
+            var pdf = ViewModelFactory.PdfViewModelForIssue(issue, 2);
+            await pdf.ToggleBookmarkOnCurrentPage();
+            Assert.True(pdf.HasBookmarkOnPage);
+            Assert.Single(F.Bookmarks.GetBookmarksByIssueAndPage(1001, 2));
+            WaitFor(() => app.ServerState().Contains("\"PageNumber\":2"));
+
+            var list = ViewModelFactory.BookmarksViewModel();
+            list.RefreshItems();
+            var item = (IssueBookmarkViewModel)list.IssueVMS.Single(i => i.Issue.Id == 1001);
+            Assert.Equal(2, item.Bookmark.PageNumber);
+            list.IsEditing = true;
+            list.TappedItem = item;
+            list.DeleteSelected();
+            Assert.Empty(list.IssueVMS);
+            WaitFor(() => !app.ServerState().Contains("\"PageNumber\":2"));
+            // The viewer's page read refreshes from the server: a bookmark left there would come back.
+            F.Bookmarks.GetBookmarksByIssueAndPage(1001, 2);
+            Thread.Sleep(500);
+            Assert.Empty(F.Bookmarks.GetUsersBookmarks());
+        }
+
+        [Fact]
+        public async Task J18_RatingIsRecordedAndARerateReplacesIt()
+        {
+            await F.Statistics.RateItemAsync(ProductItemType.Issue, "1002", 4);
+            await F.Statistics.RateItemAsync(ProductItemType.Issue, "1002", 2);
+            var r = await F.Statistics.GetItemRatingAsync(ProductItemType.Issue, "1002");
+            Assert.Equal(2, ((UserItemRating)r).UserRating);
+        }
+
+        [Fact]
+        public async Task J19_RegisterLogoutWrongPasswordLogin()
+        {
+            var email = "reader" + Guid.NewGuid().ToString("N").Substring(0, 6) + "@example.org";
+            var reg = new RegistrationViewModel(F) { Password = "secret1", PasswordAgain = "secret1" };
+            reg.User.Email = email; reg.User.FirstName = "Ada"; reg.User.LastName = "Reader";
+            Assert.True(reg.Validate().IsValid);
+            Assert.False(string.IsNullOrEmpty(await reg.RegisterAsync()));
+            Assert.Equal(email, F.Users.GetUser().Email);
+
+            Logout();
+            Assert.Equal(AuthProviders.autologin.ToString(), F.Users.GetUser().Provider);
+
+            var login = new LoginViewModel(F);
+            Assert.False(login.Login(new UserCredential { Email = email, Password = "wrong-1" }).LoginSucceed);
+            Assert.True(login.Login(new UserCredential { Email = email, Password = "secret1" }).LoginSucceed);
+            Assert.Equal(email, F.Users.GetUser().Email);
+            Logout();
+        }
+
+        void Logout()
+        {
+            var done = new ManualResetEventSlim();
+            var logout = new LogoutViewModel(F);
+            CompletionStatus status = CompletionStatus.Error;
+            logout.OnCompleted += (s, e) => { status = e.Status; done.Set(); };
+            logout.Start();
+            Assert.True(done.Wait(15000));
+            Assert.Equal(CompletionStatus.Succeed, status);
         }
     }
 }

@@ -186,8 +186,9 @@ namespace Torritix.MineLia.Mobile.Services
 
         public void DeleteMany(IEnumerable<string> selectedIds)
         {
-            // Only the local store is changed; the remote service has no bulk delete.
+            // The remote service has no bulk delete, so each one is deleted there by id.
             Local.DeleteMany(selectedIds);
+            Task.Factory.StartNew(() => { foreach (var id in selectedIds) Remote.DeleteById(id); });
         }
     }
 }
