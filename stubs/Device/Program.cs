@@ -30,7 +30,9 @@ namespace Device
                 if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
             if (data == null) { Console.Error.WriteLine("usage: Device --data DIR   (then " + Usage + ")"); return 2; }
 
-            var phone = Phone.Start(data);
+            Phone phone;
+            try { phone = Phone.Start(data); }
+            catch (Exception e) { Console.WriteLine("-- crash while starting: " + First(e)); Console.Error.WriteLine(e); return 1; }
             int crashes = 0;
             void Show(Action<System.IO.TextWriter> extra = null)
             {
