@@ -53,7 +53,11 @@ namespace Device
             Console.Error.WriteLine("E/AndroidRuntime: " + (handled ? "(handled by the app) " : "FATAL EXCEPTION: ") + e);
         }
 
-        public override void Post(SendOrPostCallback d, object state) => queue.Add((d, state, null));
+        // Once the phone is switched off, what is posted is dropped.
+        public override void Post(SendOrPostCallback d, object state)
+        {
+            try { queue.Add((d, state, null)); } catch (InvalidOperationException) when (queue.IsAddingCompleted) { }
+        }
 
         // Runs on the UI thread and waits; the caller gets the exception.
         public override void Send(SendOrPostCallback d, object state)
