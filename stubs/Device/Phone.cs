@@ -114,7 +114,7 @@ namespace Device
             Resources = new ResourceTable(resourceClass, Path.Combine(appDir, "Resources"));
             Inflater = new Inflater(Resources, Assemblies);
             Host.ResourceResolver = Resources.Resolve;
-            Host.IdentifierResolver = (name, type) => Resources.IdOf(type, name);
+            Host.IdentifierResolver = (name, type) => Resources.ParseReference("@" + type + "/" + name) ?? Resources.ParseReference("@android:" + type + "/" + name) ?? 0;
             Host.LayoutInflater = Inflater.Inflate;
             Host.MenuInflater = Inflater.InflateMenu;
 
