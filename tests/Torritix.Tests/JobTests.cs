@@ -1,11 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using System.Threading;
 using System.Threading.Tasks;
 using Torritix.MineLia.Mobile.Domain;
+using Torritix.MineLia.Mobile.FenmeLio;
 using Torritix.MineLia.Mobile.Services;
 using Torritix.MineLia.Mobile.ViewModels;
+using Torritix.MineLia.Mobile.ViewModels.Shared;
 using Xunit;
 
 namespace Torritix.Tests
@@ -160,6 +163,110 @@ namespace Torritix.Tests
             logout.Start();
             Assert.True(done.Wait(15000));
             Assert.Equal(CompletionStatus.Succeed, status);
+        }
+
+        // The app hands the billing manager of the screen to the purchase service before each request (IssueDetailListItem).
+        PlayStoreInAppPurchaseManager Billing()
+        {
+            var manager = new PlayStoreInAppPurchaseManager(new Android.App.Activity(), F);
+            F.Purchases.SetInAppPurchaseManager(manager);
+            return manager;
+        }
+
+        PurchaseCompletedEventArgs Buy(ItemPaymentViewModel model)
+        {
+            PurchaseCompletedEventArgs result = null;
+            var done = new ManualResetEventSlim();
+            EventHandler<PurchaseCompletedEventArgs> h = (s, e) => { result = e; done.Set(); };
+            F.Purchases.OnPurchaseComplete += h;
+            try
+            {
+                Billing();
+                model.ToPurchaseViewModel().RequestPurchase();
+                Assert.True(done.Wait(15000));
+                return result;
+            }
+            finally { F.Purchases.OnPurchaseComplete -= h; }
+        }
+
+        [Fact]
+        public void J8_PurchaseStaysUnpaidUntilTheStoreCompletesItThenIsRecordedOnTheServer()
+        {
+            var issue = IssueVM(101, 1002);
+            var single = issue.PaymentModelsViewModel.DisplayedPaymentModels.Single(m => m.Id == "pm-1002-single");
+            Assert.Equal(PurchaseCompletionStatus.Error, Buy(single).Status);
+            Assert.False(single.IsPurchased);
+            Assert.DoesNotContain("pm-1002-single", app.ServerState());
+
+            Xamarin.InAppBilling.InAppBillingServiceConnection.RegisterCompletedPurchase("demo.issue.1002");
+            try
+            {
+                Assert.Equal(PurchaseCompletionStatus.Success, Buy(single).Status);
+                Assert.Contains("pm-1002-single", app.ServerState());
+                var after = IssueVM(101, 1002).PaymentModelsViewModel.DisplayedPaymentModels.Single(m => m.Id == "pm-1002-single");
+                Assert.True(after.IsPurchased);
+                Assert.Equal(PaymentModelActionType.Download, after.Action);
+            }
+            finally { Xamarin.InAppBilling.InAppBillingServiceConnection.ClearRegisteredPurchases(); }
+        }
+
+        [Fact]
+        public void J20_RestoreWithNothingBoughtCompletesAndRecordsNothing()
+        {
+            var done = new ManualResetEventSlim();
+            CompletionEventArgs result = null;
+            var restore = new RestorePurchasesViewModel(F, new PlayStoreInAppPurchaseManager(new Android.App.Activity(), F));
+            restore.OnCompleted += (s, e) => { result = e; done.Set(); };
+            restore.Start();
+            Assert.True(done.Wait(15000));
+            Assert.Equal(CompletionStatus.Succeed, result.Status);
+            Assert.False(IssueVM(101, 1003).PaymentModelsViewModel.DisplayedPaymentModels.Any(m => m.IsPurchased));
+        }
+
+        [Fact]
+        public void J21_RefreshIssuesSeesAnIssueTheServerAdded()
+        {
+            // The server is started again on a copy of its seed with one more City Weekly issue.
+            var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(app.ServerData, "seed.json")));
+            var added = seed["Issues"].AsArray().First(i => (int)i["_id"] == 1001).DeepClone();
+            added["_id"] = 1004; added["Title"] = "City Weekly 4/2026"; added["ContentFolderName"] = "city-weekly-04";
+            added["DatePublished"] = "2026-12-10T08:00:00Z"; added["PaymentModels"][0]["_id"] = "pm-1004-free";
+            seed["Issues"].AsArray().Add(added);
+            seed["PageTexts"]["1004"] = seed["PageTexts"]["1001"].DeepClone();
+            var data = Directory.CreateDirectory(Path.Combine(app.Root, "data-added")).FullName;
+            File.WriteAllText(Path.Combine(data, "seed.json"), seed.ToJsonString());
+            app.StopServer();
+            app.StartServer(data);
+            try
+            {
+                var done = new ManualResetEventSlim();
+                CompletionEventArgs result = null;
+                var refresh = ViewModelFactory.RefreshIssuesViewModel();
+                refresh.OnCompleted += (s, e) => { result = e; done.Set(); };
+                refresh.Start();
+                Assert.True(done.Wait(15000));
+                Assert.Equal(CompletionStatus.Succeed, result.Status);
+                Assert.Equal(1004, F.Issues.GetIssuesForPublication(101).OrderByDescending(i => i.DatePublished).First().Id);
+            }
+            finally
+            {
+                app.StopServer();
+                app.StartServer(app.ServerData);
+                F.Issues.GetIssuesForPublication(101, true);
+            }
+        }
+
+        [Fact]
+        public void J26_PushRegistrationSendsTheDeviceTokenToTheServer()
+        {
+            // As SplashScreen.InitApp starts it.
+            var service = typeof(Torritix.MineLia.Mobile.FenmeLio.Activities.SplashScreen).Assembly
+                .GetType("Torritix.MineLia.Mobile.FenmeLio.Activities.RegistrationIntentService", true);
+            var context = Android.App.Application.Context;
+            context.StartService(new Android.Content.Intent(context, service));
+            var prefs = context.GetSharedPreferences("com.google.android.gcm", Android.Content.FileCreationMode.Private);
+            var token = Eventually(() => prefs.GetString("regId", ""), t => t != "");
+            WaitFor(() => app.ServerState().Contains("\"Token\":\"" + token + "\""));
         }
     }
 }
