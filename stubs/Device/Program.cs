@@ -19,9 +19,71 @@ namespace Device
         public CommandException(string message) : base(message) { }
     }
 
+    // One device console: runs command lines against a phone and prints the screen after each (tests drive the app through it too).
+    public sealed class Session
+    {
+        readonly Phone phone;
+        readonly System.IO.TextWriter output;
+        int crashes;
+        public Session(Phone phone, System.IO.TextWriter output) { this.phone = phone; this.output = output; }
+
+        public void Show(Action<System.IO.TextWriter> extra = null)
+        {
+            phone.Ui.Run(() => { });   // let what the command posted run first
+            phone.Ui.Run(() =>
+            {
+                extra?.Invoke(output);
+                Screen.Print(phone, output);
+            });
+            lock (phone.Crashes)
+                for (; crashes < phone.Crashes.Count; crashes++)
+                    output.WriteLine("-- crash: " + Program.First(phone.Crashes[crashes]));
+            output.WriteLine();
+        }
+
+        // Runs one command line; false once it is quit.
+        public bool Execute(string line)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) return true;
+            output.WriteLine("> " + line);
+            var parts = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            var cmd = parts[0].ToLowerInvariant();
+            if (cmd == "quit" || cmd == "exit") return false;
+            Action<System.IO.TextWriter> extra = null;
+            try
+            {
+                switch (cmd)
+                {
+                    case "tap": phone.Ui.Run(() => Program.Tap(phone, parts)); break;
+                    case "type":
+                        {
+                            var three = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+                            var text = three.Length > 2 ? three[2] : "";
+                            phone.Ui.Run(() => Program.Type(phone, Program.Arg(parts, 1), text));
+                            break;
+                        }
+                    case "menu": phone.Ui.Run(() => extra = Program.Menu(phone, parts.Length > 1 ? line.Substring(line.IndexOf(' ') + 1).Trim() : null)); break;
+                    case "back": phone.Ui.Run(Host.Back); break;
+                    case "push": Program.Push(phone, parts.Skip(1)); break;
+                    case "offline": case "online": Program.SetOnline(phone, cmd == "online"); break;
+                    case "wait":
+                        if (!phone.WaitIdle(TimeSpan.FromSeconds(60))) output.WriteLine("(still busy after 60 s)");
+                        break;
+                    case "screen": break;
+                    default: output.WriteLine(Program.Usage); return true;
+                }
+            }
+            catch (CommandException e) { output.WriteLine("!! " + e.Message); }
+            catch (Exception e) { phone.Ui.Report(e); }   // thrown by the app in answer to the command: uncaught, as on a phone
+            Show(extra);
+            return true;
+        }
+    }
+
     public static class Program
     {
-        const string Usage = "commands (ID: id name, or ID#N for the N-th view of that id): tap ID [ITEM] | type ID TEXT | menu [ID] | back | push KEY=VALUE... | offline | online | wait | screen | quit";
+        internal const string Usage = "commands (ID: id name, or ID#N for the N-th view of that id): tap ID [ITEM] | type ID TEXT | menu [ID] | back | push KEY=VALUE... | offline | online | wait | screen | quit";
 
         public static int Main(string[] args)
         {
@@ -33,72 +95,23 @@ namespace Device
             Phone phone;
             try { phone = Phone.Start(data); }
             catch (Exception e) { Console.WriteLine("-- crash while starting: " + First(e)); Console.Error.WriteLine(e); return 1; }
-            int crashes = 0;
-            void Show(Action<System.IO.TextWriter> extra = null)
-            {
-                phone.Ui.Run(() => { });   // let what the command posted run first
-                phone.Ui.Run(() =>
-                {
-                    extra?.Invoke(Console.Out);
-                    Screen.Print(phone, Console.Out);
-                });
-                lock (phone.Crashes)
-                    for (; crashes < phone.Crashes.Count; crashes++)
-                        Console.WriteLine("-- crash: " + First(phone.Crashes[crashes]));
-                Console.WriteLine();
-            }
-            Show();
-
+            var session = new Session(phone, Console.Out);
+            session.Show();
             string line;
-            while ((line = Console.ReadLine()) != null)
-            {
-                line = line.Trim();
-                if (line.Length == 0 || line.StartsWith("#")) continue;
-                Console.WriteLine("> " + line);
-                var parts = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                var cmd = parts[0].ToLowerInvariant();
-                if (cmd == "quit" || cmd == "exit") break;
-                Action<System.IO.TextWriter> extra = null;
-                try
-                {
-                    switch (cmd)
-                    {
-                        case "tap": phone.Ui.Run(() => Tap(phone, parts)); break;
-                        case "type":
-                            {
-                                var three = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-                                var text = three.Length > 2 ? three[2] : "";
-                                phone.Ui.Run(() => Type(phone, Arg(parts, 1), text));
-                                break;
-                            }
-                        case "menu": phone.Ui.Run(() => extra = Menu(phone, parts.Length > 1 ? line.Substring(line.IndexOf(' ') + 1).Trim() : null)); break;
-                        case "back": phone.Ui.Run(Host.Back); break;
-                        case "push": Push(phone, parts.Skip(1)); break;
-                        case "offline": case "online": SetOnline(phone, cmd == "online"); break;
-                        case "wait":
-                            if (!phone.WaitIdle(TimeSpan.FromSeconds(60))) Console.WriteLine("(still busy after 60 s)");
-                            break;
-                        case "screen": break;
-                        default: Console.WriteLine(Usage); continue;
-                    }
-                }
-                catch (CommandException e) { Console.WriteLine("!! " + e.Message); }
-                catch (Exception e) { phone.Ui.Report(e); }   // thrown by the app in answer to the command: uncaught, as on a phone
-                Show(extra);
-            }
+            while ((line = Console.ReadLine()) != null && session.Execute(line)) { }
             phone.Quit();
             Console.Out.Flush();
             System.Environment.Exit(0);   // the app's own threads, if any, end with the device
             return 0;
         }
 
-        static string First(Exception e)
+        internal static string First(Exception e)
         {
             while ((e is AggregateException || e is System.Reflection.TargetInvocationException) && e.InnerException != null) e = e.InnerException;
             return e.GetType().Name + ": " + e.Message;
         }
 
-        static string Arg(string[] parts, int i) => i < parts.Length ? parts[i] : throw new CommandException("missing argument; " + Usage);
+        internal static string Arg(string[] parts, int i) => i < parts.Length ? parts[i] : throw new CommandException("missing argument; " + Usage);
 
         // The views on screen with id name 'name': top dialog first, then the activity and its action bar.
         // "name#N" keeps only the N-th of them (0 first), for ids repeated in list rows.
@@ -139,7 +152,7 @@ namespace Device
 
         // tap ID: taps the view (see Touch). tap LIST N: taps item N of a list/grid, or turns a pager to page N.
         // positive/negative/neutral: the open alert dialog's buttons.
-        static void Tap(Phone phone, string[] parts)
+        internal static void Tap(Phone phone, string[] parts)
         {
             var name = Arg(parts, 1);
             int? item = parts.Length > 2 ? (int.TryParse(parts[2], out var n) ? n : throw new CommandException("ITEM is a number")) : (int?)null;
@@ -173,7 +186,7 @@ namespace Device
             return false;
         }
 
-        static void Type(Phone phone, string name, string text)
+        internal static void Type(Phone phone, string name, string text)
         {
             var v = One(phone, name) as TextView ?? throw new CommandException(name + " takes no text");
             v.RequestFocus();
@@ -181,7 +194,7 @@ namespace Device
         }
 
         // menu: shows the options menu; menu ID: selects an item in it.
-        static Action<System.IO.TextWriter> Menu(Phone phone, string name)
+        internal static Action<System.IO.TextWriter> Menu(Phone phone, string name)
         {
             var a = Host.CurrentActivity ?? throw new CommandException("no activity");
             var menu = a.OptionsMenu ?? a.BuildOptionsMenu();
@@ -217,7 +230,7 @@ namespace Device
         }
 
         // push KEY=VALUE...: Play services hands the message to the app's GcmListenerService on a worker thread.
-        static void Push(Phone phone, IEnumerable<string> pairs)
+        internal static void Push(Phone phone, IEnumerable<string> pairs)
         {
             var service = phone.FindClass(t => typeof(Android.Gms.Gcm.GcmListenerService).IsAssignableFrom(t))
                 ?? throw new CommandException("the app has no GcmListenerService");
@@ -238,7 +251,7 @@ namespace Device
             }).Wait();
         }
 
-        static void SetOnline(Phone phone, bool online)
+        internal static void SetOnline(Phone phone, bool online)
         {
             Host.Online = online;
             phone.Ui.Run(() => Application.Context.SendBroadcast(new Intent(Android.Net.ConnectivityManager.ConnectivityAction)));
