@@ -57,9 +57,13 @@ namespace Torritix.Tests
             Host.DataDir = Path.Combine(Root, "device");
             Host.AssetsDir = assets;
             Host.UiContext = null;
-            // A string resource reads as its name (the device host reads Resources/values; here only the ids matter).
+            // String resources from the app's Resources/values/strings.xml (a string it lacks reads as its name).
+            var texts = new Dictionary<string, string>();
+            foreach (var e in System.Xml.Linq.XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Resources", "values", "strings.xml")).Root.Elements("string"))
+                texts[(string)e.Attribute("name")] = e.Value;
             var names = new Dictionary<int, object>();
-            foreach (var f in typeof(Resource.String).GetFields()) if (f.GetValue(null) is int id) names[id] = f.Name;
+            foreach (var f in typeof(Resource.String).GetFields())
+                if (f.GetValue(null) is int id) names[id] = texts.TryGetValue(f.Name, out var text) ? text : f.Name;
             Host.ResourceResolver = id => names.TryGetValue(id, out var n) ? n : null;
             ServiceFactory.SetInstance(null);
 
@@ -98,7 +102,7 @@ namespace Torritix.Tests
             try { return File.Exists(f) ? File.ReadAllText(f) : ""; } catch (IOException) { return ""; }
         }
 
-        static int FreePort()
+        public static int FreePort()
         {
             var l = new TcpListener(System.Net.IPAddress.Loopback, 0);
             l.Start();

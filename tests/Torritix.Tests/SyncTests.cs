@@ -19,5 +19,14 @@ namespace Torritix.Tests
             Assert.True(new List<UserItemRating> { Rating("a", t.AddSeconds(1)) }.IsModified<UserItemRating, string>(local));
             Assert.True(new List<UserItemRating>().IsModified<UserItemRating, string>(local));
         }
+
+        [Fact]
+        public void IsModifiedSeesAnItemReplacedByAnotherOfTheSameCount()
+        {
+            var t = new DateTime(2026, 1, 2, 3, 4, 5);
+            var local = new List<UserItemRating> { Rating("a", t), Rating("b", t) };
+            Assert.True(new List<UserItemRating> { Rating("a", t), Rating("c", t) }.IsModified<UserItemRating, string>(local));
+            Assert.False(new List<UserItemRating> { Rating("b", t), Rating("a", t) }.IsModified<UserItemRating, string>(local));
+        }
     }
 }

@@ -8,8 +8,8 @@ namespace Torritix.MineLia.Mobile.Domain
     public static class CollectionExtensions
     {
         /// <summary>
-        /// True when the counts differ, or when an item with the same Id has a different modified
-        /// time after trimming milliseconds. Items with no Id match elsewhere count as unchanged.
+        /// True when the counts differ, or when an item has no item with the same Id and the same
+        /// modified time (milliseconds trimmed) in the other list.
         /// </summary>
         public static bool IsModified<T, K>(this List<T> list1, List<T> list2) where T : ISyncableModel<K>
         {
@@ -18,7 +18,7 @@ namespace Torritix.MineLia.Mobile.Domain
                 return true;
             }
 
-            return list1.Where(p => list2.Any(i => i.Id.Equals(p.Id) && i.DateModified.TrimMilis() != p.DateModified.TrimMilis())).Count() > 0;
+            return list1.Where(p => !list2.Any(i => i.Id.Equals(p.Id) && i.DateModified.TrimMilis() == p.DateModified.TrimMilis())).Count() > 0;
         }
 
         /// <summary>
