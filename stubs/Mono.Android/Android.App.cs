@@ -425,7 +425,9 @@ namespace Android.App
         {
             var list = new List<RunningTaskInfo>();
             var acts = Host.Activities;
-            if (acts.Count > 0 && maxNum > 0)
+            if (Host.InBackground && maxNum > 0)
+                list.Add(new RunningTaskInfo { TopActivity = new ComponentName("com.android.launcher", "com.android.launcher.Launcher"), NumActivities = 1 });
+            else if (acts.Count > 0 && maxNum > 0)
                 list.Add(new RunningTaskInfo
                 {
                     TopActivity = new ComponentName(Host.PackageName, acts[acts.Count - 1].GetType().FullName),

@@ -102,6 +102,8 @@ namespace Android.Runtime
 
         public static bool Online = true;
         public static bool Wifi = true;
+        // Another app (the launcher) is on top: set by the home key, cleared when one of the app's activities is started.
+        public static bool InBackground;
 
         public static Application Application;
 
@@ -175,6 +177,7 @@ namespace Android.Runtime
             activity.RequestCode = requestCode;
             if (Application != null) activity.SetApplication(Application);
             if (below != null) Pause(below);
+            InBackground = false;
             Activities.Add(activity);
             activity.OnCreate(null);
             if (!activity.IsFinishing)
@@ -236,6 +239,14 @@ namespace Android.Runtime
             if (wasResumed) Resume(fresh);
             NotifyChanged();
             return fresh;
+        }
+
+        // Home key: the launcher comes on top; the app's top activity pauses and stops, the app keeps running.
+        public static void Home()
+        {
+            if (CurrentActivity != null) Stop(CurrentActivity);
+            InBackground = true;
+            NotifyChanged();
         }
 
         // Back key: the top dialog gets it (cancels when cancelable), else the top activity: OnKeyDown, then OnKeyUp (which calls OnBackPressed).

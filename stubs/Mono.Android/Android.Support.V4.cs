@@ -72,6 +72,9 @@ namespace Android.Support.V4.App
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) { }
 
+        // Runs between OnCreate and OnCreateView (a dialog fragment makes its dialog there, as on Android).
+        internal virtual void BeforeCreateView() { }
+
         // Moves the fragment up to 'target' state: 1 created (view made), 2 started, 3 resumed.
         internal virtual void MoveTo(int target)
         {
@@ -81,6 +84,7 @@ namespace Android.Support.V4.App
                 OnAttach((Context)HostActivity);
                 OnAttach((Android.App.Activity)HostActivity);
                 OnCreate(null);
+                BeforeCreateView();
                 if (Container == null && Id != 0) Container = Manager?.FindContainer(Id);
                 View = OnCreateView(new LayoutInflater(HostActivity), Container, null);
                 if (View != null)
@@ -335,7 +339,13 @@ namespace Android.Support.V4.App
         void IDialogInterface.Cancel() { OnCancel(this); Dismiss(); }
         void IDialogInterface.Dismiss() => Dismiss();
 
-        // Creates the dialog, puts the fragment's view in it and shows it.
+        // The dialog is made before the fragment's view, so OnCreateView can reach Dialog.Window.
+        internal override void BeforeCreateView()
+        {
+            if (ShowsDialog) Dialog = OnCreateDialog(null);
+        }
+
+        // Puts the fragment's view in the dialog (made in BeforeCreateView) and shows it.
         internal override void MoveTo(int target)
         {
             bool wasCreated = Created, wasStarted = Started;
@@ -343,7 +353,6 @@ namespace Android.Support.V4.App
             {
                 Container = null;
                 base.MoveTo(1);
-                Dialog = OnCreateDialog(null);
                 if (View != null) Dialog.SetContentView(View);
                 Dialog.SetCancelable(Cancelable);
                 var d = Dialog;
