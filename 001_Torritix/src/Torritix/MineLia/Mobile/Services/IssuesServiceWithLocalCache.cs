@@ -27,6 +27,9 @@ namespace Torritix.MineLia.Mobile.Services
         /// skips refreshing instead of starting another. Plain List, no locking.
         /// </summary>
         private List<int> issuesAreRefreshing = new List<int>();
+        // A refresh deletes a publication's local issues and saves them again one by one; a read
+        // waits for that, so it never sees the list half saved.
+        readonly object localSaving = new object();
         long updateInterval;
         public IssuesServiceWithLocalCache(IServiceFactory factory, string dbPath, IIssuesServiceEditEnabled local, IIssuesService remote, long updateInterval): base(dbPath)
         {
@@ -44,7 +47,8 @@ namespace Torritix.MineLia.Mobile.Services
             string syncToken = "IssuesForPublication-" + publicationId;
             // Read before any refresh; returned as is when a background refresh is started, and
             // later compared with the remote list to decide whether to notify.
-            var localIssues = Local.GetIssuesForPublication(publicationId);
+            List<Issue> localIssues;
+            lock (localSaving) localIssues = Local.GetIssuesForPublication(publicationId);
             if (!issuesAreRefreshing.Contains(publicationId))
             {
                 if (forceUpdate || IsRefreshNeeded(syncToken, updateInterval))
@@ -208,6 +212,8 @@ namespace Torritix.MineLia.Mobile.Services
         /// </summary>
         public void SaveIssuesToLocal(List<Issue> issues, bool forceDelete = false)
         {
+            lock (localSaving)
+            {
             if (forceDelete)
             {
                 issues.ConvertAll(p=>p.PublicationId).Distinct().ToList().ForEach(p =>
@@ -223,6 +229,7 @@ namespace Torritix.MineLia.Mobile.Services
                 var issue = issues[i];
                 issue.IsNewest = (issue.Id == theNewest.Id);
                 Local.Save(issue);
+            }
             }
         }
 
