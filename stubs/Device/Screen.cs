@@ -18,7 +18,8 @@ namespace Device
             var activity = Host.CurrentActivity;
             w.WriteLine("== activity: " + (activity == null ? "(none)" : activity.GetType().Name)
                 + (Host.Activities.Count > 1 ? "   stack: " + string.Join(" > ", Host.Activities.Select(a => a.GetType().Name)) : ""));
-            if (activity != null)
+            if (Host.InBackground) w.WriteLine("-- home screen: the app is in the background");
+            else if (activity != null)
             {
                 foreach (var bar in ActionBars(activity))
                 {
@@ -78,6 +79,8 @@ namespace Device
             if (v is ICheckable c) line.Append(c.Checked ? " checked" : " unchecked");
             if (v is ProgressBar p && !(v is AbsSeekBar) && p.Progress > 0) line.Append(" progress=" + p.Progress + "/" + p.Max);
             if (v is SeekBar s) line.Append(" value=" + s.Progress + "/" + s.Max);
+            if (v is pdftron.PDF.PDFViewCtrl pdf && pdf.Doc != null) line.Append(" page=" + pdf.CurrentPage + "/" + pdf.GetPageCount());
+            if (v is VideoView video && video.VideoPath != null) line.Append(" video=" + video.VideoPath + (video.IsPlaying ? " playing" : ""));
             if (v is RatingBar r) line.Append(" rating=" + r.Rating);
             bool numbered = v is AdapterView || v is Android.Support.V4.View.ViewPager;
             if (v is AdapterView av) line.Append(" (" + av.Count + " items)");
