@@ -65,6 +65,8 @@ namespace Device
                         }
                     case "menu": phone.Ui.Run(() => extra = Program.Menu(phone, parts.Length > 1 ? line.Substring(line.IndexOf(' ') + 1).Trim() : null)); break;
                     case "back": phone.Ui.Run(Host.Back); break;
+                    case "home": phone.Ui.Run(Host.Home); break;
+                    case "notification": phone.Ui.Run(() => Program.OpenNotification(Program.Arg(parts, 1))); break;
                     case "push": Program.Push(phone, parts.Skip(1)); break;
                     case "offline": case "online": Program.SetOnline(phone, cmd == "online"); break;
                     case "wait":
@@ -83,7 +85,7 @@ namespace Device
 
     public static class Program
     {
-        internal const string Usage = "commands (ID: id name, or ID#N for the N-th view of that id): tap ID [ITEM] | type ID TEXT | menu [ID] | back | push KEY=VALUE... | offline | online | wait | screen | quit";
+        internal const string Usage = "commands (ID: id name, or ID#N for the N-th view of that id): tap ID [ITEM] | type ID TEXT | menu [ID] | back | home | notification N | push KEY=VALUE... | offline | online | wait | screen | quit";
 
         public static int Main(string[] args)
         {
@@ -249,6 +251,16 @@ namespace Device
                 try { Android.Gms.Gcm.GcmListenerService.Deliver(service, "device", data); }
                 catch (Exception e) { phone.Ui.Report(e); }
             }).Wait();
+        }
+
+        // notification N: the user opens notification N from the status bar: its intent is sent; AutoCancel ones go away.
+        internal static void OpenNotification(string key)
+        {
+            var manager = (NotificationManager)Application.Context.GetSystemService(Context.NotificationService);
+            if (!int.TryParse(key, out var id) || !manager.Posted.TryGetValue(id, out var n)) throw new CommandException("no notification " + key);
+            if (n.Flags.HasFlag(NotificationFlags.AutoCancel)) manager.Cancel(id);
+            if (n.ContentIntent == null) throw new CommandException("notification " + key + " opens nothing");
+            n.ContentIntent.Send();
         }
 
         internal static void SetOnline(Phone phone, bool online)
