@@ -154,6 +154,7 @@ namespace Android.Views
 
         public IViewParent Parent => ParentView;
         internal ViewGroup ParentView;
+        internal bool WindowRoot;   // a window's decor view
 
         // Geometry: set by Layout(); the stand-in does no real measuring.
         public int Left { get; private set; }
@@ -460,7 +461,13 @@ namespace Android.Views
             foreach (var c in children.ToList()) RemoveView(c);
         }
         public void ClearDisappearingChildren() { }
-        public void AddChildrenForAccessibility(IList<View> outChildren) { foreach (var c in children) outChildren.Add(c); }
+        // As on Android, only a group attached to a window (under a window's decor view) reports its children.
+        public void AddChildrenForAccessibility(IList<View> outChildren)
+        {
+            View top = this;
+            while (top.ParentView != null) top = top.ParentView;
+            if (top.WindowRoot) foreach (var c in children) outChildren.Add(c);
+        }
         internal void MoveToFront(View child) { if (children.Remove(child)) children.Add(child); }
         public virtual void OnViewAdded(View child) { }
 
@@ -712,6 +719,7 @@ namespace Android.Views
         {
             this.context = context;
             decor = new Android.Widget.FrameLayout(context);
+            decor.WindowRoot = true;
         }
         public View DecorView => decor;
         public View ContentView => decor.ChildCount > 0 ? decor.GetChildAt(0) : null;
