@@ -16,7 +16,11 @@ namespace Torritix.MineLia.Mobile.FenmeLio
     /// </summary>
     public class MWRouterMonoDroid : MWRouter
     {
-        private readonly List<KeyValuePair<MWNavItem, INavIntent>> openDialogs = new List<KeyValuePair<MWNavItem, INavIntent>>();
+        // Items on the stack that are shown as dialogs. The app shows one dialog at a time: a new one
+        // replaces the one showing (UIExtensions.ShowDialog), so only the top one is open.
+        private readonly List<MWNavItem> dialogItems = new List<MWNavItem>();
+        private INavIntent openDialog;
+        private MWNavItem openDialogItem;
         private readonly List<MWNavItem> notInHistory = new List<MWNavItem>();
         private WeakReference<Activity> lastActivity;
         private object navigationContext;
@@ -42,7 +46,9 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         public void Clear()
         {
             screenStack.Clear();
-            openDialogs.Clear();
+            dialogItems.Clear();
+            openDialog = null;
+            openDialogItem = null;
             notInHistory.Clear();
             topBeforeChange = null;
         }
@@ -117,7 +123,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         public override List<MWNavItem> PopAllModals(object context = null, bool animated = true)
         {
             var popped = new List<MWNavItem>();
-            while (CanGoBack && (Current.PresentationStyle == PresentationStyle.Modal || DialogOf(Current) != null))
+            while (CanGoBack && (Current.PresentationStyle == PresentationStyle.Modal || IsDialogItem(Current)))
             {
                 popped.Add(screenStack.Pop());
             }
@@ -147,11 +153,16 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         {
             if (navigationType == NavigationType.Back)
             {
-                // Leaving a dialog uncovers the screen below it, which is still showing.
-                var leftDialog = leaving != null && DialogOf(leaving) != null;
+                // Leaving a dialog uncovers the screen below it, which is still showing; a dialog
+                // below it that the left one replaced is shown again.
+                var leftDialog = leaving != null && IsDialogItem(leaving);
                 CloseDialogsNotInStack();
                 if (leftDialog)
                 {
+                    if (item != null && IsDialogItem(item) && !ReferenceEquals(item, openDialogItem))
+                    {
+                        Open(item, activity);
+                    }
                     return;
                 }
 
@@ -167,11 +178,14 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 CloseDialogsNotInStack();
             }
 
-            if (item == null)
+            if (item != null)
             {
-                return;
+                Open(item, activity);
             }
+        }
 
+        private void Open(MWNavItem item, Activity activity)
+        {
             var intent = ScreenFactory.Create(item, activity);
             if (intent == null)
             {
@@ -180,7 +194,10 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
             if (intent is Android.Support.V4.App.DialogFragment)
             {
-                openDialogs.Add(new KeyValuePair<MWNavItem, INavIntent>(item, intent));
+                dialogItems.Remove(item);
+                dialogItems.Add(item);
+                openDialog = intent;
+                openDialogItem = item;
             }
             else if (intent is ActivityIntent)
             {
@@ -193,7 +210,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
         private void DropDialogItems()
         {
-            var kept = screenStack.Reverse().Where(i => DialogOf(i) == null).ToList();
+            var kept = screenStack.Reverse().Where(i => !IsDialogItem(i)).ToList();
             screenStack.Clear();
             foreach (var item in kept)
             {
@@ -202,18 +219,20 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             CloseDialogsNotInStack();
         }
 
-        private INavIntent DialogOf(MWNavItem item)
+        private bool IsDialogItem(MWNavItem item)
         {
-            return openDialogs.FirstOrDefault(p => ReferenceEquals(p.Key, item)).Value;
+            return dialogItems.Any(i => ReferenceEquals(i, item));
         }
 
         private void CloseDialogsNotInStack()
         {
-            var closed = openDialogs.Where(p => !screenStack.Any(i => ReferenceEquals(i, p.Key))).ToList();
-            foreach (var dialog in closed)
+            dialogItems.RemoveAll(i => !InStack(i));
+            if (openDialog != null && !InStack(openDialogItem))
             {
-                openDialogs.Remove(dialog);
-                dialog.Value.Stop();
+                var dialog = openDialog;
+                openDialog = null;
+                openDialogItem = null;
+                dialog.Stop();
             }
         }
 
