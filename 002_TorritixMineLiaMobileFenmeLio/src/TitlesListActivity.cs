@@ -276,7 +276,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		public override void Initialize (IMenu menu, IRouter router)
 		{
 			base.Initialize (menu, router);
-			menu.FindItem (Resource.Id.action_search).SetVisible (false);
+			menu.FindItem (Resource.Id.menu_search).SetVisible (false);
 		}
 	}
 
