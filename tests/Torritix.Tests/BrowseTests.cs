@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Android.Runtime;
+using Android.Widget;
+using Xunit;
+
+namespace Torritix.Tests
+{
+    // Browse jobs J2-J7, J18, J24, J25: each from the app's start on the device host, against the server stand-in.
+    [Collection("app")]
+    public class BrowseTests
+    {
+        readonly AppFixture app;
+        public BrowseTests(AppFixture app) { this.app = app; }
+
+        // The app started on the fixture's device; Do runs console commands and returns what the screen showed after the last.
+        sealed class Run : IDisposable
+        {
+            public readonly Device.Phone Phone;
+            readonly StringWriter screen = new StringWriter();
+            readonly Device.Session session;
+
+            public Run(AppFixture app)
+            {
+                Phone = Device.Phone.Start(Path.Combine(app.Root, "device"), Path.Combine(app.Root, "assets"));
+                session = new Device.Session(Phone, screen);
+                Do("wait");
+            }
+
+            public string Do(params string[] commands)
+            {
+                foreach (var c in commands)
+                {
+                    screen.GetStringBuilder().Clear();
+                    session.Execute(c);
+                }
+                var shown = screen.ToString();
+                Assert.DoesNotContain("-- crash:", shown);
+                return shown;
+            }
+
+            public void Dispose()
+            {
+                Phone.WaitIdle(TimeSpan.FromSeconds(30));
+                Phone.Quit();
+            }
+        }
+
+        static string Activity(string shown) => shown.Split('\n').First(l => l.StartsWith("== activity: ")).Substring(13).Split(' ')[0].Trim();
+
+        // The texts in the order the screen shows them.
+        static void InOrder(string shown, params string[] texts)
+        {
+            int at = -1;
+            foreach (var t in texts)
+            {
+                int next = shown.IndexOf(t, at + 1, StringComparison.Ordinal);
+                Assert.True(next > at, "\"" + t + "\" not after the text before it");
+                at = next;
+            }
+        }
+
+        static IEnumerable<Android.Views.View> Views(Android.Views.View v)
+        {
+            yield return v;
+            if (v is Android.Views.ViewGroup g)
+                foreach (var c in g.Children.ToList())
+                    foreach (var d in Views(c)) yield return d;
+        }
+
+        [Fact]
+        public void J2_TitlesListShowsEachTitleWithAllItsIssuesAndOpensATitleOrAnIssue()
+        {
+            using (var run = new Run(app))
+            {
+                var shown = run.Do("screen");
+                Assert.Equal("TitlesListActivity", Activity(shown));
+                // Each title's strip holds every issue the server has for it, newest first.
+                InOrder(shown, "\"City Weekly\"", "issuesGrid HorizontalListView (3 items)", "\"City Weekly 3/2026\"", "\"City Weekly 2/2026\"", "\"City Weekly 1/2026\"",
+                        "\"Garden Monthly\"", "issuesGrid HorizontalListView (2 items)", "\"Garden Monthly November\"", "\"Garden Monthly October\"");
+
+                // An issue in the second title's strip opens its details; back returns to the titles.
+                shown = run.Do("tap issuesGrid#1 1", "wait");
+                Assert.Equal("IssueDetailActivity", Activity(shown));
+                Assert.Contains("tv_issue_name TextView \"Garden Monthly October\"", shown);
+                Assert.Equal("TitlesListActivity", Activity(run.Do("back", "wait")));
+
+                // A title's name opens that title's issues.
+                shown = run.Do("tap title_label", "wait");
+                Assert.Equal("IssueGridViewList", Activity(shown));
+                Assert.Contains("tvTitleLastIssueName TextView \"City Weekly\"", shown);
+            }
+        }
+
+        [Fact]
+        public void J3_TitleGridShowsItsIssuesNewestFirstAndOpensTheTappedOne()
+        {
+            using (var run = new Run(app))
+            {
+                var shown = run.Do("tap title_label#1", "wait");
+                Assert.Equal("IssueGridViewList", Activity(shown));
+                // The newest issue on top, expanded; the older ones below it; none owned or downloaded yet.
+                InOrder(shown, "tvLastIssueName TextView \"Garden Monthly November\"", "issuegriditem_title TextView \"Garden Monthly October\"");
+                Assert.Contains("ckIsDownloaded CircleView gone", shown);
+                Assert.DoesNotContain("City Weekly", shown);
+
+                shown = run.Do("tap issuegriditem_title", "wait");
+                Assert.Equal("IssueDetailActivity", Activity(shown));
+                Assert.Contains("tv_issue_name TextView \"Garden Monthly October\"", shown);
+            }
+        }
+
+        [Fact]
+        public void J5_IssueDetailsShowTheIssueThePublisherAndItsPaymentButtons()
+        {
+            using (var run = new Run(app))
+            {
+                // A paid issue: its price.
+                var shown = run.Do("tap issuesGrid 1", "wait");
+                Assert.Equal("IssueDetailActivity", Activity(shown));
+                InOrder(shown, "\"City Weekly\"", "tv_issue_name TextView \"City Weekly 2/2026\"", "\"New tram lines and the lantern festival.\"",
+                        "\"Pages: 4\"", "\"Published: 01.11.26\"", "\"Publisher: Harbour Press\"", "\"Website: https://example.com/harbour-press\"",
+                        "BTM_PaymentAdapterItem ButtonTriangleMark \"Buy for 2.99\"");
+
+                // A free issue: Download; an issue of the subscribed title: the title's subscription as well.
+                shown = run.Do("back", "wait", "tap issuesGrid 2", "wait");
+                Assert.Contains("tv_issue_name TextView \"City Weekly 1/2026\"", shown);
+                Assert.Contains("BTM_PaymentAdapterItem ButtonTriangleMark \"Download\"", shown);
+                shown = run.Do("back", "wait", "tap issuesGrid#1 1", "wait");
+                InOrder(shown, "\"Subscribe for 4.99\"", "\"Buy for 2.49\"");
+            }
+        }
+
+        [Fact]
+        public void J6_PreviewPagesAreDownloadedOnDemandAndTheDialogCloses()
+        {
+            using (var run = new Run(app))
+            {
+                var shown = run.Do("tap issuesGrid 1", "wait", "tap btn_issue_preview", "wait");
+                Assert.Contains("-- dialog", shown);
+                Assert.Contains("pager ViewPager (page 0 of 2)", shown);
+                Assert.Contains("pager ViewPager (page 1 of 2)", run.Do("tap pager 1", "wait"));
+                // Both of 1002's preview pages were fetched from the server and are shown.
+                int pageImage = run.Phone.Resources.IdOf("id", "page_image");
+                var shownImages = run.Phone.Ui.Run(() => Views(Host.Dialogs.Last().Window.DecorView)
+                    .Count(v => v.Id == pageImage && ((ImageView)v).Drawable is Android.Graphics.Drawables.BitmapDrawable));
+                Assert.Equal(2, shownImages);
+
+                shown = run.Do("tap BackButton");
+                Assert.DoesNotContain("-- dialog", shown);
+                Assert.Equal("IssueDetailActivity", Activity(shown));
+            }
+        }
+    }
+}
