@@ -89,8 +89,18 @@ namespace Torritix.MineLia.Mobile.ViewModels
             bool loginSucceed = false;
 
             if (validationResult.IsValid) {
-                // A null user means failure, and the returned error list stays empty.
-                var user=Factory.Users.Login (cred,loginType);
+                // A null user means failure; the server's reasons come through the users service's
+                // invalid-login and login-error events and are returned in the error list.
+                MineLiaEventHandler onRefused = (messages, status) => errorMsgs.AddRange (messages);
+                Factory.Users.OnInvalidLogin += onRefused;
+                Factory.Users.OnLoginError += onRefused;
+                string user;
+                try {
+                    user=Factory.Users.Login (cred,loginType);
+                } finally {
+                    Factory.Users.OnInvalidLogin -= onRefused;
+                    Factory.Users.OnLoginError -= onRefused;
+                }
                 if (user!=null) {
                     // LoginFinished is raised only on success; failures reach the caller only
                     // through the return value.
