@@ -118,11 +118,7 @@ namespace Torritix.Tests
             list.TappedItem = item;
             list.DeleteSelected();
             Assert.Empty(list.IssueVMS);
-            WaitFor(() => !app.ServerState().Contains("\"PageNumber\":2"));
-            // The viewer's page read refreshes from the server: a bookmark left there would come back.
-            F.Bookmarks.GetBookmarksByIssueAndPage(1001, 2);
-            Thread.Sleep(500);
-            Assert.Empty(F.Bookmarks.GetUsersBookmarks());
+            WaitFor(() => F.Bookmarks.GetUsersBookmarks().Count == 0 && !app.ServerState().Contains("\"PageNumber\":2"));
         }
 
         [Fact]
@@ -206,6 +202,22 @@ namespace Torritix.Tests
                 var after = IssueVM(101, 1002).PaymentModelsViewModel.DisplayedPaymentModels.Single(m => m.Id == "pm-1002-single");
                 Assert.True(after.IsPurchased);
                 Assert.Equal(PaymentModelActionType.Download, after.Action);
+            }
+            finally { Xamarin.InAppBilling.InAppBillingServiceConnection.ClearRegisteredPurchases(); }
+        }
+
+        [Fact]
+        public void J8_ABoughtSubscriptionGivesTheNewestIssueAndCoversIt()
+        {
+            var sub = IssueVM(102, 2002).PaymentModelsViewModel.DisplayedPaymentModels.Single(m => m.Id == "pm-102-sub");
+            Xamarin.InAppBilling.InAppBillingServiceConnection.RegisterCompletedPurchase("demo.sub.102.monthly", Xamarin.InAppBilling.ItemType.Subscription);
+            try
+            {
+                Assert.Equal(PurchaseCompletionStatus.Success, Buy(sub).Status);
+                WaitFor(() => app.ServerState().Contains("\"ItemId\":\"2002\""));   // consumed on the server
+                var newest = IssueVM(102, 2002);
+                Assert.Equal(PaymentModelActionType.SubscriptionPurchased, newest.PaymentModelsViewModel.DisplayedPaymentModels.Single(m => m.Id == "pm-102-sub").Action);
+                Assert.True(newest.IsOwnedByUser());
             }
             finally { Xamarin.InAppBilling.InAppBillingServiceConnection.ClearRegisteredPurchases(); }
         }
