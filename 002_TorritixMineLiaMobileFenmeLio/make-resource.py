@@ -45,6 +45,21 @@ for piece in os.listdir(os.path.join(here, 'src')):
         if m and kind:
             declared.setdefault(kind, {})[m.group(1)] = None
 
+# Attribute ids that the kept styleable arrays hold: an attr at aapt's index i of styleable S takes S's i-th kept id,
+# so that reading a styleable through its array finds the attribute the layout sets.
+arrays = {}
+for piece in os.listdir(os.path.join(here, 'src')):
+    if re.match(r'Resource(\.\d+)?\.designer\.cs$', piece, re.I):
+        for name, body in re.findall(r'(\w+) = new int\[\] \{([\d,\s]+)\}', open(os.path.join(here, 'src', piece)).read()):
+            arrays[name] = [int(v) for v in body.replace(' ', '').replace('\n', '').replace('\t', '').split(',') if v.strip()]
+symbols = [re.match(r'int(\[\])? (\w+) (\w+) (.*)', line.strip()).groups() for line in open(os.path.join(work, 'R.txt')) if line.strip()]
+attr_ids = {}
+for array, rtype, name, value in symbols:
+    if rtype == 'styleable' and not array:
+        for styleable, ids in arrays.items():
+            if name.startswith(styleable + '_') and int(value) < len(ids):
+                attr_ids.setdefault(name[len(styleable) + 1:], ids[int(value)])
+
 names = {}  # kind -> {lower-case name: spelling in the code}, so file-based names keep the code's spelling
 for folder, _, files in os.walk(os.path.join(here, 'src')):
     for f in files:
@@ -55,11 +70,7 @@ for folder, _, files in os.walk(os.path.join(here, 'src')):
 lines = ['// Made by make-resource.py from Resources/ through aapt; not to be edited.', '#pragma warning disable 1591',
          'namespace Torritix.MineLia.Mobile.FenmeLio {', 'public partial class Resource {']
 generated = {}
-for line in open(os.path.join(work, 'R.txt')):
-    m = re.match(r'int(\[\])? (\w+) (\w+) (.*)', line.strip())
-    if not m:
-        continue
-    array, rtype, name, value = m.groups()
+for array, rtype, name, value in symbols:
     kind = kinds.get(rtype, rtype.capitalize())
     have = declared.get(kind, {})
     if rtype in ('layout', 'menu', 'raw', 'drawable', 'xml', 'anim'):
@@ -70,7 +81,7 @@ for line in open(os.path.join(work, 'R.txt')):
     if array:
         decl = 'public static int[] %s = new int[] { %s };' % (ident, value.strip('{} ').replace(' ', ''))
     else:
-        number = int(value, 0)
+        number = attr_ids.get(name, int(value, 0)) if rtype == 'attr' else int(value, 0)
         taken = set(v for v in have.values() if v is not None) | set(generated.get(kind, {}).values())
         if rtype != 'styleable':
             while number in taken:
