@@ -69,6 +69,7 @@ namespace Device
                     case "notification": phone.Ui.Run(() => Program.OpenNotification(Program.Arg(parts, 1))); break;
                     case "push": Program.Push(phone, parts.Skip(1)); break;
                     case "offline": case "online": Program.SetOnline(phone, cmd == "online"); break;
+                    case "wifi": case "mobile": Host.Wifi = cmd == "wifi"; Program.SetOnline(phone, true); break;
                     case "wait":
                         if (!phone.WaitIdle(TimeSpan.FromSeconds(60))) output.WriteLine("(still busy after 60 s)");
                         break;
@@ -85,17 +86,18 @@ namespace Device
 
     public static class Program
     {
-        internal const string Usage = "commands (ID: id name, or ID#N for the N-th view of that id): tap ID [ITEM] | type ID TEXT | menu [ID] | back | home | notification N | push KEY=VALUE... | offline | online | wait | screen | quit";
+        internal const string Usage = "commands (ID: id name, or ID#N for the N-th view of that id): tap ID [ITEM] | type ID TEXT | menu [ID] | back | home | notification N | push KEY=VALUE... | offline | online | wifi | mobile | wait | screen | quit";
 
         public static int Main(string[] args)
         {
-            string data = null;
+            string data = null, assets = null;
             for (int i = 0; i < args.Length; i++)
                 if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
-            if (data == null) { Console.Error.WriteLine("usage: Device --data DIR   (then " + Usage + ")"); return 2; }
+                else if (args[i] == "--assets" && i + 1 < args.Length) assets = args[++i];
+            if (data == null) { Console.Error.WriteLine("usage: Device --data DIR [--assets DIR]   (then " + Usage + ")"); return 2; }
 
             Phone phone;
-            try { phone = Phone.Start(data); }
+            try { phone = Phone.Start(data, assets); }
             catch (Exception e) { Console.WriteLine("-- crash while starting: " + First(e)); Console.Error.WriteLine(e); return 1; }
             var session = new Session(phone, Console.Out);
             session.Show();
