@@ -372,16 +372,25 @@ namespace Android.Support.V4.App
         protected FragmentStatePagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public abstract Fragment GetItem(int position);
 
+        // As on Android, the fragments added and removed during an update are committed together in FinishUpdate,
+        // so a fragment's views are made after InstantiateItem has returned it to the adapter's subclass.
+        FragmentTransaction pending;
         public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
         {
             var f = GetItem(position);
             f.UserVisibleHint = false;
-            manager.BeginTransaction().Add(container, f, null).Commit();
+            (pending ??= manager.BeginTransaction()).Add(container, f, null);
             return f;
         }
         public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object)
         {
-            if (@object is Fragment f) manager.BeginTransaction().Remove(f).Commit();
+            if (@object is Fragment f) (pending ??= manager.BeginTransaction()).Remove(f);
+        }
+        public override void FinishUpdate(ViewGroup container)
+        {
+            var t = pending;
+            pending = null;
+            t?.Commit();
         }
         Fragment primary;
         public override void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object @object)

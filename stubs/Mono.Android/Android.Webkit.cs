@@ -98,6 +98,8 @@ namespace Android.Webkit
         void Navigate(string url, string data, string mimeType)
         {
             if (IsDestroyed) return;
+            // A javascript: URL runs in the page shown, as on a device: no navigation and no page events.
+            if (url != null && url.StartsWith("javascript:", StringComparison.OrdinalIgnoreCase)) { EvaluatedScripts.Add(url.Substring(11)); return; }
             if (index < history.Count - 1) history.RemoveRange(index + 1, history.Count - index - 1);
             history.Add(url);
             index = history.Count - 1;
