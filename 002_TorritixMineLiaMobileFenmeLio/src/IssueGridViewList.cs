@@ -375,7 +375,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 				return itemsCache [position];
 			}
 			//Linq	
-			var items = Model.IssueVMS.Skip((position-1) * listConfig.ItemsPerRow+1).Take(listConfig.ItemsPerRow).ToList();
+			var items = Model.IssueVMS.Skip((position-1) * listConfig.ItemsPerRow+(ShowFirstItem ? 1 : 0)).Take(listConfig.ItemsPerRow).ToList();
 			MultiColumnLayout colLayout = null;
 			// Once 20 rows are cached, one entry is removed before adding another, so the cache
 			// never holds more than cacheSize rows.

@@ -153,5 +153,48 @@ namespace Torritix.Tests
                 Assert.Equal("IssueDetailActivity", Activity(shown));
             }
         }
+        // The search box in the action bar (the options menu's action view): opened, typed into and submitted, or closed.
+        static string Search(Run run, string text)
+        {
+            run.Phone.Ui.Run(() =>
+            {
+                var a = Host.CurrentActivity;
+                var box = (Android.Support.V7.Widget.SearchView)a.OptionsMenu.FindItem(a.Resources.GetIdentifier("menu_search", "id", a.PackageName)).ActionView;
+                int id(string name) => a.Resources.GetIdentifier(name, "id", a.PackageName);
+                if (text == null) { box.FindViewById(id("search_close_btn")).PerformClick(); box.FindViewById(id("search_close_btn")).PerformClick(); return; }
+                box.FindViewById(id("search_button")).PerformClick();
+                var field = (EditText)box.FindViewById(id("search_src_text"));
+                field.Text = text;
+                field.PerformEditorAction(Android.Views.InputMethods.ImeAction.Search);
+            });
+            return run.Do("wait");
+        }
+
+        [Fact]
+        public void J4_TheSearchBoxFiltersTitlesAndIssuesAndClosingItClearsTheFilter()
+        {
+            using (var run = new Run(app))
+            {
+                var shown = Search(run, "garden");
+                Assert.Contains("\"Garden Monthly\"", shown);
+                Assert.DoesNotContain("\"City Weekly\"", shown);
+                shown = Search(run, "no such title");
+                Assert.DoesNotContain("title_label", shown);
+                shown = Search(run, null);
+                InOrder(shown, "\"City Weekly\"", "\"Garden Monthly\"");
+
+                // In a title's issues: the match alone, without the newest issue on top; no match leaves only the spacer row.
+                run.Do("tap title_label", "wait");
+                shown = Search(run, "1/2026");
+                Assert.Contains("issuegriditem_title TextView \"City Weekly 1/2026\"", shown);
+                Assert.DoesNotContain("2/2026", shown);
+                Assert.DoesNotContain("tvLastIssueName", shown);
+                shown = Search(run, "zzz");
+                Assert.Contains("listViewIssues ListView (1 items)", shown);
+                Assert.DoesNotContain("issuegriditem_title", shown);
+                shown = Search(run, null);
+                InOrder(shown, "tvLastIssueName TextView \"City Weekly 3/2026\"", "\"City Weekly 2/2026\"", "\"City Weekly 1/2026\"");
+            }
+        }
     }
 }
