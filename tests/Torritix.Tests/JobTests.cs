@@ -280,5 +280,69 @@ namespace Torritix.Tests
             var token = Eventually(() => prefs.GetString("regId", ""), t => t != "");
             WaitFor(() => app.ServerState().Contains("\"Token\":\"" + token + "\""));
         }
+
+        // The free issue, downloaded through its Download button if it is not on the device yet.
+        IssueViewModel Downloaded(int titleId, int issueId)
+        {
+            var vm = IssueVM(titleId, issueId);
+            if (!F.Storage.IsIssueDocumentDownloaded(vm.Issue) || !F.Issues.GetMyLibraryIssues().Any(i => i.Id == issueId))
+                vm.DownloadFullIssue(vm.PaymentModelsViewModel.DisplayedPaymentModels.Single());
+            WaitFor(() => !F.CDN.IsFullIssueDownloading(vm.Issue) && F.Storage.IsIssueDocumentDownloaded(vm.Issue), 30);
+            return IssueVM(titleId, issueId);
+        }
+
+        [Fact]
+        public async Task J10_J17_AnOpenedIssueIsCountedAndReadReopensItAtTheLastPage()
+        {
+            var pdf = ViewModelFactory.PdfViewModelForIssue(Downloaded(101, 1001).Issue);
+            await pdf.Open();
+            pdf.ChangePage(null, 3);
+            WaitFor(() => app.ServerState().Contains("\"Kind\":\"open\""));
+
+            MWNavItem shown = null;
+            MWRouter.ResetInstance();
+            var router = (MWRouter)MWRouter.Instance;
+            router.SetHandle((type, item) => shown = item);
+            try
+            {
+                var read = new LastViewedIssueViewModel(F, router) { Context = new WeakReference<object>(this) };
+                read.Start();
+                WaitFor(() => shown != null);
+            }
+            finally { MWRouter.ResetInstance(); }
+            Assert.Equal(Screens.Viewer, shown.Screen);
+            var reopened = (PdfViewModel)shown.ViewModel;
+            Assert.Equal(1001, reopened.Issue.Id);
+            Assert.Equal(3, reopened.CurrentPage);
+        }
+
+        [Fact]
+        public void J16_DeletingFromMyLibraryRemovesTheIssueAndItsFiles()
+        {
+            var path = Downloaded(101, 1001).IssueFilePath;
+            var library = ViewModelFactory.IssueGridViewModelMyLibrary();
+            library.RefreshItems();
+            library.IsEditing = true;
+            library.TappedItem = library.IssueVMS.Single(i => i.Issue.Id == 1001);
+            library.DeleteSelected();
+            Assert.DoesNotContain(F.Issues.GetMyLibraryIssues(), i => i.Id == 1001);
+            Assert.False(File.Exists(path));
+        }
+
+        [Fact]
+        public void J22_WifiOnlyDownloadsWaitForWifi()
+        {
+            var settings = F.Configuration.ApplicationSettings;
+            var issue = IssueVM(101, 1001);
+            settings.DownloadIssueOnWifi = true;
+            Android.Runtime.Host.Wifi = false;
+            try
+            {
+                Assert.False(issue.CanDownloadIssue);
+                settings.DownloadIssueOnWifi = false;
+                Assert.True(issue.CanDownloadIssue);
+            }
+            finally { Android.Runtime.Host.Wifi = true; settings.DownloadIssueOnWifi = true; }
+        }
     }
 }
