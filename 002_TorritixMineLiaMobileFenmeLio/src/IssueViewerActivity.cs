@@ -822,7 +822,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
             var result = base.OnCreateOptionsMenu(menu);
-            var item = menu.FindItem(Resource.Id.actionbar_favorite_button);
+            var item = menu.FindItem(Resource.Id.action_bookmark);
             // The bookmark button exists only after the menu is inflated. PropertyChange uses it
             // when a page's bookmark state changes.
             bookmarkButton = item.ActionView as ImageView;

@@ -55,7 +55,14 @@ namespace Device
             {
                 switch (cmd)
                 {
-                    case "tap": phone.Ui.Run(() => Program.Tap(phone, parts)); break;
+                    case "tap":
+                        if (line.Substring(3).TrimStart().StartsWith("\""))
+                        {
+                            var text = line.Substring(line.IndexOf('"') + 1).TrimEnd('"');
+                            phone.Ui.Run(() => Program.TapText(phone, text));
+                        }
+                        else phone.Ui.Run(() => Program.Tap(phone, parts));
+                        break;
                     case "type":
                         {
                             var three = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
@@ -86,7 +93,7 @@ namespace Device
 
     public static class Program
     {
-        internal const string Usage = "commands (ID: id name, or ID#N for the N-th view of that id): tap ID [ITEM] | type ID TEXT | menu [ID] | back | home | notification N | push KEY=VALUE... | offline | online | wifi | mobile | wait | screen | quit";
+        internal const string Usage = "commands (ID: id name, or ID#N for the N-th view of that id): tap ID [ITEM] | tap \"TEXT\" | type ID TEXT | menu [ID] | back | home | notification N | push KEY=VALUE... | offline | online | wifi | mobile | wait | screen | quit";
 
         public static int Main(string[] args)
         {
@@ -176,6 +183,22 @@ namespace Device
             else if (!Touch(v)) Console.WriteLine("(" + name + " did nothing)");
         }
 
+        // tap "TEXT": taps the first shown view reading TEXT (buttons without an id, such as the bottom bar's).
+        internal static void TapText(Phone phone, string text)
+        {
+            View hit = null;
+            void Walk(View v)
+            {
+                if (hit != null || v.Visibility != ViewStates.Visible) return;
+                if (v is TextView t && t.Text == text) { hit = v; return; }
+                if (v is ViewGroup g) foreach (var c in g.Children.ToList()) Walk(c);
+            }
+            foreach (var d in Enumerable.Reverse(Host.Dialogs.ToList())) Walk(d.Window.DecorView);
+            if (hit == null && Host.CurrentActivity != null) Walk(Host.CurrentActivity.Window.DecorView);
+            if (hit == null) throw new CommandException("no view reading \"" + text + "\" on screen");
+            if (!Touch(hit)) Console.WriteLine("(\"" + text + "\" did nothing)");
+        }
+
         // A tap on the view's area: the view takes the click if it handles clicks, else the nearest parent that does;
         // a row of a list or grid is an item click. A disabled view takes the tap and does nothing.
         static bool Touch(View v)
@@ -210,7 +233,7 @@ namespace Device
                     foreach (var i in m.Items)
                     {
                         lines.Add(new string(' ', depth * 2 + 2) + (phone.Resources.IdName(i.ItemId) ?? "#" + i.ItemId) + " \"" + i.TitleFormatted + "\""
-                            + (i.IsVisible ? "" : " hidden") + (i.IsEnabled ? "" : " disabled") + (i.IsChecked ? " checked" : ""));
+                            + (i.IsVisible ? "" : " hidden") + (i.IsEnabled ? "" : " disabled") + (i.IsChecked ? " checked" : "") + Drawn(i.ActionView));
                         if (i.SubMenu is Android.Views.Menu sub) List(sub, depth + 1);
                     }
                 }
@@ -219,8 +242,19 @@ namespace Device
             }
             var item = FindItem(phone, menu, name) ?? throw new CommandException("no menu item '" + name + "'");
             if (!item.IsVisible || !item.IsEnabled) throw new CommandException("menu item '" + name + "' is not shown");
+            // An item shown as an action view takes the tap in that view when it handles clicks (the viewer's bookmark).
+            if (item.ActionView != null && item.ActionView.PerformClick()) return null;
             if (!a.OnOptionsItemSelected(item)) Console.WriteLine("(menu " + name + " did nothing)");
             return null;
+        }
+
+        // What an item's image action view shows: its drawable, marked selected when the app drew it so (IsSelected).
+        static string Drawn(View v)
+        {
+            var d = (v as ImageView)?.Drawable;
+            if (d == null) return "";
+            var selected = d.GetType().GetProperty("IsSelected")?.GetValue(d) as bool?;
+            return " [" + d.GetType().Name + (selected == true ? " selected" : "") + "]";
         }
 
         // A menu item by id name, "#number" as listed, or title (an item before the sub-menu it opens).
