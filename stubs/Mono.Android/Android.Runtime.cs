@@ -241,6 +241,22 @@ namespace Android.Runtime
             return fresh;
         }
 
+        // The phone shuts down: every activity is stopped and destroyed (top first), so the app lets go of its handlers; dialogs and toasts go.
+        public static void Quit()
+        {
+            for (int i = Activities.Count - 1; i >= 0; i--)
+            {
+                var a = Activities[i];
+                Activities.RemoveAt(i);
+                Destroy(a);
+            }
+            foreach (var d in Dialogs.ToArray()) d.Dismiss();
+            Dialogs.Clear();
+            lock (Toasts) Toasts.Clear();
+            InBackground = false;
+            NotifyChanged();
+        }
+
         // Home key: the launcher comes on top; the app's top activity pauses and stops, the app keeps running.
         public static void Home()
         {

@@ -152,7 +152,10 @@ namespace Android.Support.V4.App
             f.IsRemoving = false;
             f.Container = container ?? FindContainer(containerId);
             if (!active.Contains(f)) active.Add(f);
-            f.MoveTo(TargetState);
+            // A fragment whose container is not there yet (a child added while its parent makes its view, or one added before
+            // SetContentView) is brought up later with the others (parent's or activity's next state change), as Android does.
+            bool waitForContainer = f.Container == null && containerId != 0;
+            if (!waitForContainer) f.MoveTo(TargetState);
             Host.NotifyChanged();
         }
 

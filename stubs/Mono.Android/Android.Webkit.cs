@@ -95,8 +95,9 @@ namespace Android.Webkit
         public void AddJavascriptInterface(Java.Lang.Object obj, string interfaceName) { jsInterfaces[interfaceName] = obj; }
         public void RemoveJavascriptInterface(string interfaceName) { jsInterfaces.Remove(interfaceName); }
 
-        void Navigate(string url, string data, string mimeType)
+        void Navigate(string url, string data, string mimeType, IDictionary<string, string> headers = null)
         {
+            RequestHeaders = headers == null ? null : new Dictionary<string, string>(headers);
             if (IsDestroyed) return;
             // A javascript: URL runs in the page shown, as on a device: no navigation and no page events.
             if (url != null && url.StartsWith("javascript:", StringComparison.OrdinalIgnoreCase)) { EvaluatedScripts.Add(url.Substring(11)); return; }
@@ -124,7 +125,9 @@ namespace Android.Webkit
         }
 
         public virtual void LoadUrl(string url) => Navigate(url, null, null);
-        public virtual void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders) => Navigate(url, null, null);
+        public virtual void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders) => Navigate(url, null, null, additionalHttpHeaders);
+        // Extra HTTP headers of the last LoadUrl that had them (null after any other load or a history move).
+        public IDictionary<string, string> RequestHeaders { get; private set; }
         public void LoadData(string data, string mimeType, string encoding) => Navigate("data:" + (mimeType ?? "text/html") + "," , data, mimeType);
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl) => Navigate(baseUrl ?? "about:blank", data, mimeType);
 
@@ -143,8 +146,8 @@ namespace Android.Webkit
 
         public bool CanGoBack() => index > 0;
         public bool CanGoForward() => index < history.Count - 1;
-        public void GoBack() { if (CanGoBack()) { index--; Load(Url); } }
-        public void GoForward() { if (CanGoForward()) { index++; Load(Url); } }
+        public void GoBack() { if (CanGoBack()) { index--; RequestHeaders = null; Load(Url); } }
+        public void GoForward() { if (CanGoForward()) { index++; RequestHeaders = null; Load(Url); } }
         public void Reload() { if (Url != null) Load(Url); }
         public void StopLoading() { }
         public void ClearCache(bool includeDiskFiles) { }
