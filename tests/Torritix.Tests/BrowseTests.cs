@@ -196,5 +196,61 @@ namespace Torritix.Tests
                 InOrder(shown, "tvLastIssueName TextView \"City Weekly 3/2026\"", "\"City Weekly 2/2026\"", "\"City Weekly 1/2026\"");
             }
         }
+        [Fact]
+        public void J18_ATappedStarIsRecordedAndShownWhenTheIssueIsOpenedAgain()
+        {
+            using (var run = new Run(app))
+            {
+                var shown = run.Do("tap issuesGrid 1", "wait");
+                Assert.Contains("tv_issue_name TextView \"City Weekly 2/2026\"", shown);
+                // The user taps the fourth star (the stand-in rating bar's RateByUser is that tap).
+                int bar = run.Phone.Resources.IdOf("id", "rating_control");
+                run.Phone.Ui.Run(() => ((RatingBar)Host.CurrentActivity.FindViewById(bar)).RateByUser(4));
+                run.Do("wait");
+                var rating = (Torritix.MineLia.Mobile.Domain.UserItemRating)app.Factory.Statistics
+                    .GetItemRatingAsync(Torritix.MineLia.Mobile.Domain.ProductItemType.Issue, "1002").Result;
+                Assert.Equal(4, rating.UserRating);
+
+                shown = run.Do("back", "wait", "tap issuesGrid 1", "wait");
+                Assert.Contains("rating_control CustomRatingBar rating=4", shown);
+            }
+        }
+
+        [Fact]
+        public void J24_MenuWebPagesOpenTheConfiguredUrlsAndBackLeavesThem()
+        {
+            using (var run = new Run(app))
+            {
+                foreach (var (item, path) in new[] { ("Publisher info", "/publisher/demo"), ("Terms and privacy", "/terms"), ("Help", "/help") })
+                {
+                    var shown = run.Do("menu " + item, "wait");
+                    Assert.Equal("WebViewActivity", Activity(shown));
+                    Assert.Contains("contentWebApagePreview ExtendedWebView url=" + app.Url + path, shown);
+                    Assert.Equal("TitlesListActivity", Activity(run.Do("back", "wait")));
+                }
+                // The publisher's website from the issue view.
+                var page = run.Do("tap issuesGrid 1", "wait", "tap tv_issue_website", "wait");
+                Assert.Contains("url=https://example.com/harbour-press", page);
+            }
+        }
+
+        [Fact]
+        public void J25_ShareSendsTheAppUrlAsText()
+        {
+            using (var run = new Run(app))
+            {
+                var sent = run.Phone.Ui.Run(() =>
+                {
+                    var a = Host.CurrentActivity;
+                    var share = (Android.Support.V7.Widget.ShareActionProvider)Android.Support.V4.View.MenuItemCompat.GetActionProvider(
+                        a.OptionsMenu.FindItem(run.Phone.Resources.IdOf("id", "menu_share")));
+                    share.ChooseTarget("mail");
+                    return share.LastShared;
+                });
+                Assert.Equal(Android.Content.Intent.ActionSend, sent.Action);
+                Assert.Equal("text/plain", sent.Type);
+                Assert.Equal(app.Url + "/app/demo", sent.GetStringExtra(Android.Content.Intent.ExtraText));
+            }
+        }
     }
 }
