@@ -81,5 +81,82 @@ namespace Torritix.Tests
                 }
             }
         }
+        [Fact]
+        public void J22_WifiOnlyIsKeptAcrossARestartAndHonouredThenRemovingPersonalDataStartsAfresh()
+        {
+            using (var run = new Run(app))
+            {
+                Assert.Contains("cbDownloadPublicationsWifiOnly CheckBox checked", run.Do("menu Settings"));
+                Assert.Contains("cbDownloadPublicationsWifiOnly CheckBox unchecked", run.Do("tap llDownloadPublicationsWifiOnly"));
+            }
+            using (var run = new Run(app))
+            {
+                Assert.Contains("cbDownloadPublicationsWifiOnly CheckBox unchecked", run.Do("menu Settings"));
+                run.Do("tap llDownloadPublicationsWifiOnly");
+                // Wi-Fi only again: over mobile data the free issue's Download is refused (J9).
+                run.Do("back");
+                run.Do("tap issuesGrid#0 0");
+                var grid = run.Do("wait").Split('\n').Where(l => l.TrimStart().StartsWith("issuegriditem_title ")).ToList();
+                run.Do("tap issuegriditem_title#" + grid.FindIndex(l => l.Contains("\"City Weekly 1/2026\"")));
+                run.Do("wait");
+                run.Do("mobile");
+                try { Assert.Contains("only over Wifi", run.Do("tap BTM_PaymentAdapterItem")); }
+                finally { run.Do("wifi"); }
+
+                run.Do("menu Settings");
+                Assert.Contains("\"Remove Application Data\"", run.Do("tap llRemoveAllPersonalData"));
+                run.Started.Clear();
+                run.Do("tap positive");
+                var shown = run.Do("wait");
+                Assert.Equal(new[] { "SplashScreen", "TitlesListActivity" }, run.Started.SkipWhile(a => a != "SplashScreen"));
+                // A first start: the emptied database is migrated from version 0.
+                Assert.Contains("-- toast: \"Updating the app\"", shown);
+            }
+        }
+
+        [Fact]
+        public void J23_PickingALanguageAppliesItsStringsAndKeepsIt()
+        {
+            using (var run = new Run(app))
+            {
+                try
+                {
+                    Assert.Contains("language_item_title TextView \"Deutsch\"", run.Do("menu Languages"));
+                    var shown = run.Do("tap listViewLanguageList 1");
+                    Assert.Contains("== activity: TitlesListActivity", shown);
+                    Assert.Contains("NavigationBarButton \"Meine Bibliothek\"", shown);
+                    Assert.Contains("\"Einstellungen\"", run.Do("menu"));
+                }
+                finally
+                {
+                    run.Do("menu Sprachen");
+                    run.Do("tap listViewLanguageList 0");
+                }
+                Assert.Contains("NavigationBarButton \"My Library\"", run.Do("screen"));
+            }
+        }
+
+        [Fact]
+        public void J26_TheTokenIsRegisteredAndPushesShowInTheAppOrAsANotificationThatOpensTheSplash()
+        {
+            using (var run = new Run(app))
+            {
+                var prefs = Android.App.Application.Context.GetSharedPreferences("com.google.android.gcm", Android.Content.FileCreationMode.Private);
+                Assert.Contains("\"Token\":\"" + prefs.GetString("regId", "") + "\"", app.ServerState());
+
+                run.Do("push MessageType=PublisherMessage MessageText=Harbour festival on Sunday");
+                Assert.Contains("tv_message TextView \"Harbour festival on Sunday\"", run.Do("wait"));
+                run.Do("tap btn_close");
+
+                run.Do("home");
+                run.Do("push MessageType=IssuePublished Value=1003 MessageText=City Weekly");
+                Assert.Contains("-- notification 100: \"City Weekly\"", run.Do("wait"));
+                run.Started.Clear();
+                run.Do("notification 100");
+                var shown = run.Do("wait");
+                Assert.Equal(new[] { "SplashScreen", "TitlesListActivity" }, run.Started.SkipWhile(a => a != "SplashScreen"));
+                Assert.Contains("Issue City Weekly 3/2026 is ready to download.", shown);
+            }
+        }
     }
 }
