@@ -344,5 +344,42 @@ namespace Torritix.Tests
             }
             finally { Android.Runtime.Host.Wifi = true; settings.DownloadIssueOnWifi = true; }
         }
+
+        [Fact]
+        public async Task J11_APagesOverlaysComeFromTheServerInOrder()
+        {
+            var pdf = ViewModelFactory.PdfViewModelForIssue(IssueVM(101, 1001).Issue);
+            var overlays = await pdf.GetAnnotationsForCurrentPage(2);
+            Assert.Equal(new[] { "link", "email", "video", "toc", "html" }, overlays.OrderBy(a => a.Order).Select(a => a.Type));
+            Assert.Empty(await pdf.GetAnnotationsForCurrentPage(3));
+        }
+
+        [Fact]
+        public async Task J13_ArticlesOfAnIssueWithTheirPagesTextAndAudio()
+        {
+            var articles = new ArticleViewPageModel(F, IssueVM(101, 1001).Issue);
+            await articles.GetArticlesForIssue(articles.Issue);
+            Assert.Equal(new[] { "Harbour opens", "Autumn market" }, articles.ArticlesForIssue.Select(a => a.Name));
+            Assert.Contains("Ferries run every hour", articles.GetArticleContent(articles.ArticleUrl));
+            Assert.EndsWith(".mp3", articles.GetMusicUrlForArticle(0));
+            articles.NextArticle();
+            Assert.Equal(3, articles.CurrentPage);
+            Assert.False(articles.HasNextArticle);
+        }
+
+        [Theory]
+        [InlineData(1001)]   // optimizer 1.5.0: v2 preview images
+        [InlineData(1003)]   // optimizer 1.0.0: the older names
+        public void J6_APreviewPageIsDownloadedWhenFirstShown(int issueId)
+        {
+            var preview = ViewModelFactory.PreviewIssueViewModel(IssueVM(101, issueId).Issue);
+            preview.CurrentPage = preview.Issue.PreviewPages[0];
+            string shown = null;
+            preview.FileDownloadedEventHandler += (s, e) => shown = (string)e.UserState;
+            Assert.Equal("", preview.GetLocalFilePathOrSyncIfNeeded());
+            WaitFor(() => shown != null);
+            Assert.True(File.Exists(shown));
+            Assert.Equal(shown, preview.GetLocalFilePathOrSyncIfNeeded());
+        }
     }
 }
