@@ -30,6 +30,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         {
             base.OnCreate(bundle);
             InitControls();
+            // The grid's model is the view model of the router's nav item that opened the screen.
+            SetModel(AppRouter.CurrentNonModal.ViewModel as BaseIssueGridViewModel);
         }
 
         protected void InitControls()
@@ -172,7 +174,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         {
             if (e.PropertyName == "IssueVMS")
             {
-                RefreshGridView();
+                // IssueVMS changes from a background refresh too; the grid is updated on the UI thread.
+                RunOnUiThread(RefreshGridView);
             }
             else if (e.PropertyName == "Filter")
             {
