@@ -136,7 +136,7 @@ namespace Torritix.MineLia.Mobile.Services
         public string Login(UserCredential credential, string provider)
         {
             // The master decides. On success the login is replayed to the slaves; on failure every
-            // slave holding a session is logged out.
+            // slave holding a session is logged out, and the device falls back to auto-login.
             var token = MasterService.Login(credential,provider);
             if(token!=null)
             {
@@ -150,11 +150,15 @@ namespace Torritix.MineLia.Mobile.Services
                     if(sd.AuthorisationToken!=null)
                     {
                         var user = sd.GetUser();
-                        // This uses the default fallback, so each slave logged out here goes on to
-                        // auto-login.
                         sd.LogoutUser(user);
                     }
                 }
+                // A slave's own fallback cannot sign the device's account in again once its token
+                // record is deleted, so the auto-login goes through the master as after a logout.
+                this.AutoLogin(new PhoneIdentification(){
+                    Id=factory.Device.DeviceId,
+                    PlatformType=factory.Device.PlatformType
+                });
             }
             return token;
         }
