@@ -221,11 +221,17 @@ namespace Torritix.Tests
         {
             using (var run = new Run(app))
             {
+                int web = run.Phone.Resources.IdOf("id", "contentWebApagePreview");
                 foreach (var (item, path) in new[] { ("Publisher info", "/publisher/demo"), ("Terms and privacy", "/terms"), ("Help", "/help") })
                 {
                     var shown = run.Do("menu " + item, "wait");
                     Assert.Equal("WebViewActivity", Activity(shown));
                     Assert.Contains("contentWebApagePreview ExtendedWebView url=" + app.Url + path, shown);
+                    // The first request carries the app's id and the app's language.
+                    var headers = run.Phone.Ui.Run(() => ((Android.Webkit.WebView)Host.CurrentActivity.FindViewById(web)).RequestHeaders);
+                    Assert.Equal("demo-app", headers["AppId"]);
+                    Assert.NotEmpty(headers["Locale"]);
+                    Assert.Equal(app.Factory.ApplicationLocale.CurrentLocale, headers["Locale"]);
                     Assert.Equal("TitlesListActivity", Activity(run.Do("back", "wait")));
                 }
                 // The publisher's website from the issue view.
@@ -250,6 +256,25 @@ namespace Torritix.Tests
                 Assert.Equal(Android.Content.Intent.ActionSend, sent.Action);
                 Assert.Equal("text/plain", sent.Type);
                 Assert.Equal(app.Url + "/app/demo", sent.GetStringExtra(Android.Content.Intent.ExtraText));
+            }
+        }
+        [Fact]
+        public void J7_TheTableOfContentsDialogListsTheIssuesEntriesFromTheServer()
+        {
+            using (var run = new Run(app))
+            {
+                var shown = run.Do("tap issuesGrid 1", "wait", "tap btn_issue_toc", "wait");
+                Assert.Contains("-- dialog", shown);
+                InOrder(shown, "lvToc ListView (3 items)", "pageNumber TextView \"1\"", "pageTitle TextView \"Cover\"",
+                        "pageTitle TextView \"Tram lines\"", "pageNumber TextView \"3\"", "pageTitle TextView \"Lantern festival\"");
+                shown = run.Do("tap BackButton");
+                Assert.DoesNotContain("-- dialog", shown);
+                Assert.Equal("IssueDetailActivity", Activity(shown));
+
+                // The newest City Weekly issue has no table of contents: its button is hidden and does nothing.
+                shown = run.Do("back", "wait", "tap title_label", "wait");
+                Assert.Contains("btnOpenTOC ButtonTriangleMark invisible disabled", shown);
+                Assert.DoesNotContain("-- dialog", run.Do("tap btnOpenTOC"));
             }
         }
     }
