@@ -30,9 +30,27 @@ namespace Torritix.Tests
             public Run(AppFixture app, string name)
             {
                 Data = Path.Combine(app.Root, "reader-" + name);
-                Phone = Device.Phone.Start(Data, Path.Combine(app.Root, "assets"));
+                Phone = Device.Phone.Start(Data, Assets(app));
                 session = new Device.Session(Phone, screen);
                 Do("wait");
+            }
+
+            // The app's assets (fonts, scripts) with the fixture's config.json.
+            static string Assets(AppFixture app)
+            {
+                var dir = Path.Combine(app.Root, "reader-assets");
+                if (!Directory.Exists(dir))
+                {
+                    var from = Path.Combine(AppContext.BaseDirectory, "Assets");
+                    foreach (var f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+                    {
+                        var to = Path.Combine(dir, Path.GetRelativePath(from, f));
+                        Directory.CreateDirectory(Path.GetDirectoryName(to));
+                        File.Copy(f, to);
+                    }
+                    File.Copy(Path.Combine(app.Root, "assets", "config.json"), Path.Combine(dir, "config.json"), true);
+                }
+                return dir;
             }
 
             // Runs console commands; returns what the screen showed after the last one.
@@ -73,6 +91,14 @@ namespace Torritix.Tests
             return run.Do("tap issuegriditem_title#" + n, "wait");
         }
 
+        static System.Collections.Generic.IEnumerable<View> Views(View v)
+        {
+            yield return v;
+            if (v is ViewGroup g)
+                foreach (var c in g.Children.ToList())
+                    foreach (var d in Views(c)) yield return d;
+        }
+
         static T Field<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
@@ -86,6 +112,53 @@ namespace Torritix.Tests
                 v.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, y));
                 v.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, x, y));
             });
+        }
+
+
+        // From the app's start: City Weekly 1/2026 (free) downloaded; the viewer opens on it.
+        static string DownloadAndOpen1001(Run run)
+        {
+            OpenIssue(run, "City Weekly 1/2026");
+            run.Do("tap BTM_PaymentAdapterItem");
+            var shown = run.Do("wait");
+            Assert.Equal("IssueViewerActivity", Activity(shown));
+            // The device host has no layout pass: the viewer is given the screen, as a layout would give it.
+            var pdf = Pdf(run);
+            run.Phone.Ui.Run(() =>
+            {
+                var m = pdf.Resources.DisplayMetrics;
+                pdf.Layout(0, 0, m.WidthPixels, m.HeightPixels);
+            });
+            return shown;
+        }
+
+        static MWPdfViewCtrl Pdf(Run run) => Field<MWPdfViewCtrl>(Viewer(run), "pdfViewControl");
+        static PdfViewModel PdfModel(Run run) => Field<PdfViewModel>(Viewer(run), "model");
+
+        // A finger drawn across the page from x0 to x1 at mid height.
+        static string Swipe(Run run, float x0, float x1)
+        {
+            var pdf = Pdf(run);
+            run.Phone.Ui.Run(() =>
+            {
+                float y = pdf.Height / 2f;
+                pdf.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x0, y));
+                pdf.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, (x0 + x1) / 2, y));
+                pdf.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, x1, y));
+                pdf.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, x1, y));
+            });
+            return run.Do("wait");
+        }
+
+        // A tap on the middle of the page's overlay for the server's annotation (the overlays lie over the PDF view).
+        static string TapOverlay(Run run, string annotationId)
+        {
+            var viewer = Viewer(run);
+            var overlays = Field<System.Collections.Generic.List<OverlayFactoryDroid>>(viewer, "overlays");
+            var o = overlays.Single(x => x._annotation.Id == annotationId);
+            var v = o.OverlayView;
+            TouchAt(run, Pdf(run), v.GetX() + v.LayoutParameters.Width / 2f, v.GetY() + v.LayoutParameters.Height / 2f);
+            return run.Do("wait");
         }
 
         [Fact]
@@ -140,6 +213,84 @@ namespace Torritix.Tests
                 Assert.All(Enumerable.Range(1, 4), p => Assert.True(File.Exists(run.IssueFile(1001, IssueFileItemTypes.PageThumb, p))));
                 Assert.True(ServiceFactory.Instance.Issues.ById(1001).IsInMyLibrary);
                 Assert.Contains("\"Kind\":\"download\",\"IssueId\":1001", app.ServerState());
+            }
+        }
+        [Fact]
+        public void J10_ViewerTurnsPagesJumpsByThumbnailAndTocRemembersThePageAndLeavesThroughTheRouter()
+        {
+            using (var run = new Run(app, "j10"))
+            {
+                var shown = DownloadAndOpen1001(run);
+                Assert.Contains("MWPdfViewCtrl page=1/4", shown);       // the page count is the file's
+                Assert.Contains("EcoGallery (4 items)", shown);
+                Assert.Contains("SeekBar value=0/3", shown);
+
+                int w = run.Ui(() => Pdf(run).Width);
+                Assert.Contains("MWPdfViewCtrl page=2/4", Swipe(run, w * 0.9f, w * 0.1f));   // next
+                Assert.Contains("MWPdfViewCtrl page=1/4", Swipe(run, w * 0.1f, w * 0.9f));   // previous
+                Assert.Contains("MWPdfViewCtrl page=1/4", Swipe(run, w * 0.1f, w * 0.9f));   // nothing before the first
+
+                Assert.Contains("MWPdfViewCtrl page=3/4", run.Do("tap imgThumb#2", "wait"));
+                Assert.Equal(3, PdfModel(run).CurrentPage);
+
+                // The TOC slider (home button) jumps to an entry's page.
+                run.Do("tap ibHome");
+                shown = run.Do("tap pageTitle#3", "wait");
+                Assert.Contains("pageTitle TextView \"Events\"", shown);
+                Assert.Contains("MWPdfViewCtrl page=4/4", shown);
+
+                // The page is remembered; leaving goes back through the router to the title's issues.
+                var prefs = ServiceFactory.Instance.Preferences;
+                Assert.Equal((1001, 4), (prefs.LastVisitedIssue, prefs.LastVisitedIssuePage));
+                Assert.Equal("IssueGridViewList", Activity(run.Do("back", "wait")));
+
+                // Read (bottom bar) reopens it at that page.
+                run.Phone.Ui.Run(() => Views(Host.CurrentActivity.Window.DecorView).OfType<Android.Widget.TextView>().First(t => t.Text == "Read").PerformClick());
+                shown = run.Do("wait");
+                Assert.Equal("IssueViewerActivity", Activity(shown));
+                Assert.Contains("MWPdfViewCtrl page=4/4", shown);
+            }
+        }
+
+        [Fact]
+        public void J11_PageOverlaysOpenTheLinkTheMailChooserTheVideoShowHtmlAndJumpToTheTocPage()
+        {
+            using (var run = new Run(app, "j11"))
+            {
+                DownloadAndOpen1001(run);
+                var shown = run.Do("tap imgThumb#1", "wait");
+                Assert.Contains("MWPdfViewCtrl page=2/4", shown);
+                // The HTML annotation is shown in its own view over the page.
+                var html = run.Ui(() => Views(Pdf(run)).OfType<HtmlAnnotationView>().Single().Data);
+                Assert.Contains("<div class=\"note\">Ferries every hour</div>", html);
+
+                // E-mail: a mail app is asked for (an intent outside the app), to the annotation's address.
+                var sent = new System.Collections.Generic.List<Android.Content.Intent>();
+                Host.ActivityFactory = i =>
+                {
+                    sent.Add(i);
+                    return i.ComponentType != null ? (Android.App.Activity)Activator.CreateInstance(i.ComponentType) : null;
+                };
+                try { TapOverlay(run, "ann-1001-2-email"); }
+                finally { Host.ActivityFactory = null; }
+                var mail = sent.Single();
+                Assert.Equal(Android.Content.Intent.ActionSend, mail.Action);
+                Assert.Equal("message/rfc822", mail.Type);
+                Assert.Equal(new[] { "letters@example.com" }, mail.Extras.GetStringArray(Android.Content.Intent.ExtraEmail));
+
+                // Video: the player shows the annotation's source.
+                shown = TapOverlay(run, "ann-1001-2-video");
+                Assert.Contains("video=" + app.Url + "/cdn/video-harbour.mp4", shown);
+                run.Do("back");
+
+                // TOC hot-spot: jumps to its page.
+                Assert.Contains("MWPdfViewCtrl page=4/4", TapOverlay(run, "ann-1001-2-toc"));
+
+                // Link: the web viewer on the annotation's URL.
+                run.Do("tap imgThumb#1", "wait");
+                shown = TapOverlay(run, "ann-1001-2-link");
+                Assert.Equal("WebViewActivity", Activity(shown));
+                Assert.Contains("url=https://example.com/ferry-timetable", shown);
             }
         }
     }

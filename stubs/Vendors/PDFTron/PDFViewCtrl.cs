@@ -1,6 +1,6 @@
 // Stand-in for the PDFTron PDFNet SDK's viewer, pdftron.PDF.PDFViewCtrl (a view that renders a PDFDoc).
 // It draws nothing. It holds the open document and answers from the file: page count, the current page
-// and page changes (PageNumberChanged), the links under a point, GoTo actions, and text search in the
+// and page changes (PageNumberChanged; a horizontal swipe turns the page), the links under a point, GoTo actions, and text search in the
 // pages' content-stream text (the page and a rough box of each hit). Zoom is kept as a factor of the
 // fitted page (1 = the page fits the view); page points and screen points convert through that layout.
 using System;
@@ -550,9 +550,20 @@ namespace pdftron.PDF
                     if (!moved) tools.RaiseSingleTapConfirmed(e);
                     tools.RaiseUp(e, moved ? pdftronprivate.PDF.Tools.ToolManager.PriorScroll : pdftronprivate.PDF.Tools.ToolManager.PriorTap);
                     downEvent = null;
+                    if (moved) Swipe(e.GetX() - downX, e.GetY() - downY);
                     return true;
             }
             return true;
+        }
+
+        // In the page-by-page modes, a mostly horizontal swipe of the fitted page turns to the next page (leftwards) or the
+        // previous one (rightwards); the facing modes turn two pages.
+        void Swipe(float dx, float dy)
+        {
+            if (doc == null || zoom > 1 || Math.Abs(dx) <= Math.Abs(dy) || Math.Abs(dx) < Math.Max(8, Width / 4f)) return;
+            if (presentation != PagePresentationModes.Single && presentation != PagePresentationModes.Facing && presentation != PagePresentationModes.FacingCover) return;
+            int step = FacingMode ? 2 : 1;
+            CurrentPage = Math.Max(1, Math.Min(doc.PageCount, currentPage + (dx < 0 ? step : -step)));
         }
 
         #endregion
