@@ -607,6 +607,7 @@ namespace Android.Widget
             if (observed != null) observed.UnregisterDataSetObserver(watcher);
             observed = adapter;
             if (adapter != null) adapter.RegisterDataSetObserver(watcher);
+            childTypes = new List<int>();   // a (re)set adapter starts with an empty recycler: no convertView
             Refresh();
         }
         Observer watcher => watcherField ??= new Observer(this);
