@@ -293,5 +293,100 @@ namespace Torritix.Tests
                 Assert.Contains("url=https://example.com/ferry-timetable", shown);
             }
         }
+        // The web view of the pager's current page.
+        static ExtendedWebView CurrentWebPage(Run run, string pager) => run.Ui(() =>
+        {
+            var a = Host.CurrentActivity;
+            var vp = (Android.Support.V4.View.ViewPager)a.FindViewById(a.Resources.GetIdentifier(pager, "id", a.PackageName));
+            return Views(vp).OfType<ExtendedWebView>().First(w => ((View)w.Parent).Visibility == ViewStates.Visible);
+        });
+
+        // The reader's settings pop-up (font size, theme): its button by id.
+        static void TapSetting(Run run, string id) => run.Phone.Ui.Run(() =>
+        {
+            var a = (BaseFragmentActivity)Host.CurrentActivity;
+            a.PopUpMenuInstance.ContentView.FindViewById(a.Resources.GetIdentifier(id, "id", a.PackageName)).PerformClick();
+        });
+
+        [Fact]
+        public void J12_TextViewShowsThePageHtmlChangesAndKeepsSizeAndThemeAndBackReturnsThePage()
+        {
+            using (var run = new Run(app, "j12"))
+            {
+                DownloadAndOpen1001(run);
+                var shown = run.Do("tap buttonTextView", "wait");
+                Assert.Equal("TextViewActivity", Activity(shown));
+                Assert.Contains("viewpager ViewPager (page 0 of 4)", shown);
+                Assert.Contains("webView ExtendedWebView url=" + app.Url + "/cdn/city-weekly-01-page-1.html", shown);
+
+                // A tap on the page shows the bar; its settings: text bigger, then sepia.
+                var page = CurrentWebPage(run, "viewpager");
+                TouchAt(run, page, 100, 100);
+                Assert.Contains("toolbar RelativeLayout\n", run.Do("screen"));
+                run.Do("tap tb_settings");
+                var settings = TextViewViewSettings.Default;
+                int zoom = settings.ZoomLevel;
+                TapSetting(run, "btnZoomPlus");
+                TapSetting(run, "btnSepiaTheme");
+                run.Do("wait");
+                Assert.Contains(page.EvaluatedScripts, js => js.Contains("fontSize=(parseInt(current.replace('px',''))*" + settings.ZoomFactor + ")"));
+                Assert.Contains(page.EvaluatedScripts, js => js.Contains("document.body.style.background='#F4E9DC'"));
+                // Kept in the app's preferences.
+                var kept = ServiceFactory.Instance.SharedPreferences.ObjectForKey<TextViewViewSettings>("TextViewViewSettings");
+                Assert.Equal(zoom + 1, kept.ZoomLevel);
+                Assert.Equal(Torritix.MineLia.Mobile.Domain.Themes.TextViewStyles.TextViewStyleCode.SepiaStyle, kept.ColorThemeCode);
+                TapSetting(run, "btnWhiteTheme");
+                TapSetting(run, "btnZoomMinus");
+
+                // Another page, then back: the viewer shows that page.
+                Assert.Contains("url=" + app.Url + "/cdn/city-weekly-01-page-3.html", run.Do("tap viewpager 2", "wait"));
+                shown = run.Do("back", "wait");
+                Assert.Equal("IssueViewerActivity", Activity(shown));
+                Assert.Contains("MWPdfViewCtrl page=3/4", shown);
+            }
+        }
+
+        [Fact]
+        public void J13_ArticleViewShowsTheIssuesArticlesPlaysTheAudioAndBackReturnsTheArticlesFirstPage()
+        {
+            using (var run = new Run(app, "j13"))
+            {
+                DownloadAndOpen1001(run);
+                run.Do("tap imgThumb#1", "wait");                 // page 2 belongs to an article
+                var shown = run.Do("tap buttonTextView", "wait");
+                Assert.Equal("ArticleViewActivity", Activity(shown));
+                Assert.Contains("vpReaderPages ViewPager (page 0 of 2)", shown);
+                Assert.Contains("reader_web_view ExtendedWebView url=" + app.Url + "/cdn/articles/art-1001-harbour.html", shown);
+                Assert.Contains("reader_web_view ExtendedWebView url=" + app.Url + "/cdn/articles/art-1001-market.html", shown);
+
+                // The article's audio track: the controller's play and pause.
+                var activity = (ArticleViewActivity)run.Ui(() => Host.CurrentActivity);
+                var model = Field<Torritix.MineLia.Mobile.ViewModels.Shared.ArticleViewPageModel>(activity, "model");
+                Assert.StartsWith("1. ", run.Ui(() => Field<Android.Widget.TextView>(activity, "tvPageNumber").Text));
+                Assert.EndsWith(".mp3", model.GetMusicUrlForArticle(0));
+                Assert.Contains("player_view SurfaceView", shown);
+                Assert.DoesNotContain("player_view SurfaceView invisible", shown);
+                run.Do("tap player_view");
+                var controller = Field<MusicMediaController>(activity, "mController");
+                Assert.True(run.Ui(() => controller.IsShowing));
+                run.Phone.Ui.Run(() => controller.Player.Start());
+                Assert.True(run.Ui(() => activity.IsPlaying));
+                run.Phone.Ui.Run(() => controller.Player.Pause());
+                Assert.False(run.Ui(() => activity.IsPlaying));
+
+                // The second article (no audio), styles as in the text view, then back: the viewer on that article's first page.
+                shown = run.Do("tap vpReaderPages 1", "wait");
+                Assert.Contains("player_view SurfaceView invisible", shown);
+                var page = CurrentWebPage(run, "vpReaderPages");
+                TouchAt(run, page, 100, 100);
+                run.Do("tap options_background");
+                TapSetting(run, "btnWhiteTheme");                   // white on black
+                Assert.Contains(page.EvaluatedScripts, js => js.Contains("document.body.style.background='#303030'"));
+                TapSetting(run, "btnBlackTheme");
+                shown = run.Do("back", "wait");
+                Assert.Equal("IssueViewerActivity", Activity(shown));
+                Assert.Contains("MWPdfViewCtrl page=3/4", shown);
+            }
+        }
     }
 }
