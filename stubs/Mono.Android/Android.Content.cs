@@ -479,6 +479,7 @@ namespace Android.Content.Res
         string Raw(int index)
         {
             if (set == null || index < 0 || index >= attrs.Length) return null;
+            if (set is IStyledAttributeSet styled) return styled.GetStyledAttributeValue(attrs, index);
             return set.GetAttributeValueByResource(attrs[index]);
         }
         object Resolved(int index)
@@ -517,6 +518,13 @@ namespace Android.Content.Res
             while (end > 0 && char.IsLetter(s[end - 1])) end--;
             return float.TryParse(s.Substring(0, end), global::System.Globalization.NumberStyles.Float, global::System.Globalization.CultureInfo.InvariantCulture, out var r) ? r : defValue;
         }
+    }
+
+    // Optional: an attribute set that reads styleable entry 'index' of the array passed to ObtainStyledAttributes itself
+    // (e.g. by the Resource.Styleable field names when the array's attribute ids are stale). TypedArray prefers it.
+    public interface IStyledAttributeSet
+    {
+        string GetStyledAttributeValue(int[] styleable, int index);
     }
 
     // An attribute set that can resolve "@color/x" style references (the device host's inflater provides one).
