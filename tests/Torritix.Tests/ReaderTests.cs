@@ -388,5 +388,45 @@ namespace Torritix.Tests
                 Assert.Contains("MWPdfViewCtrl page=3/4", shown);
             }
         }
+        // The action bar's search box: opened, typed into and submitted; or (text null) emptied and closed.
+        static string Search(Run run, string text)
+        {
+            run.Phone.Ui.Run(() =>
+            {
+                var a = Host.CurrentActivity;
+                int id(string name) => a.Resources.GetIdentifier(name, "id", a.PackageName);
+                var box = (Android.Support.V7.Widget.SearchView)a.OptionsMenu.FindItem(id("menu_search")).ActionView;
+                if (text == null) { box.FindViewById(id("search_close_btn")).PerformClick(); box.FindViewById(id("search_close_btn")).PerformClick(); return; }
+                box.FindViewById(id("search_button")).PerformClick();
+                var field = (Android.Widget.EditText)box.FindViewById(id("search_src_text"));
+                field.Text = text;
+                field.PerformEditorAction(Android.Views.InputMethods.ImeAction.Search);
+            });
+            return run.Do("wait");
+        }
+
+        [Fact]
+        public void J4_SearchInThePdfFindsTheWordOnItsPageAndClearsOnClose()
+        {
+            using (var run = new Run(app, "j4"))
+            {
+                DownloadAndOpen1001(run);
+                var results = Field<SearchResults>(Pdf(run), "searchResults");
+
+                // "market" is on page 3 only: the viewer turns there and marks it.
+                Assert.Contains("MWPdfViewCtrl page=3/4", Search(run, "market"));
+                Assert.True(results.HasResults);
+                Assert.Equal(3, results.CurrentPage);
+                Assert.Equal(3, PdfModel(run).CurrentPage);
+
+                // Closing the search clears the marks.
+                Search(run, null);
+                Assert.False(results.HasResults);
+
+                // A word not in the issue: nothing found, the page stays.
+                Assert.Contains("MWPdfViewCtrl page=3/4", Search(run, "zebra"));
+                Assert.False(results.HasResults);
+            }
+        }
     }
 }
