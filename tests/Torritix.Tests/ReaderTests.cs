@@ -428,5 +428,66 @@ namespace Torritix.Tests
                 Assert.False(results.HasResults);
             }
         }
+        [Fact]
+        public void J27_AnIssueOptimisedAfterItsDownloadAsksFirst_CancelOpensTheOldCopy_ConfirmDeletesItForANewDownload()
+        {
+            using (var run = new Run(app, "j27"))
+            {
+                DownloadAndOpen1001(run);
+                // That download was three hours ago: the library entry's date is set back.
+                using (var db = new SQLite.SQLiteConnection(ServiceFactory.Instance.DatabasePath, false))
+                    Assert.Equal(1, db.Execute("update MyLibraryItem set DateModified=? where IssueId=?", DateTime.UtcNow.AddHours(-3), 1001));
+            }
+
+            // The server has optimised 1001's content since (a minute ago, more than an hour after that download).
+            var seed = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(Path.Combine(app.ServerData, "seed.json")));
+            var issue = seed["Issues"].AsArray().First(i => (int)i["_id"] == 1001);
+            issue["DateOptimized"] = DateTime.UtcNow.AddMinutes(-1).ToString("o");
+            issue["DateModified"] = DateTime.UtcNow.ToString("o");
+            var data = Directory.CreateDirectory(Path.Combine(app.Root, "data-optimised")).FullName;
+            File.WriteAllText(Path.Combine(data, "seed.json"), seed.ToJsonString());
+            app.StopServer();
+            app.StartServer(data);
+            try
+            {
+                using (var run = new Run(app, "j27"))
+                {
+                    // The app's start synced the issues minutes ago; Refresh issues fetches them again.
+                    Assert.Contains("-- toast: \"Issues refreshed", run.Do("menu Refresh issues") + run.Do("wait"));
+                    var shown = OpenIssue(run, "City Weekly 1/2026");
+                    Assert.Contains("-- dialog: ", shown);
+                    Assert.Contains("tv_message TextView \"" + run.Ui(() => Host.CurrentActivity.GetString(Resource.String.can_not_open_issue_version_update_needed)), shown);
+
+                    // Cancel: the copy on the device opens.
+                    shown = run.Do("tap btn_cancel", "wait");
+                    Assert.Equal("IssueViewerActivity", Activity(shown));
+                    Assert.Contains("MWPdfViewCtrl page=1/4", shown);
+                    run.Do("back", "wait");
+
+                    // Confirm: the files are deleted and the issue shows its details, to be downloaded again.
+                    var doc = run.IssueFile(1001, IssueFileItemTypes.Document);
+                    shown = run.Do("tap issuegriditem_title#1", "wait");
+                    Assert.Contains("-- dialog: ", shown);
+                    shown = run.Do("tap btn_ok", "wait");
+                    Assert.False(File.Exists(doc));
+                    Assert.Equal("IssueDetailActivity", Activity(shown));
+                    Assert.Contains("BTM_PaymentAdapterItem ButtonTriangleMark \"Download\"", shown);
+                    run.Do("tap BTM_PaymentAdapterItem");
+                    shown = run.Do("wait");
+                    Assert.Equal("IssueViewerActivity", Activity(shown));
+                    Assert.True(File.Exists(doc));
+                    // The new copy opens without asking.
+                    run.Do("back", "wait");
+                    shown = run.Do("tap issuegriditem_title#1", "wait");
+                    Assert.DoesNotContain("-- dialog: ", shown);
+                    Assert.Equal("IssueViewerActivity", Activity(shown));
+                }
+            }
+            finally
+            {
+                app.StopServer();
+                app.StartServer(app.ServerData);
+            }
+        }
     }
 }
