@@ -209,12 +209,7 @@ namespace Device
         // Switches the phone off: the UI thread ends, the screen is cleared and the host hooks are as before Install.
         public void Quit()
         {
-            Ui.Run(() =>
-            {
-                Host.Activities.Clear();
-                Host.Dialogs.Clear();
-                lock (Host.Toasts) Host.Toasts.Clear();
-            });
+            Ui.Run(Host.Quit);   // activities stopped and destroyed, dialogs and toasts gone
             Ui.Quit();
             restoreHost();
         }
