@@ -13,7 +13,9 @@ using Xunit;
 namespace Torritix.Tests
 {
     // Download and read jobs J9-J13, J4 (find in the PDF) and J27: each from the app's start on the device host, against the
-    // server stand-in. Each test has a device folder of its own, so that what one downloads is not in the next one's library.
+    // server stand-in. Each test has a device folder of its own and the app's services made afresh on it, as in a new phone's
+    // process (the sync log the services keep in a static too), so that what one downloads or syncs is not in the next one's
+    // device; the fixture's services are put back afterwards.
     [Collection("app")]
     public class ReaderTests
     {
@@ -26,10 +28,17 @@ namespace Torritix.Tests
             public readonly string Data;
             readonly StringWriter screen = new StringWriter();
             readonly Device.Session session;
+            readonly AppFixture app;
+            readonly object fixtureSyncLog;
+            static readonly FieldInfo SyncLog = typeof(ValvoLin.Utilities.Services.ServiceBaseWithSyncCheck).GetField("sync", BindingFlags.Static | BindingFlags.NonPublic);
 
             public Run(AppFixture app, string name)
             {
+                this.app = app;
                 Data = Path.Combine(app.Root, "reader-" + name);
+                ServiceFactory.SetInstance(null);
+                fixtureSyncLog = SyncLog.GetValue(null);
+                SyncLog.SetValue(null, null);
                 Phone = Device.Phone.Start(Data, Assets(app));
                 session = new Device.Session(Phone, screen);
                 Do("wait");
@@ -76,6 +85,9 @@ namespace Torritix.Tests
             {
                 Phone.WaitIdle(TimeSpan.FromSeconds(30));
                 Phone.Quit();
+                ServiceFactory.SetInstance(app.Factory);
+                SyncLog.SetValue(null, fixtureSyncLog);
+                Torritix.MineLia.Mobile.Services.Utils.FactoryFacade.Factory = app.Factory;
             }
         }
 
