@@ -2,8 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.Json.Nodes;
+using System.Threading;
 using Android.Runtime;
+using Torritix.MineLia.Mobile.FenmeLio;
+using Torritix.MineLia.Mobile.Services;
+using Torritix.MineLia.Mobile.Services.Utils;
+using Torritix.MineLia.Mobile.ViewModels;
 using Xunit;
 
 namespace Torritix.Tests
@@ -15,7 +21,9 @@ namespace Torritix.Tests
         readonly AppFixture app;
         public SettingsTests(AppFixture app) { this.app = app; }
 
-        // The app started on the fixture's device; Do runs one console command and returns what the screen showed after it.
+        // The app started on a device folder of its own with its services made afresh, as a new phone's process (a second Run on
+        // the same folder is the app started again); the fixture's services are put back afterwards. Do runs one console command
+        // and returns what the screen showed after it; Started lists the activities that came on top.
         sealed class Run : IDisposable
         {
             public readonly Device.Phone Phone;
@@ -23,12 +31,17 @@ namespace Torritix.Tests
             readonly Device.Session session;
             public readonly List<string> Started = new List<string>();
             readonly Action changed;
+            readonly IServiceFactory before = ServiceFactory.Instance;
+            static readonly FieldInfo SyncLog = typeof(ValvoLin.Utilities.Services.ServiceBaseWithSyncCheck).GetField("sync", BindingFlags.Static | BindingFlags.NonPublic);
+            readonly object syncLogBefore = SyncLog.GetValue(null);
 
-            public Run(AppFixture app)
+            public Run(AppFixture app, string device)
             {
+                ServiceFactory.SetInstance(null);
+                SyncLog.SetValue(null, null);
                 changed = () => { var a = Host.CurrentActivity?.GetType().Name; if (a != null && Started.LastOrDefault() != a) Started.Add(a); };
                 Host.Changed += changed;
-                Phone = Device.Phone.Start(Path.Combine(app.Root, "device"), Path.Combine(app.Root, "assets"));
+                Phone = Device.Phone.Start(Path.Combine(app.Root, "settings-" + device), Path.Combine(app.Root, "assets"));
                 session = new Device.Session(Phone, screen);
                 Do("wait");
             }
@@ -45,13 +58,20 @@ namespace Torritix.Tests
                 Phone.WaitIdle(TimeSpan.FromSeconds(30));
                 Phone.Quit();
                 Host.Changed -= changed;
+                ServiceFactory.SetInstance(before);
+                SyncLog.SetValue(null, syncLogBefore);
+                FactoryFacade.Factory = before;
+                var previous = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+                try { ViewModelFactory.Init(before, new StringProviderAndroid(TorritixApp.Context)); }
+                finally { SynchronizationContext.SetSynchronizationContext(previous); }
             }
         }
 
         [Fact]
         public void J21_RefreshIssuesShowsAnIssueTheServerAddedAndRestartsAtTheSplash()
         {
-            using (var run = new Run(app))
+            using (var run = new Run(app, "j21"))
             {
                 Assert.DoesNotContain("City Weekly 4/2026", run.Do("screen"));
                 // The server is started again on a copy of its seed with one more City Weekly issue.
@@ -77,19 +97,18 @@ namespace Torritix.Tests
                 {
                     app.StopServer();
                     app.StartServer(app.ServerData);
-                    run.Do("menu Refresh issues");
                 }
             }
         }
         [Fact]
         public void J22_WifiOnlyIsKeptAcrossARestartAndHonouredThenRemovingPersonalDataStartsAfresh()
         {
-            using (var run = new Run(app))
+            using (var run = new Run(app, "j22"))
             {
                 Assert.Contains("cbDownloadPublicationsWifiOnly CheckBox checked", run.Do("menu Settings"));
                 Assert.Contains("cbDownloadPublicationsWifiOnly CheckBox unchecked", run.Do("tap llDownloadPublicationsWifiOnly"));
             }
-            using (var run = new Run(app))
+            using (var run = new Run(app, "j22"))
             {
                 Assert.Contains("cbDownloadPublicationsWifiOnly CheckBox unchecked", run.Do("menu Settings"));
                 run.Do("tap llDownloadPublicationsWifiOnly");
@@ -117,7 +136,7 @@ namespace Torritix.Tests
         [Fact]
         public void J23_PickingALanguageAppliesItsStringsAndKeepsIt()
         {
-            using (var run = new Run(app))
+            using (var run = new Run(app, "j23"))
             {
                 try
                 {
@@ -139,7 +158,7 @@ namespace Torritix.Tests
         [Fact]
         public void J26_TheTokenIsRegisteredAndPushesShowInTheAppOrAsANotificationThatOpensTheSplash()
         {
-            using (var run = new Run(app))
+            using (var run = new Run(app, "j26"))
             {
                 var prefs = Android.App.Application.Context.GetSharedPreferences("com.google.android.gcm", Android.Content.FileCreationMode.Private);
                 Assert.Contains("\"Token\":\"" + prefs.GetString("regId", "") + "\"", app.ServerState());
