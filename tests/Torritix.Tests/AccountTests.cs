@@ -1,0 +1,234 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Text.Json.Nodes;
+using Torritix.MineLia.Mobile.Domain;
+using Torritix.MineLia.Mobile.Services;
+using Xamarin.InAppBilling;
+using Xunit;
+
+namespace Torritix.Tests
+{
+    // Account and purchase jobs J19, J8, J20: each from the app's start on the device host, against the server stand-in.
+    // Purchases are made by a user registered for the test, who logs out at the end, so the device's own account stays unpaid.
+    [Collection("app")]
+    public class AccountTests
+    {
+        readonly AppFixture app;
+        IServiceFactory F => app.Factory;
+        public AccountTests(AppFixture app) { this.app = app; }
+
+        // The app started on the fixture's device; Do runs console commands and returns what the screen showed after the last.
+        sealed class Run : IDisposable
+        {
+            public readonly Device.Phone Phone;
+            readonly StringWriter screen = new StringWriter();
+            readonly Device.Session session;
+            readonly IServiceFactory factory;
+
+            public Run(AppFixture app)
+            {
+                factory = app.Factory;
+                Phone = Device.Phone.Start(Path.Combine(app.Root, "device"), Path.Combine(app.Root, "assets"));
+                session = new Device.Session(Phone, screen);
+                Do("wait");
+            }
+
+            // What the commands showed, in order (a toast is shown after the command during which it came up).
+            public string Do(params string[] commands)
+            {
+                screen.GetStringBuilder().Clear();
+                foreach (var c in commands) session.Execute(c);
+                var shown = screen.ToString();
+                if (shown.Contains("-- crash:")) lock (Phone.Crashes) Assert.Fail(shown + "\n" + string.Join("\n", Phone.Crashes));
+                return shown;
+            }
+
+            public void Dispose()
+            {
+                Phone.WaitIdle(TimeSpan.FromSeconds(30));
+                Phone.Quit();
+                // A test that stopped half-way leaves no registered user logged in for the next one.
+                var users = factory.Users;
+                var user = users.GetUser();
+                if (user != null && user.Provider != AuthProviders.autologin.ToString()) users.LogoutUser(user, true);
+            }
+        }
+
+        static string NewEmail() => "reader" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.org";
+
+        // Registers through the login dialog's Register button; the dialogs close once the server has made the user.
+        static void Register(Run run, string email)
+        {
+            run.Do("menu Log in", "tap btnRegister", "type etFirstName Ada", "type etLastName Reader", "type etEmail " + email,
+                   "type etPassword secret1", "type etPasswordAgain secret1", "tap btnSubmit");
+            Assert.DoesNotContain("-- dialog:", run.Do("wait"));
+        }
+
+        // The texts in the order the screen shows them.
+        static void InOrder(string shown, params string[] texts)
+        {
+            int at = -1;
+            foreach (var t in texts)
+            {
+                int next = shown.IndexOf(t, at + 1, StringComparison.Ordinal);
+                Assert.True(next > at, "\"" + t + "\" not after the text before it");
+                at = next;
+            }
+        }
+
+        JsonNode ServerState() => JsonNode.Parse(app.ServerState());
+
+        IEnumerable<JsonNode> ServerPurchases(string userId) =>
+            ServerState()["Purchases"].AsArray().Where(p => (string)p["UserId"] == userId);
+
+        [Fact]
+        public void J19_FirstStartPromptRegisterLogoutAndLoginWithTheServersAnswers()
+        {
+            var behaviour = F.Configuration.GetConfig().AuthenticationPromptBehaviour;
+            behaviour.ShowLoginOnStart = true;          // the config asks for the login prompt on the first start
+            F.Preferences.LastTimeLoginDisplayed = DateTime.MinValue.ToUniversalTime();
+            var email = NewEmail();
+            try
+            {
+                using (var run = new Run(app))
+                {
+                    // Auto-login at start: the device's own account; the prompt is the login dialog.
+                    Assert.Equal(AuthProviders.autologin.ToString(), F.Users.GetUser().Provider);
+                    var shown = run.Do("screen");
+                    Assert.Contains("-- dialog:", shown);
+                    Assert.Contains("btnSubmit Button \"Log in\"", shown);
+
+                    // Register: mismatched passwords are refused, then the user is made on the server and logged in.
+                    run.Do("tap btnRegister", "type etFirstName Ada", "type etLastName Reader", "type etEmail " + email,
+                           "type etPassword secret1", "type etPasswordAgain secret2", "tap btnFemale", "tap gvAgeRange 2");
+                    Assert.Contains("-- toast: \"Passwords don't match\"", run.Do("tap btnSubmit"));
+                    Assert.DoesNotContain(email, app.ServerState());
+                    run.Do("type etPasswordAgain secret1", "tap btnSubmit");
+                    Assert.DoesNotContain("-- dialog:", run.Do("wait"));
+                    Assert.Contains(email, app.ServerState());
+                    Assert.Equal(email, F.Users.GetUser().Email);
+
+                    // The title's issue grid builds its menu for the logged-in user: Log out, which falls back to auto-login.
+                    Assert.Contains("\"Log out\"", run.Do("tap title_label", "wait", "menu"));
+                    run.Do("menu Log out");
+                    Assert.Contains("-- toast: \"You are logged out\"", run.Do("wait"));
+                    Assert.Equal(AuthProviders.autologin.ToString(), F.Users.GetUser().Provider);
+
+                    // Login: the validator refuses an empty or malformed e-mail; a wrong password gets the server's answer.
+                    Assert.Contains("\"Log in\"", run.Do("menu"));
+                    run.Do("menu Log in", "type etPassword wrong11");
+                    Assert.Contains("-- toast: \"E-mail must not be empty\"", run.Do("tap btnSubmit"));
+                    Assert.Contains("-- toast: \"E-mail is not valid\"", run.Do("type etUsername " + email.Replace(".org", ""), "tap btnSubmit"));
+                    run.Do("type etUsername " + email, "tap btnSubmit");
+                    Assert.Contains("-- toast: \"Wrong e-mail or password\"", run.Do("wait"));
+                    Assert.Equal(AuthProviders.autologin.ToString(), F.Users.GetUser().Provider);
+                    run.Do("type etPassword secret1", "tap btnSubmit");
+                    shown = run.Do("wait");
+                    Assert.Contains("-- toast: \"You are logged in\"", shown);
+                    Assert.DoesNotContain("-- dialog:", shown);
+                    Assert.Equal(email, F.Users.GetUser().Email);
+                    Assert.Contains("\"Log out\"", run.Do("menu"));
+                    run.Do("menu Log out", "wait");
+                }
+                // The prompt is shown once.
+                using (var run = new Run(app))
+                    Assert.DoesNotContain("-- dialog:", run.Do("screen"));
+            }
+            finally { behaviour.ShowLoginOnStart = false; }
+        }
+
+        [Fact]
+        public void J8_IssueAndSubscriptionStayUnpaidUntilTheStoreCompletesThemThenAreRecorded()
+        {
+            try
+            {
+                using (var run = new Run(app))
+                {
+                    Register(run, NewEmail());
+                    var user = F.Users.GetUser().Id;
+
+                    // The newest City Weekly issue: the store stand-in answers unpaid, the issue stays locked.
+                    Assert.Contains("BTM_PaymentAdapterItem ButtonTriangleMark \"Buy for 3.49\"", run.Do("tap title_label", "wait"));
+                    Assert.Contains("-- toast: \"The store returned invalid purchase information\"", run.Do("tap BTM_PaymentAdapterItem", "wait"));
+                    Assert.Contains("\"Buy for 3.49\"", run.Do("screen"));
+                    Assert.Empty(ServerPurchases(user));
+
+                    // The test's own call: the store now holds the purchase; buying again records it and unlocks the issue.
+                    InAppBillingServiceConnection.RegisterCompletedPurchase("demo.issue.1003");
+                    Assert.Contains("BTM_PaymentAdapterItem ButtonTriangleMark \"Download\"", run.Do("tap BTM_PaymentAdapterItem", "wait"));
+                    Assert.Equal("pm-1003-single", (string)ServerPurchases(user).Single()["PaymentModelId"]);
+
+                    // Garden Monthly's subscription, from its newest issue (subscription only).
+                    Assert.Contains("\"Subscribe for 4.99\"", run.Do("back", "wait", "tap title_label#1", "wait"));
+                    Assert.Contains("-- toast: \"The store returned invalid purchase information\"", run.Do("tap BTM_PaymentAdapterItem", "wait"));
+                    Assert.Single(ServerPurchases(user));
+                    InAppBillingServiceConnection.RegisterCompletedPurchase("demo.sub.102.monthly", ItemType.Subscription);
+                    run.Do("tap BTM_PaymentAdapterItem", "wait");
+                    var shown = run.Do("screen");
+                    Assert.DoesNotContain("\"Subscribe for 4.99\"", shown);
+                    InOrder(shown, "\"Download\"", "\"Subscribed: ");
+                    // A new subscriber gets the title's latest issue recorded as consumed.
+                    var sub = ServerPurchases(user).Single(p => (string)p["PaymentModelId"] == "pm-102-sub");
+                    Assert.Equal("2002", (string)sub["ConsumedItems"].AsArray().Single()["ItemId"]);
+
+                    run.Do("menu Log out", "wait");
+                }
+            }
+            finally { InAppBillingServiceConnection.ClearRegisteredPurchases(); }
+        }
+
+        [Fact]
+        public void J20_RestoreWithNothingBoughtThenRestoresWhatTheServerHoldsForTheUser()
+        {
+            using (var run = new Run(app))
+            {
+                Register(run, NewEmail());
+                Assert.Contains("\"Buy for 3.49\"", run.Do("tap title_label", "wait"));
+
+                // Nothing bought: the restore completes, says so, and leaves the issue locked.
+                Assert.Contains("-- toast: \"Restoring purchases\"", run.Do("menu Restore purchases"));
+                var shown = run.Do("wait");
+                Assert.Contains("-- toast: \"Purchases restored\"", shown);
+                Assert.Contains("\"Buy for 3.49\"", shown);
+
+                // The server holds a purchase of this user (made on another phone); the store here holds none.
+                using (var http = new HttpClient())
+                {
+                    var save = new HttpRequestMessage(HttpMethod.Post, app.Url + "/svc/purchase/save")
+                    {
+                        Content = new StringContent("{\"ProductId\":\"demo.issue.1003\",\"TransactionId\":\"GPA.other-phone-1003\",\"Token\":\"other-phone-token\",\"Locale\":\"en_US\"}",
+                                                    Encoding.UTF8, "application/json"),
+                    };
+                    save.Headers.Add("Cookie", "mwr.sid=" + F.Users.AuthorisationToken);
+                    save.Headers.Add("AppId", "demo-app");
+                    Assert.Contains("\"status\":\"ok\"", http.Send(save).Content.ReadAsStringAsync().Result);
+                }
+                run.Do("menu Restore purchases");
+                shown = run.Do("wait");
+                Assert.Contains("-- toast: \"Purchases restored\"", shown);
+                Assert.Contains("BTM_PaymentAdapterItem ButtonTriangleMark \"Download\"", shown);
+
+                run.Do("menu Log out", "wait");
+            }
+        }
+
+        // The store's answer is mapped to the purchase status: only a purchased transaction is a success and is recorded;
+        // any other state is pending and nothing is recorded.
+        [Fact]
+        public void APendingStoreTransactionIsNotRecorded()
+        {
+            PurchaseCompletedEventArgs result = null;
+            EventHandler<PurchaseCompletedEventArgs> h = (s, e) => result = e;
+            F.Purchases.OnPurchaseComplete += h;
+            try { F.Purchases.Local.RaisePurchaseCompleted("demo.issue.1002", "GPA.pending-1002", "pending-token", TransactionState.Purchasing); }
+            finally { F.Purchases.OnPurchaseComplete -= h; }
+            Assert.Equal(PurchaseCompletionStatus.Pending, result.Status);
+            Assert.DoesNotContain("GPA.pending-1002", app.ServerState());
+            Assert.Empty(F.Purchases.Local.FindPurchases("demo.issue.1002").Where(p => p.TransactionId == "GPA.pending-1002"));
+        }
+    }
+}
