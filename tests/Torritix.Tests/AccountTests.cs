@@ -3,17 +3,21 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
 using System.Text;
 using System.Text.Json.Nodes;
+using System.Threading;
 using Torritix.MineLia.Mobile.Domain;
+using Torritix.MineLia.Mobile.FenmeLio;
 using Torritix.MineLia.Mobile.Services;
+using Torritix.MineLia.Mobile.Services.Utils;
+using Torritix.MineLia.Mobile.ViewModels;
 using Xamarin.InAppBilling;
 using Xunit;
 
 namespace Torritix.Tests
 {
     // Account and purchase jobs J19, J8, J20: each from the app's start on the device host, against the server stand-in.
-    // Purchases are made by a user registered for the test, who logs out at the end, so the device's own account stays unpaid.
     [Collection("app")]
     public class AccountTests
     {
@@ -21,18 +25,23 @@ namespace Torritix.Tests
         IServiceFactory F => app.Factory;
         public AccountTests(AppFixture app) { this.app = app; }
 
-        // The app started on the fixture's device; Do runs console commands and returns what the screen showed after the last.
+        // The app started on a device folder of its own with its services made afresh, as a new phone's process (a second Run
+        // on the same folder is the app started again); the fixture's services are put back afterwards. F is the app's services.
         sealed class Run : IDisposable
         {
             public readonly Device.Phone Phone;
             readonly StringWriter screen = new StringWriter();
             readonly Device.Session session;
-            readonly IServiceFactory factory;
+            readonly IServiceFactory before = ServiceFactory.Instance;
+            static readonly FieldInfo SyncLog = typeof(ValvoLin.Utilities.Services.ServiceBaseWithSyncCheck).GetField("sync", BindingFlags.Static | BindingFlags.NonPublic);
+            readonly object syncLogBefore = SyncLog.GetValue(null);
+            public IServiceFactory F => ServiceFactory.Instance;
 
-            public Run(AppFixture app)
+            public Run(AppFixture app, string device, string assets = null)
             {
-                factory = app.Factory;
-                Phone = Device.Phone.Start(Path.Combine(app.Root, "device"), Path.Combine(app.Root, "assets"));
+                ServiceFactory.SetInstance(null);
+                SyncLog.SetValue(null, null);
+                Phone = Device.Phone.Start(Path.Combine(app.Root, "account-" + device), assets ?? Path.Combine(app.Root, "assets"));
                 session = new Device.Session(Phone, screen);
                 Do("wait");
             }
@@ -51,22 +60,17 @@ namespace Torritix.Tests
             {
                 Phone.WaitIdle(TimeSpan.FromSeconds(30));
                 Phone.Quit();
-                // A test that stopped half-way leaves no registered user logged in for the next one.
-                var users = factory.Users;
-                var user = users.GetUser();
-                if (user != null && user.Provider != AuthProviders.autologin.ToString()) users.LogoutUser(user, true);
+                ServiceFactory.SetInstance(before);
+                SyncLog.SetValue(null, syncLogBefore);
+                FactoryFacade.Factory = before;
+                var previous = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+                try { ViewModelFactory.Init(before, new StringProviderAndroid(TorritixApp.Context)); }
+                finally { SynchronizationContext.SetSynchronizationContext(previous); }
             }
         }
 
         static string NewEmail() => "reader" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.org";
-
-        // Registers through the login dialog's Register button; the dialogs close once the server has made the user.
-        static void Register(Run run, string email)
-        {
-            run.Do("menu Log in", "tap btnRegister", "type etFirstName Ada", "type etLastName Reader", "type etEmail " + email,
-                   "type etPassword secret1", "type etPasswordAgain secret1", "tap btnSubmit");
-            Assert.DoesNotContain("-- dialog:", run.Do("wait"));
-        }
 
         // The texts in the order the screen shows them.
         static void InOrder(string shown, params string[] texts)
@@ -88,57 +92,55 @@ namespace Torritix.Tests
         [Fact]
         public void J19_FirstStartPromptRegisterLogoutAndLoginWithTheServersAnswers()
         {
-            var behaviour = F.Configuration.GetConfig().AuthenticationPromptBehaviour;
-            behaviour.ShowLoginOnStart = true;          // the config asks for the login prompt on the first start
-            F.Preferences.LastTimeLoginDisplayed = DateTime.MinValue.ToUniversalTime();
+            // A copy of the app's config that asks for the login prompt on the first start.
+            var assets = Directory.CreateDirectory(Path.Combine(app.Root, "assets-login-prompt")).FullName;
+            var config = File.ReadAllText(Path.Combine(app.Root, "assets", "config.json"));
+            Assert.Contains("\"ShowLoginOnStart\": false", config);
+            File.WriteAllText(Path.Combine(assets, "config.json"), config.Replace("\"ShowLoginOnStart\": false", "\"ShowLoginOnStart\": true"));
             var email = NewEmail();
-            try
+            using (var run = new Run(app, "j19", assets))
             {
-                using (var run = new Run(app))
-                {
-                    // Auto-login at start: the device's own account; the prompt is the login dialog.
-                    Assert.Equal(AuthProviders.autologin.ToString(), F.Users.GetUser().Provider);
-                    var shown = run.Do("screen");
-                    Assert.Contains("-- dialog:", shown);
-                    Assert.Contains("btnSubmit Button \"Log in\"", shown);
+                // Auto-login at start: the device's own account; the prompt is the login dialog.
+                Assert.Equal(AuthProviders.autologin.ToString(), run.F.Users.GetUser().Provider);
+                var shown = run.Do("screen");
+                Assert.Contains("-- dialog:", shown);
+                Assert.Contains("btnSubmit Button \"Log in\"", shown);
 
-                    // Register: mismatched passwords are refused, then the user is made on the server and logged in.
-                    run.Do("tap btnRegister", "type etFirstName Ada", "type etLastName Reader", "type etEmail " + email,
-                           "type etPassword secret1", "type etPasswordAgain secret2", "tap btnFemale", "tap gvAgeRange 2");
-                    Assert.Contains("-- toast: \"Passwords don't match\"", run.Do("tap btnSubmit"));
-                    Assert.DoesNotContain(email, app.ServerState());
-                    run.Do("type etPasswordAgain secret1", "tap btnSubmit");
-                    Assert.DoesNotContain("-- dialog:", run.Do("wait"));
-                    Assert.Contains(email, app.ServerState());
-                    Assert.Equal(email, F.Users.GetUser().Email);
+                // Register: mismatched passwords are refused, then the user is made on the server and logged in.
+                run.Do("tap btnRegister", "type etFirstName Ada", "type etLastName Reader", "type etEmail " + email,
+                       "type etPassword secret1", "type etPasswordAgain secret2", "tap btnFemale", "tap gvAgeRange 2");
+                Assert.Contains("-- toast: \"Passwords don't match\"", run.Do("tap btnSubmit"));
+                Assert.DoesNotContain(email, app.ServerState());
+                run.Do("type etPasswordAgain secret1", "tap btnSubmit");
+                Assert.DoesNotContain("-- dialog:", run.Do("wait"));
+                Assert.Contains(email, app.ServerState());
+                Assert.Equal(email, run.F.Users.GetUser().Email);
 
-                    // The title's issue grid builds its menu for the logged-in user: Log out, which falls back to auto-login.
-                    Assert.Contains("\"Log out\"", run.Do("tap title_label", "wait", "menu"));
-                    run.Do("menu Log out");
-                    Assert.Contains("-- toast: \"You are logged out\"", run.Do("wait"));
-                    Assert.Equal(AuthProviders.autologin.ToString(), F.Users.GetUser().Provider);
+                // The title's issue grid builds its menu for the logged-in user: Log out, which falls back to auto-login.
+                Assert.Contains("\"Log out\"", run.Do("tap title_label", "wait", "menu"));
+                run.Do("menu Log out");
+                Assert.Contains("-- toast: \"You are logged out\"", run.Do("wait"));
+                Assert.Equal(AuthProviders.autologin.ToString(), run.F.Users.GetUser().Provider);
 
-                    // Login: the validator refuses an empty or malformed e-mail; a wrong password gets the server's answer.
-                    Assert.Contains("\"Log in\"", run.Do("menu"));
-                    run.Do("menu Log in", "type etPassword wrong11");
-                    Assert.Contains("-- toast: \"E-mail must not be empty\"", run.Do("tap btnSubmit"));
-                    Assert.Contains("-- toast: \"E-mail is not valid\"", run.Do("type etUsername " + email.Replace(".org", ""), "tap btnSubmit"));
-                    run.Do("type etUsername " + email, "tap btnSubmit");
-                    Assert.Contains("-- toast: \"Wrong e-mail or password\"", run.Do("wait"));
-                    Assert.Equal(AuthProviders.autologin.ToString(), F.Users.GetUser().Provider);
-                    run.Do("type etPassword secret1", "tap btnSubmit");
-                    shown = run.Do("wait");
-                    Assert.Contains("-- toast: \"You are logged in\"", shown);
-                    Assert.DoesNotContain("-- dialog:", shown);
-                    Assert.Equal(email, F.Users.GetUser().Email);
-                    Assert.Contains("\"Log out\"", run.Do("menu"));
-                    run.Do("menu Log out", "wait");
-                }
-                // The prompt is shown once.
-                using (var run = new Run(app))
-                    Assert.DoesNotContain("-- dialog:", run.Do("screen"));
+                // Login: the validator refuses an empty or malformed e-mail; a wrong password gets the server's answer.
+                Assert.Contains("\"Log in\"", run.Do("menu"));
+                run.Do("menu Log in", "type etPassword wrong11");
+                Assert.Contains("-- toast: \"E-mail must not be empty\"", run.Do("tap btnSubmit"));
+                Assert.Contains("-- toast: \"E-mail is not valid\"", run.Do("type etUsername " + email.Replace(".org", ""), "tap btnSubmit"));
+                run.Do("type etUsername " + email, "tap btnSubmit");
+                Assert.Contains("-- toast: \"Wrong e-mail or password\"", run.Do("wait"));
+                Assert.Equal(AuthProviders.autologin.ToString(), run.F.Users.GetUser().Provider);
+                run.Do("type etPassword secret1", "tap btnSubmit");
+                shown = run.Do("wait");
+                Assert.Contains("-- toast: \"You are logged in\"", shown);
+                Assert.DoesNotContain("-- dialog:", shown);
+                Assert.Equal(email, run.F.Users.GetUser().Email);
+                Assert.Contains("\"Log out\"", run.Do("menu"));
+                run.Do("menu Log out", "wait");
             }
-            finally { behaviour.ShowLoginOnStart = false; }
+            // The prompt is shown once.
+            using (var run = new Run(app, "j19", assets))
+                Assert.DoesNotContain("-- dialog:", run.Do("screen"));
         }
 
         [Fact]
@@ -146,10 +148,9 @@ namespace Torritix.Tests
         {
             try
             {
-                using (var run = new Run(app))
+                using (var run = new Run(app, "j8"))
                 {
-                    Register(run, NewEmail());
-                    var user = F.Users.GetUser().Id;
+                    var user = run.F.Users.GetUser().Id;     // the device's own account
 
                     // The newest City Weekly issue: the store stand-in answers unpaid, the issue stays locked.
                     Assert.Contains("BTM_PaymentAdapterItem ButtonTriangleMark \"Buy for 3.49\"", run.Do("tap title_label", "wait"));
@@ -174,8 +175,6 @@ namespace Torritix.Tests
                     // A new subscriber gets the title's latest issue recorded as consumed.
                     var sub = ServerPurchases(user).Single(p => (string)p["PaymentModelId"] == "pm-102-sub");
                     Assert.Equal("2002", (string)sub["ConsumedItems"].AsArray().Single()["ItemId"]);
-
-                    run.Do("menu Log out", "wait");
                 }
             }
             finally { InAppBillingServiceConnection.ClearRegisteredPurchases(); }
@@ -184,9 +183,8 @@ namespace Torritix.Tests
         [Fact]
         public void J20_RestoreWithNothingBoughtThenRestoresWhatTheServerHoldsForTheUser()
         {
-            using (var run = new Run(app))
+            using (var run = new Run(app, "j20"))
             {
-                Register(run, NewEmail());
                 Assert.Contains("\"Buy for 3.49\"", run.Do("tap title_label", "wait"));
 
                 // Nothing bought: the restore completes, says so, and leaves the issue locked.
@@ -195,7 +193,7 @@ namespace Torritix.Tests
                 Assert.Contains("-- toast: \"Purchases restored\"", shown);
                 Assert.Contains("\"Buy for 3.49\"", shown);
 
-                // The server holds a purchase of this user (made on another phone); the store here holds none.
+                // The server holds a purchase of this account (made on another phone); the store here holds none.
                 using (var http = new HttpClient())
                 {
                     var save = new HttpRequestMessage(HttpMethod.Post, app.Url + "/svc/purchase/save")
@@ -203,7 +201,7 @@ namespace Torritix.Tests
                         Content = new StringContent("{\"ProductId\":\"demo.issue.1003\",\"TransactionId\":\"GPA.other-phone-1003\",\"Token\":\"other-phone-token\",\"Locale\":\"en_US\"}",
                                                     Encoding.UTF8, "application/json"),
                     };
-                    save.Headers.Add("Cookie", "mwr.sid=" + F.Users.AuthorisationToken);
+                    save.Headers.Add("Cookie", "mwr.sid=" + run.F.Users.AuthorisationToken);
                     save.Headers.Add("AppId", "demo-app");
                     Assert.Contains("\"status\":\"ok\"", http.Send(save).Content.ReadAsStringAsync().Result);
                 }
@@ -211,8 +209,6 @@ namespace Torritix.Tests
                 shown = run.Do("wait");
                 Assert.Contains("-- toast: \"Purchases restored\"", shown);
                 Assert.Contains("BTM_PaymentAdapterItem ButtonTriangleMark \"Download\"", shown);
-
-                run.Do("menu Log out", "wait");
             }
         }
 
