@@ -2,8 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Android.Runtime;
 using Android.Widget;
+using Torritix.MineLia.Mobile.FenmeLio;
+using Torritix.MineLia.Mobile.Services;
+using Torritix.MineLia.Mobile.Services.Utils;
+using Torritix.MineLia.Mobile.ViewModels;
 using Xunit;
 
 namespace Torritix.Tests
@@ -15,16 +20,36 @@ namespace Torritix.Tests
         readonly AppFixture app;
         public BrowseTests(AppFixture app) { this.app = app; }
 
-        // The app started on the fixture's device; Do runs console commands and returns what the screen showed after the last.
+        // The app installed on a new device and started: its process has no service factory or sync log of its own yet,
+        // so what other tests bought, downloaded or rated is not on it. Do runs console commands and returns what the screen
+        // showed after the last.
         sealed class Run : IDisposable
         {
             public readonly Device.Phone Phone;
             readonly StringWriter screen = new StringWriter();
             readonly Device.Session session;
+            readonly IServiceFactory before = ServiceFactory.Instance;
+            static readonly System.Reflection.FieldInfo syncLog =
+                typeof(ValvoLin.Utilities.Services.ServiceBaseWithSyncCheck).GetField("sync", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            readonly object syncLogBefore = syncLog.GetValue(null);
 
             public Run(AppFixture app)
             {
-                Phone = Device.Phone.Start(Path.Combine(app.Root, "device"), Path.Combine(app.Root, "assets"));
+                ServiceFactory.SetInstance(null);
+                syncLog.SetValue(null, null);
+                var assets = Path.Combine(app.Root, "browse-assets");
+                if (!Directory.Exists(assets))
+                {
+                    var from = Path.Combine(AppContext.BaseDirectory, "Assets");
+                    foreach (var f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+                    {
+                        var to = Path.Combine(assets, Path.GetRelativePath(from, f));
+                        Directory.CreateDirectory(Path.GetDirectoryName(to));
+                        File.Copy(f, to);
+                    }
+                    File.Copy(Path.Combine(app.Root, "assets", "config.json"), Path.Combine(assets, "config.json"), true);
+                }
+                Phone = Device.Phone.Start(Path.Combine(app.Root, "browse-" + Guid.NewGuid().ToString("N")), assets);
                 session = new Device.Session(Phone, screen);
                 Do("wait");
             }
@@ -41,10 +66,18 @@ namespace Torritix.Tests
                 return shown;
             }
 
+            // The phone off; the app's statics go back to the fixture's factory, as the other tests expect them.
             public void Dispose()
             {
                 Phone.WaitIdle(TimeSpan.FromSeconds(30));
                 Phone.Quit();
+                ServiceFactory.SetInstance(before);
+                syncLog.SetValue(null, syncLogBefore);
+                FactoryFacade.Factory = before;
+                var previous = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+                try { ViewModelFactory.Init(before, new StringProviderAndroid(TorritixApp.Context)); }
+                finally { SynchronizationContext.SetSynchronizationContext(previous); }
             }
         }
 
@@ -144,15 +177,17 @@ namespace Torritix.Tests
                 Assert.Contains("pager ViewPager (page 1 of 2)", run.Do("tap pager 1", "wait"));
                 // Both of 1002's preview pages were fetched from the server and are shown.
                 int pageImage = run.Phone.Resources.IdOf("id", "page_image");
-                var shownImages = run.Phone.Ui.Run(() => Views(Host.Dialogs.Last().Window.DecorView)
+                int ShownImages() => run.Phone.Ui.Run(() => Views(Host.Dialogs.Last().Window.DecorView)
                     .Count(v => v.Id == pageImage && ((ImageView)v).Drawable is Android.Graphics.Drawables.BitmapDrawable));
-                Assert.Equal(2, shownImages);
+                for (var end = DateTime.UtcNow.AddSeconds(10); ShownImages() < 2 && DateTime.UtcNow < end; ) run.Do("wait");
+                Assert.Equal(2, ShownImages());
 
                 shown = run.Do("tap BackButton");
                 Assert.DoesNotContain("-- dialog", shown);
                 Assert.Equal("IssueDetailActivity", Activity(shown));
             }
         }
+
         // The search box in the action bar (the options menu's action view): opened, typed into and submitted, or closed.
         static string Search(Run run, string text)
         {
@@ -207,7 +242,7 @@ namespace Torritix.Tests
                 int bar = run.Phone.Resources.IdOf("id", "rating_control");
                 run.Phone.Ui.Run(() => ((RatingBar)Host.CurrentActivity.FindViewById(bar)).RateByUser(4));
                 run.Do("wait");
-                var rating = (Torritix.MineLia.Mobile.Domain.UserItemRating)app.Factory.Statistics
+                var rating = (Torritix.MineLia.Mobile.Domain.UserItemRating)ServiceFactory.Instance.Statistics
                     .GetItemRatingAsync(Torritix.MineLia.Mobile.Domain.ProductItemType.Issue, "1002").Result;
                 Assert.Equal(4, rating.UserRating);
 
@@ -231,7 +266,7 @@ namespace Torritix.Tests
                     var headers = run.Phone.Ui.Run(() => ((Android.Webkit.WebView)Host.CurrentActivity.FindViewById(web)).RequestHeaders);
                     Assert.Equal("demo-app", headers["AppId"]);
                     Assert.NotEmpty(headers["Locale"]);
-                    Assert.Equal(app.Factory.ApplicationLocale.CurrentLocale, headers["Locale"]);
+                    Assert.Equal(ServiceFactory.Instance.ApplicationLocale.CurrentLocale, headers["Locale"]);
                     Assert.Equal("TitlesListActivity", Activity(run.Do("back", "wait")));
                 }
                 // The publisher's website from the issue view.
