@@ -70,6 +70,7 @@ namespace Device
                             phone.Ui.Run(() => Program.Type(phone, Program.Arg(parts, 1), text));
                             break;
                         }
+                    case "enter": phone.Ui.Run(() => Program.Enter(phone, Program.Arg(parts, 1))); break;
                     case "menu": phone.Ui.Run(() => extra = Program.Menu(phone, parts.Length > 1 ? line.Substring(line.IndexOf(' ') + 1).Trim() : null)); break;
                     case "back": phone.Ui.Run(Host.Back); break;
                     case "home": phone.Ui.Run(Host.Home); break;
@@ -93,7 +94,7 @@ namespace Device
 
     public static class Program
     {
-        internal const string Usage = "commands (ID: id name, or ID#N for the N-th view of that id): tap ID [ITEM] | tap \"TEXT\" | type ID TEXT | menu [ID] | back | home | notification N | push KEY=VALUE... | offline | online | wifi | mobile | wait | screen | quit";
+        internal const string Usage = "commands (ID: id name, or ID#N for the N-th view of that id): tap ID [ITEM] | tap \"TEXT\" | type ID TEXT | enter ID | menu [ID] | back | home | notification N | push KEY=VALUE... | offline | online | wifi | mobile | wait | screen | quit";
 
         public static int Main(string[] args)
         {
@@ -144,6 +145,8 @@ namespace Device
             {
                 roots.Add(a.Window.DecorView);
                 roots.AddRange(Screen.ActionBars(a).Where(b => b.CustomView != null).Select(b => b.CustomView));
+                // The action bar's menu items shown as views (the search box).
+                if (a.OptionsMenu != null) roots.AddRange(a.OptionsMenu.Items.Where(i => i.IsVisible && i.ActionView != null).Select(i => i.ActionView));
             }
             void Walk(View v)
             {
@@ -179,6 +182,7 @@ namespace Device
                 if (!list.PerformItemClick(item.Value)) Console.WriteLine("(item " + item + " of " + name + " did nothing)");
             }
             else if (item.HasValue && v is Android.Support.V4.View.ViewPager pager) pager.CurrentItem = item.Value;
+            else if (item.HasValue && v is RatingBar stars) stars.RateByUser(item.Value);
             else if (item.HasValue) throw new CommandException(name + " has no items; use " + name + "#N for the N-th view of that id");
             else if (!Touch(v)) Console.WriteLine("(" + name + " did nothing)");
         }
@@ -220,6 +224,13 @@ namespace Device
             v.Text = text;
         }
 
+        // enter ID: presses the keyboard's action key (Done/Search/Go) while typing in ID.
+        internal static void Enter(Phone phone, string name)
+        {
+            var v = One(phone, name) as EditText ?? throw new CommandException(name + " takes no text");
+            if (!v.PerformEditorAction(Android.Views.InputMethods.ImeAction.Done)) Console.WriteLine("(enter in " + name + " did nothing)");
+        }
+
         // menu: shows the options menu; menu ID: selects an item in it.
         internal static Action<System.IO.TextWriter> Menu(Phone phone, string name)
         {
@@ -242,6 +253,13 @@ namespace Device
             }
             var item = FindItem(phone, menu, name) ?? throw new CommandException("no menu item '" + name + "'");
             if (!item.IsVisible || !item.IsEnabled) throw new CommandException("menu item '" + name + "' is not shown");
+            // A share item: the user picks a target app ("mail"); the intent that leaves the app is printed.
+            if (Android.Support.V4.View.MenuItemCompat.GetActionProvider(item) is Android.Support.V7.Widget.ShareActionProvider share)
+            {
+                share.ChooseTarget("mail");
+                var sent = share.LastShared;
+                return w => w.WriteLine(sent == null ? "-- shared nothing" : "-- intent: " + sent.Action + " " + sent.Type + " \"" + sent.GetStringExtra(Android.Content.Intent.ExtraText) + "\"");
+            }
             // An item shown as an action view takes the tap in that view when it handles clicks (the viewer's bookmark).
             if (item.ActionView != null && item.ActionView.PerformClick()) return null;
             if (!a.OnOptionsItemSelected(item)) Console.WriteLine("(menu " + name + " did nothing)");

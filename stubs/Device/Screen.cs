@@ -72,7 +72,9 @@ namespace Device
                 else if (!string.IsNullOrEmpty(t.Hint)) line.Append(" hint=\"" + Short(t.Hint) + "\"");
                 if (t is EditText e && !string.IsNullOrEmpty(e.Error)) line.Append(" error=\"" + e.Error + "\"");
             }
-            if (v is Android.Webkit.WebView web) line.Append(" url=" + (web.Url ?? "-") + (web.Data != null ? " html=\"" + Short(web.Data) + "\"" : ""));
+            if (v is Android.Webkit.WebView web) line.Append(" url=" + (web.Url ?? "-") + (web.Data != null ? " html=\"" + Short(web.Data) + "\"" : "")
+                + (web.RequestHeaders != null ? " headers: " + string.Join(" ", web.RequestHeaders.Select(h => h.Key + "=" + h.Value)) : ""));
+            if (v is ImageView iv && iv.Drawable is Android.Graphics.Drawables.BitmapDrawable) line.Append(" image");
             if (v.Visibility == ViewStates.Gone) line.Append(" gone");
             else if (v.Visibility == ViewStates.Invisible) line.Append(" invisible");
             if (!v.Enabled) line.Append(" disabled");

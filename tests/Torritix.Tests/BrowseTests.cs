@@ -95,13 +95,7 @@ namespace Torritix.Tests
             }
         }
 
-        static IEnumerable<Android.Views.View> Views(Android.Views.View v)
-        {
-            yield return v;
-            if (v is Android.Views.ViewGroup g)
-                foreach (var c in g.Children.ToList())
-                    foreach (var d in Views(c)) yield return d;
-        }
+        static int Count(string shown, string text) => shown.Split('\n').Count(l => l.Contains(text));
 
         [Fact]
         public void J2_TitlesListShowsEachTitleWithAllItsIssuesAndOpensATitleOrAnIssue()
@@ -174,13 +168,11 @@ namespace Torritix.Tests
                 var shown = run.Do("tap issuesGrid 1", "wait", "tap btn_issue_preview", "wait");
                 Assert.Contains("-- dialog", shown);
                 Assert.Contains("pager ViewPager (page 0 of 2)", shown);
-                Assert.Contains("pager ViewPager (page 1 of 2)", run.Do("tap pager 1", "wait"));
+                shown = run.Do("tap pager 1", "wait");
+                Assert.Contains("pager ViewPager (page 1 of 2)", shown);
                 // Both of 1002's preview pages were fetched from the server and are shown.
-                int pageImage = run.Phone.Resources.IdOf("id", "page_image");
-                int ShownImages() => run.Phone.Ui.Run(() => Views(Host.Dialogs.Last().Window.DecorView)
-                    .Count(v => v.Id == pageImage && ((ImageView)v).Drawable is Android.Graphics.Drawables.BitmapDrawable));
-                for (var end = DateTime.UtcNow.AddSeconds(10); ShownImages() < 2 && DateTime.UtcNow < end; ) run.Do("wait");
-                Assert.Equal(2, ShownImages());
+                for (var end = DateTime.UtcNow.AddSeconds(10); Count(shown, "page_image ImageView image") < 2 && DateTime.UtcNow < end; ) shown = run.Do("wait");
+                Assert.Equal(2, Count(shown, "page_image ImageView image"));
 
                 shown = run.Do("tap BackButton");
                 Assert.DoesNotContain("-- dialog", shown);
@@ -188,22 +180,11 @@ namespace Torritix.Tests
             }
         }
 
-        // The search box in the action bar (the options menu's action view): opened, typed into and submitted, or closed.
-        static string Search(Run run, string text)
-        {
-            run.Phone.Ui.Run(() =>
-            {
-                var a = Host.CurrentActivity;
-                var box = (Android.Support.V7.Widget.SearchView)a.OptionsMenu.FindItem(a.Resources.GetIdentifier("menu_search", "id", a.PackageName)).ActionView;
-                int id(string name) => a.Resources.GetIdentifier(name, "id", a.PackageName);
-                if (text == null) { box.FindViewById(id("search_close_btn")).PerformClick(); box.FindViewById(id("search_close_btn")).PerformClick(); return; }
-                box.FindViewById(id("search_button")).PerformClick();
-                var field = (EditText)box.FindViewById(id("search_src_text"));
-                field.Text = text;
-                field.PerformEditorAction(Android.Views.InputMethods.ImeAction.Search);
-            });
-            return run.Do("wait");
-        }
+        // The search box in the action bar: opened, typed into and submitted with the keyboard's action key; or closed
+        // (the close button clears the text first, then closes the box).
+        static string Search(Run run, string text) => text == null
+            ? run.Do("tap search_close_btn", "tap search_close_btn", "wait")
+            : run.Do("tap search_button", "type search_src_text " + text, "enter search_src_text", "wait");
 
         [Fact]
         public void J4_TheSearchBoxFiltersTitlesAndIssuesAndClosingItClearsTheFilter()
@@ -238,10 +219,8 @@ namespace Torritix.Tests
             {
                 var shown = run.Do("tap issuesGrid 1", "wait");
                 Assert.Contains("tv_issue_name TextView \"City Weekly 2/2026\"", shown);
-                // The user taps the fourth star (the stand-in rating bar's RateByUser is that tap).
-                int bar = run.Phone.Resources.IdOf("id", "rating_control");
-                run.Phone.Ui.Run(() => ((RatingBar)Host.CurrentActivity.FindViewById(bar)).RateByUser(4));
-                run.Do("wait");
+                // The user taps the fourth star.
+                Assert.Contains("rating_control CustomRatingBar rating=4", run.Do("tap rating_control 4", "wait"));
                 var rating = (Torritix.MineLia.Mobile.Domain.UserItemRating)ServiceFactory.Instance.Statistics
                     .GetItemRatingAsync(Torritix.MineLia.Mobile.Domain.ProductItemType.Issue, "1002").Result;
                 Assert.Equal(4, rating.UserRating);
@@ -256,17 +235,13 @@ namespace Torritix.Tests
         {
             using (var run = new Run(app))
             {
-                int web = run.Phone.Resources.IdOf("id", "contentWebApagePreview");
                 foreach (var (item, path) in new[] { ("Publisher info", "/publisher/demo"), ("Terms and privacy", "/terms"), ("Help", "/help") })
                 {
                     var shown = run.Do("menu " + item, "wait");
                     Assert.Equal("WebViewActivity", Activity(shown));
                     Assert.Contains("contentWebApagePreview ExtendedWebView url=" + app.Url + path, shown);
                     // The first request carries the app's id and the app's language.
-                    var headers = run.Phone.Ui.Run(() => ((Android.Webkit.WebView)Host.CurrentActivity.FindViewById(web)).RequestHeaders);
-                    Assert.Equal("demo-app", headers["AppId"]);
-                    Assert.NotEmpty(headers["Locale"]);
-                    Assert.Equal(ServiceFactory.Instance.ApplicationLocale.CurrentLocale, headers["Locale"]);
+                    Assert.Contains(path + " headers: AppId=demo-app Locale=" + ServiceFactory.Instance.ApplicationLocale.CurrentLocale + "\n", shown);
                     Assert.Equal("TitlesListActivity", Activity(run.Do("back", "wait")));
                 }
                 // The publisher's website from the issue view.
@@ -280,17 +255,9 @@ namespace Torritix.Tests
         {
             using (var run = new Run(app))
             {
-                var sent = run.Phone.Ui.Run(() =>
-                {
-                    var a = Host.CurrentActivity;
-                    var share = (Android.Support.V7.Widget.ShareActionProvider)Android.Support.V4.View.MenuItemCompat.GetActionProvider(
-                        a.OptionsMenu.FindItem(run.Phone.Resources.IdOf("id", "menu_share")));
-                    share.ChooseTarget("mail");
-                    return share.LastShared;
-                });
-                Assert.Equal(Android.Content.Intent.ActionSend, sent.Action);
-                Assert.Equal("text/plain", sent.Type);
-                Assert.Equal(app.Url + "/app/demo", sent.GetStringExtra(Android.Content.Intent.ExtraText));
+                // The user picks a target app from the share action; the text is the app's share URL.
+                Assert.Contains("-- intent: android.intent.action.SEND text/plain \"" + app.Url + "/app/demo\"", run.Do("menu menu_share"));
+                Assert.Contains("-- intent: android.intent.action.SEND text/plain \"" + app.Url + "/app/demo\"", run.Do("tap title_label", "wait", "menu menu_share"));
             }
         }
         [Fact]
