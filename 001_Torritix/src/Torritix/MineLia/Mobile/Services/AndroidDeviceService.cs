@@ -91,10 +91,9 @@ namespace Torritix.MineLia.Mobile.Services
 					}
 					else
 					{
-						// The result is a string hash of the combined identifiers, not the
-						// identifiers themselves; string hashes are not guaranteed to be the same
-						// across runtimes.
-						deviceId = generatedid.GetHashCode().ToString();
+						// The result is a hash of the combined identifiers, not the identifiers
+						// themselves; it is the same on every start (string.GetHashCode is not).
+						deviceId = BitConverter.ToInt32(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(generatedid)), 0).ToString();
 
 					}
 
