@@ -36,12 +36,22 @@ namespace Torritix.Tests
             {
                 this.app = app;
                 Data = Path.Combine(app.Root, "reader-" + name);
+                // The fixture's own bootstrap ends first (it runs on the services about to be put aside).
+                var end = DateTime.UtcNow.AddSeconds(30);
+                while (DateTime.UtcNow < end && !Ended(app)) System.Threading.Thread.Sleep(100);
                 ServiceFactory.SetInstance(null);
                 fixtureSyncLog = SyncLog.GetValue(null);
                 SyncLog.SetValue(null, null);
                 Phone = Device.Phone.Start(Data, Assets(app));
                 session = new Device.Session(Phone, screen);
                 Do("wait");
+            }
+
+            static bool Ended(AppFixture app)
+            {
+                lock (app.LoadEvents)
+                    return app.LoadEvents.Any(e => e.Type == LoadStatusChangeType.Stop || e.Type == LoadStatusChangeType.ApplicationServicesError
+                        || e.Type == LoadStatusChangeType.InvalidVersion);
             }
 
             // The app's assets (fonts, scripts) with the fixture's config.json.
