@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Threading;
@@ -13,18 +14,33 @@ using Torritix.MineLia.Mobile.Services;
 using Torritix.MineLia.Mobile.Services.Utils;
 using Torritix.MineLia.Mobile.ViewModels;
 using Xunit;
+using Xunit.Abstractions;
 
 // The app's services are static singletons (ServiceFactory.Instance, FactoryFacade, the Android host): one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+// The core's own tests run first, before device tests start the app on its own UI thread and reset it.
+[assembly: TestCollectionOrderer("Torritix.Tests.CoreFirst", "Torritix.Tests")]
 
 namespace Torritix.Tests
 {
     [CollectionDefinition("app")]
     public class AppCollection : ICollectionFixture<AppFixture> { }
 
+    // The core's own tests (JobTests, EnvelopeTests, RuleTests) get a server and a device folder of their own,
+    // so that what the device tests do to the shared state (downloads, purchases, a reset) does not reach them.
+    [CollectionDefinition("core")]
+    public class CoreCollection : ICollectionFixture<CoreFixture> { }
+    public sealed class CoreFixture : AppFixture { }
+
+    public class CoreFirst : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections) =>
+            collections.OrderBy(c => c.DisplayName == "core" ? 0 : 1).ThenBy(c => c.DisplayName);
+    }
+
     // The backend stand-in on a free loopback port, and the app's core joined as SplashScreen.InitApp joins it,
     // with a copy of the app's config.json pointing at that port. The bootstrap (J1) runs once here.
-    public sealed class AppFixture : IDisposable
+    public class AppFixture : IDisposable
     {
         public readonly string Root = Path.Combine(Path.GetTempPath(), "torritix-tests-" + Guid.NewGuid().ToString("N"));
         public int Port { get; private set; }
@@ -54,8 +70,8 @@ namespace Torritix.Tests
             var assets = Directory.CreateDirectory(Path.Combine(Root, "assets")).FullName;
             File.WriteAllText(Path.Combine(assets, "config.json"),
                 File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Assets", "config.json")).Replace("127.0.0.1:5080", "127.0.0.1:" + Port));
-            Host.DataDir = Path.Combine(Root, "device");
-            Host.AssetsDir = assets;
+            Host.DataDir = deviceDir = Path.Combine(Root, "device");
+            Host.AssetsDir = assetsDir = assets;
             Host.UiContext = null;
             // String resources from the app's Resources/values/strings.xml (a string it lacks reads as its name).
             var texts = new Dictionary<string, string>();
@@ -64,11 +80,11 @@ namespace Torritix.Tests
             var names = new Dictionary<int, object>();
             foreach (var f in typeof(Resource.String).GetFields())
                 if (f.GetValue(null) is int id) names[id] = texts.TryGetValue(f.Name, out var text) ? text : f.Name;
-            Host.ResourceResolver = id => names.TryGetValue(id, out var n) ? n : null;
+            Host.ResourceResolver = resolver = id => names.TryGetValue(id, out var n) ? n : null;
             ServiceFactory.SetInstance(null);
 
-            var app = new TorritixApp(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
-            app.OnCreate();
+            application = new TorritixApp(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+            application.OnCreate();
 
             // SplashScreen.InitApp, step by step (it runs on the UI thread: ViewModelFactory.Init needs a context).
             var previous = SynchronizationContext.Current;
@@ -94,6 +110,21 @@ namespace Torritix.Tests
         }
 
         public readonly string ServerDll;
+        string deviceDir, assetsDir;
+        Func<int, object> resolver;
+        TorritixApp application;
+
+        // Puts the app's statics back as the fixture joined them: a device test may have started the app on its own UI thread.
+        public void Rejoin()
+        {
+            (Host.DataDir, Host.AssetsDir, Host.UiContext, Host.ResourceResolver, Host.Application) = (deviceDir, assetsDir, null, resolver, application);
+            TorritixApp.Context = application;
+            ServiceFactory.SetInstance(Factory);
+            var previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            try { ViewModelFactory.Init(Factory, new StringProviderAndroid(TorritixApp.Context)); }
+            finally { SynchronizationContext.SetSynchronizationContext(previous); }
+        }
 
         // What the server keeps of what clients posted (its state.json), as text.
         public string ServerState()
@@ -150,6 +181,7 @@ namespace Torritix.Tests
         public void Dispose()
         {
             StopServer();
+            ViewModelFactory.Dispose();
             ServiceFactory.SetInstance(null);
             FactoryFacade.Factory = null;
             Host.Application = null;

@@ -10,11 +10,11 @@ using Xunit;
 namespace Torritix.Tests
 {
     // MineLiaReponse reads every REST reply's {status, messages, data} envelope: real replies of the server stand-in.
-    [Collection("app")]
+    [Collection("core")]
     public class EnvelopeTests
     {
         readonly AppFixture app;
-        public EnvelopeTests(AppFixture app) { this.app = app; }
+        public EnvelopeTests(CoreFixture app) { this.app = app; app.Rejoin(); }
 
         T Get<T>(string resource, MineLiaEventHandler onError = null, MineLiaEventHandler onInvalid = null, bool raise = false, string url = null) =>
             MineLiaReponse<T>.ExecuteRest(new RestRequest(Method.GET) { Resource = resource }, url ?? app.Url, onError, onInvalid, raise);

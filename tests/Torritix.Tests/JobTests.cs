@@ -14,12 +14,12 @@ using Xunit;
 namespace Torritix.Tests
 {
     // One test per job, through the core's services and view models as the app joins them, against the server stand-in.
-    [Collection("app")]
+    [Collection("core")]
     public class JobTests
     {
         readonly AppFixture app;
         IServiceFactory F => app.Factory;
-        public JobTests(AppFixture app) { this.app = app; }
+        public JobTests(CoreFixture app) { this.app = app; app.Rejoin(); }
 
         static void WaitFor(Func<bool> done, int seconds = 15)
         {
@@ -87,10 +87,16 @@ namespace Torritix.Tests
         [Fact]
         public void J9_FreeIssueDownloadsAndIsCountedWhileAPaidOneOffersOnlyPurchase()
         {
-            var paid = IssueVM(101, 1002);
+            var paid = IssueVM(101, 1003);
             Assert.All(paid.PaymentModelsViewModel.DisplayedPaymentModels, m => Assert.Equal(PaymentModelActionType.Purchase, m.Action));
 
             var free = IssueVM(101, 1001);
+            if (free.IsDownloaded)   // an earlier test downloaded it: removed as My Library removes it
+            {
+                F.Issues.RemoveFromMyLibrary(1001);
+                free.DeleteIssueContents();
+                free = IssueVM(101, 1001);
+            }
             var model = free.PaymentModelsViewModel.DisplayedPaymentModels.Single();
             Assert.Equal(PaymentModelActionType.Download, model.Action);
             free.DownloadFullIssue(model);

@@ -8,11 +8,11 @@ using Xunit;
 namespace Torritix.Tests
 {
     // The rules the jobs rest on: form validation (J19), payment models (J8), version numbers and migration (J1).
-    [Collection("app")]
+    [Collection("core")]
     public class RuleTests
     {
         readonly AppFixture app;
-        public RuleTests(AppFixture app) { this.app = app; }
+        public RuleTests(CoreFixture app) { this.app = app; app.Rejoin(); }
 
         [Fact]
         public void LoginNeedsAnEmailAddressAndAPasswordOf6To30Characters()
