@@ -208,8 +208,9 @@ namespace Torritix.Tests
                 settings.DownloadIssueOnWifi = true;
                 Host.Wifi = false;
                 try { shown = run.Do("tap BTM_PaymentAdapterItem") + run.Do("wait"); }
-                finally { Host.Wifi = true; settings.DownloadIssueOnWifi = false; }
+                finally { Host.Wifi = true; }
                 Assert.Contains("-- toast: \"You have set that you can download issues only over Wifi Connection\"", shown);
+                settings.DownloadIssueOnWifi = false;   // the Wi-Fi-only setting off: the next downloads go over any network
                 Assert.False(File.Exists(run.IssueFile(1001, IssueFileItemTypes.Document)));
 
                 // Cancel right after Download: the document never lands and the issue is not downloaded.
