@@ -145,11 +145,14 @@ namespace Torritix.Tests
         // Starts the server's built dll with its state in Root/server; returns once it answers (30 s at most).
         public void StartServer(string dataDir)
         {
-            var psi = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
+            var dotnet = Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet";
+            // Under coreutils' timeout where there is one, so a server whose test host crashed ends within 20 minutes.
+            bool bounded = File.Exists("/usr/bin/timeout");
+            var psi = new ProcessStartInfo(bounded ? "/usr/bin/timeout" : dotnet)
             {
                 RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
             };
-            foreach (var a in new[] { ServerDll, "--urls", Url, "--state", Path.Combine(Root, "server"), "--data", dataDir })
+            foreach (var a in (bounded ? new[] { "1200", dotnet } : new string[0]).Concat(new[] { ServerDll, "--urls", Url, "--state", Path.Combine(Root, "server"), "--data", dataDir }))
                 psi.ArgumentList.Add(a);
             server = Process.Start(psi);
             server.OutputDataReceived += (s, e) => { };
