@@ -14,6 +14,7 @@ using Torritix.MineLia.Mobile.Services.Utils;
 using Torritix.MineLia.Mobile.ViewModels;
 using Xamarin.InAppBilling;
 using Xunit;
+using static Torritix.Tests.AppOnDevice;
 
 namespace Torritix.Tests
 {
@@ -25,64 +26,14 @@ namespace Torritix.Tests
         IServiceFactory F => app.Factory;
         public AccountTests(AppFixture app) { this.app = app; }
 
-        // The app started on a device folder of its own with its services made afresh, as a new phone's process (a second Run
-        // on the same folder is the app started again); the fixture's services are put back afterwards. F is the app's services.
-        sealed class Run : IDisposable
+        // The app on a device folder of its own (AppOnDevice); Do returns what all its commands showed. F is the app's services.
+        sealed class Run : AppOnDevice
         {
-            public readonly Device.Phone Phone;
-            readonly StringWriter screen = new StringWriter();
-            readonly Device.Session session;
-            readonly IServiceFactory before = ServiceFactory.Instance;
-            static readonly FieldInfo SyncLog = typeof(ValvoLin.Utilities.Services.ServiceBaseWithSyncCheck).GetField("sync", BindingFlags.Static | BindingFlags.NonPublic);
-            readonly object syncLogBefore = SyncLog.GetValue(null);
-            public IServiceFactory F => ServiceFactory.Instance;
-
             public Run(AppFixture app, string device, string assets = null)
-            {
-                ServiceFactory.SetInstance(null);
-                SyncLog.SetValue(null, null);
-                Phone = Device.Phone.Start(Path.Combine(app.Root, "account-" + device), assets ?? Path.Combine(app.Root, "assets"));
-                session = new Device.Session(Phone, screen);
-                Do("wait");
-            }
-
-            // What the commands showed, in order (a toast is shown after the command during which it came up).
-            public string Do(params string[] commands)
-            {
-                screen.GetStringBuilder().Clear();
-                foreach (var c in commands) session.Execute(c);
-                var shown = screen.ToString();
-                if (shown.Contains("-- crash:")) lock (Phone.Crashes) Assert.Fail(shown + "\n" + string.Join("\n", Phone.Crashes));
-                return shown;
-            }
-
-            public void Dispose()
-            {
-                Phone.WaitIdle(TimeSpan.FromSeconds(30));
-                Phone.Quit();
-                ServiceFactory.SetInstance(before);
-                SyncLog.SetValue(null, syncLogBefore);
-                FactoryFacade.Factory = before;
-                var previous = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
-                try { ViewModelFactory.Init(before, new StringProviderAndroid(TorritixApp.Context)); }
-                finally { SynchronizationContext.SetSynchronizationContext(previous); }
-            }
+                : base(app, "account-" + device, assets ?? Path.Combine(app.Root, "assets"), wholeOutput: true) { }
         }
 
         static string NewEmail() => "reader" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.org";
-
-        // The texts in the order the screen shows them.
-        static void InOrder(string shown, params string[] texts)
-        {
-            int at = -1;
-            foreach (var t in texts)
-            {
-                int next = shown.IndexOf(t, at + 1, StringComparison.Ordinal);
-                Assert.True(next > at, "\"" + t + "\" not after the text before it");
-                at = next;
-            }
-        }
 
         JsonNode ServerState() => JsonNode.Parse(app.ServerState());
 

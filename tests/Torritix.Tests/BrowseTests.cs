@@ -10,6 +10,7 @@ using Torritix.MineLia.Mobile.Services;
 using Torritix.MineLia.Mobile.Services.Utils;
 using Torritix.MineLia.Mobile.ViewModels;
 using Xunit;
+using static Torritix.Tests.AppOnDevice;
 
 namespace Torritix.Tests
 {
@@ -20,82 +21,8 @@ namespace Torritix.Tests
         readonly AppFixture app;
         public BrowseTests(AppFixture app) { this.app = app; }
 
-        // The app installed on a new device and started: its process has no service factory or sync log of its own yet,
-        // so what other tests bought, downloaded or rated is not on it. Do runs console commands and returns what the screen
-        // showed after the last.
-        sealed class Run : IDisposable
-        {
-            public readonly Device.Phone Phone;
-            readonly StringWriter screen = new StringWriter();
-            readonly Device.Session session;
-            readonly IServiceFactory before = ServiceFactory.Instance;
-            static readonly System.Reflection.FieldInfo syncLog =
-                typeof(ValvoLin.Utilities.Services.ServiceBaseWithSyncCheck).GetField("sync", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            readonly object syncLogBefore = syncLog.GetValue(null);
-
-            public Run(AppFixture app)
-            {
-                ServiceFactory.SetInstance(null);
-                syncLog.SetValue(null, null);
-                var assets = Path.Combine(app.Root, "browse-assets");
-                if (!Directory.Exists(assets))
-                {
-                    var from = Path.Combine(AppContext.BaseDirectory, "Assets");
-                    foreach (var f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-                    {
-                        var to = Path.Combine(assets, Path.GetRelativePath(from, f));
-                        Directory.CreateDirectory(Path.GetDirectoryName(to));
-                        File.Copy(f, to);
-                    }
-                    File.Copy(Path.Combine(app.Root, "assets", "config.json"), Path.Combine(assets, "config.json"), true);
-                }
-                Phone = Device.Phone.Start(Path.Combine(app.Root, "browse-" + Guid.NewGuid().ToString("N")), assets);
-                session = new Device.Session(Phone, screen);
-                Do("wait");
-            }
-
-            public string Do(params string[] commands)
-            {
-                foreach (var c in commands)
-                {
-                    screen.GetStringBuilder().Clear();
-                    session.Execute(c);
-                }
-                var shown = screen.ToString();
-                Assert.DoesNotContain("-- crash:", shown);
-                return shown;
-            }
-
-            // The phone off; the app's statics go back to the fixture's factory, as the other tests expect them.
-            public void Dispose()
-            {
-                Phone.WaitIdle(TimeSpan.FromSeconds(30));
-                Phone.Quit();
-                ServiceFactory.SetInstance(before);
-                syncLog.SetValue(null, syncLogBefore);
-                FactoryFacade.Factory = before;
-                var previous = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
-                try { ViewModelFactory.Init(before, new StringProviderAndroid(TorritixApp.Context)); }
-                finally { SynchronizationContext.SetSynchronizationContext(previous); }
-            }
-        }
-
-        static string Activity(string shown) => shown.Split('\n').First(l => l.StartsWith("== activity: ")).Substring(13).Split(' ')[0].Trim();
-
-        // The texts in the order the screen shows them.
-        static void InOrder(string shown, params string[] texts)
-        {
-            int at = -1;
-            foreach (var t in texts)
-            {
-                int next = shown.IndexOf(t, at + 1, StringComparison.Ordinal);
-                Assert.True(next > at, "\"" + t + "\" not after the text before it");
-                at = next;
-            }
-        }
-
-        static int Count(string shown, string text) => shown.Split('\n').Count(l => l.Contains(text));
+        // The app on a new device of its own (AppOnDevice), on the app's own assets.
+        sealed class Run : AppOnDevice { public Run(AppFixture app) : base(app, "browse-" + Guid.NewGuid().ToString("N")) { } }
 
         [Fact]
         public void J2_TitlesListShowsEachTitleWithAllItsIssuesAndOpensATitleOrAnIssue()

@@ -11,6 +11,7 @@ using Torritix.MineLia.Mobile.Services.Utils;
 using Torritix.MineLia.Mobile.ViewModels;
 using Xamarin.InAppBilling;
 using Xunit;
+using static Torritix.Tests.AppOnDevice;
 
 namespace Torritix.Tests
 {
@@ -22,77 +23,10 @@ namespace Torritix.Tests
         readonly AppFixture app;
         public LibraryTests(AppFixture app) { this.app = app; }
 
-        sealed class Run : IDisposable
+        // The app on a new device of its own (AppOnDevice), once the fixture's bootstrap has ended; no command may show a "!! " line.
+        sealed class Run : AppOnDevice
         {
-            public readonly Device.Phone Phone;
-            readonly StringWriter screen = new StringWriter();
-            readonly Device.Session session;
-
-            readonly IServiceFactory before = ServiceFactory.Instance;
-            // The services' sync log (when each list was last fetched) is one per process, in the first database opened.
-            static readonly System.Reflection.FieldInfo syncLog =
-                typeof(ValvoLin.Utilities.Services.ServiceBaseWithSyncCheck).GetField("sync", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            readonly object syncLogBefore = syncLog.GetValue(null);
-
-            // A new device is a new install: the app's process starts with no service factory or sync log of its own yet.
-            public Run(AppFixture app)
-            {
-                // The fixture's own start (its bootstrap) may still be running: the statics are swapped once it has ended.
-                var end = DateTime.UtcNow.AddSeconds(60);
-                bool Ended() { lock (app.LoadEvents) return app.LoadEvents.Any(e => e.Type >= LoadStatusChangeType.InvalidVersion); }
-                while (!Ended() && DateTime.UtcNow < end) Thread.Sleep(100);
-                ServiceFactory.SetInstance(null);
-                syncLog.SetValue(null, null);
-                Phone = Device.Phone.Start(Path.Combine(app.Root, "library-" + Guid.NewGuid().ToString("N")), Assets(app));
-                session = new Device.Session(Phone, screen);
-                Do("wait");
-            }
-
-            // The app's assets (fonts, scripts) with the fixture's config.json.
-            static string Assets(AppFixture app)
-            {
-                var dir = Path.Combine(app.Root, "library-assets");
-                if (!Directory.Exists(dir))
-                {
-                    var from = Path.Combine(AppContext.BaseDirectory, "Assets");
-                    foreach (var f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-                    {
-                        var to = Path.Combine(dir, Path.GetRelativePath(from, f));
-                        Directory.CreateDirectory(Path.GetDirectoryName(to));
-                        File.Copy(f, to);
-                    }
-                    File.Copy(Path.Combine(app.Root, "assets", "config.json"), Path.Combine(dir, "config.json"), true);
-                }
-                return dir;
-            }
-
-            // Runs console commands; returns what the screen showed after the last one.
-            public string Do(params string[] commands)
-            {
-                foreach (var c in commands)
-                {
-                    screen.GetStringBuilder().Clear();
-                    session.Execute(c);
-                }
-                var shown = screen.ToString();
-                Assert.DoesNotContain("-- crash:", shown);
-                Assert.DoesNotContain("!! ", shown);
-                return shown;
-            }
-
-            // The phone off, the app's statics go back to the fixture's factory, as the other tests expect them.
-            public void Dispose()
-            {
-                Phone.WaitIdle(TimeSpan.FromSeconds(30));
-                Phone.Quit();
-                ServiceFactory.SetInstance(before);
-                syncLog.SetValue(null, syncLogBefore);
-                FactoryFacade.Factory = before;
-                var previous = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
-                try { ViewModelFactory.Init(before, new StringProviderAndroid(TorritixApp.Context)); }
-                finally { SynchronizationContext.SetSynchronizationContext(previous); }
-            }
+            public Run(AppFixture app) : base(app, "library-" + Guid.NewGuid().ToString("N"), waitForFixture: true, refused: new[] { "-- crash:", "!! " }) { }
         }
 
         static IServiceFactory F => ServiceFactory.Instance;

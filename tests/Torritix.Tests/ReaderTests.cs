@@ -9,6 +9,7 @@ using Torritix.MineLia.Mobile.FenmeLio;
 using Torritix.MineLia.Mobile.Services;
 using Torritix.MineLia.Mobile.ViewModels;
 using Xunit;
+using static Torritix.Tests.AppOnDevice;
 
 namespace Torritix.Tests
 {
@@ -22,86 +23,14 @@ namespace Torritix.Tests
         readonly AppFixture app;
         public ReaderTests(AppFixture app) { this.app = app; }
 
-        sealed class Run : IDisposable
+        sealed class Run : AppOnDevice
         {
-            public readonly Device.Phone Phone;
-            public readonly string Data;
-            readonly StringWriter screen = new StringWriter();
-            readonly Device.Session session;
-            readonly AppFixture app;
-            readonly object fixtureSyncLog;
-            static readonly FieldInfo SyncLog = typeof(ValvoLin.Utilities.Services.ServiceBaseWithSyncCheck).GetField("sync", BindingFlags.Static | BindingFlags.NonPublic);
-
-            public Run(AppFixture app, string name)
-            {
-                this.app = app;
-                Data = Path.Combine(app.Root, "reader-" + name);
-                // The fixture's own bootstrap ends first (it runs on the services about to be put aside).
-                var end = DateTime.UtcNow.AddSeconds(30);
-                while (DateTime.UtcNow < end && !Ended(app)) System.Threading.Thread.Sleep(100);
-                ServiceFactory.SetInstance(null);
-                fixtureSyncLog = SyncLog.GetValue(null);
-                SyncLog.SetValue(null, null);
-                Phone = Device.Phone.Start(Data, Assets(app));
-                session = new Device.Session(Phone, screen);
-                Do("wait");
-            }
-
-            static bool Ended(AppFixture app)
-            {
-                lock (app.LoadEvents)
-                    return app.LoadEvents.Any(e => e.Type == LoadStatusChangeType.Stop || e.Type == LoadStatusChangeType.ApplicationServicesError
-                        || e.Type == LoadStatusChangeType.InvalidVersion);
-            }
-
-            // The app's assets (fonts, scripts) with the fixture's config.json.
-            static string Assets(AppFixture app)
-            {
-                var dir = Path.Combine(app.Root, "reader-assets");
-                if (!Directory.Exists(dir))
-                {
-                    var from = Path.Combine(AppContext.BaseDirectory, "Assets");
-                    foreach (var f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-                    {
-                        var to = Path.Combine(dir, Path.GetRelativePath(from, f));
-                        Directory.CreateDirectory(Path.GetDirectoryName(to));
-                        File.Copy(f, to);
-                    }
-                    File.Copy(Path.Combine(app.Root, "assets", "config.json"), Path.Combine(dir, "config.json"), true);
-                }
-                return dir;
-            }
-
-            // Runs console commands; returns what the screen showed after the last one.
-            public string Do(params string[] commands)
-            {
-                foreach (var c in commands)
-                {
-                    screen.GetStringBuilder().Clear();
-                    session.Execute(c);
-                }
-                var shown = screen.ToString();
-                Assert.DoesNotContain("-- crash:", shown);
-                return shown;
-            }
-
-            public T Ui<T>(Func<T> f) => Phone.Ui.Run(f);
+            public Run(AppFixture app, string name) : base(app, "reader-" + name, waitForFixture: true) { }
 
             // Where the app keeps an issue's file on the device.
             public string IssueFile(int id, IssueFileItemTypes type, int index = -1) =>
                 ServiceFactory.Instance.Storage.GetIssueItemPath(ServiceFactory.Instance.Issues.ById(id), type, index);
-
-            public void Dispose()
-            {
-                Phone.WaitIdle(TimeSpan.FromSeconds(30));
-                Phone.Quit();
-                ServiceFactory.SetInstance(app.Factory);
-                SyncLog.SetValue(null, fixtureSyncLog);
-                Torritix.MineLia.Mobile.Services.Utils.FactoryFacade.Factory = app.Factory;
-            }
         }
-
-        static string Activity(string shown) => shown.Split('\n').First(l => l.StartsWith("== activity: ")).Substring(13).Split(' ')[0].Trim();
 
         // From the titles list: City Weekly's issues, then the issue of that title (detail screen, or the viewer once downloaded).
         static string OpenIssue(Run run, string title)

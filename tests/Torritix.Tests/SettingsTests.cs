@@ -11,6 +11,7 @@ using Torritix.MineLia.Mobile.Services;
 using Torritix.MineLia.Mobile.Services.Utils;
 using Torritix.MineLia.Mobile.ViewModels;
 using Xunit;
+using static Torritix.Tests.AppOnDevice;
 
 namespace Torritix.Tests
 {
@@ -21,51 +22,10 @@ namespace Torritix.Tests
         readonly AppFixture app;
         public SettingsTests(AppFixture app) { this.app = app; }
 
-        // The app started on a device folder of its own with its services made afresh, as a new phone's process (a second Run on
-        // the same folder is the app started again); the fixture's services are put back afterwards. Do runs one console command
-        // and returns what the screen showed after it; Started lists the activities that came on top.
-        sealed class Run : IDisposable
+        // The app on a device folder of its own (AppOnDevice), on the fixture's assets; its commands' screens are not checked.
+        sealed class Run : AppOnDevice
         {
-            public readonly Device.Phone Phone;
-            readonly StringWriter screen = new StringWriter();
-            readonly Device.Session session;
-            public readonly List<string> Started = new List<string>();
-            readonly Action changed;
-            readonly IServiceFactory before = ServiceFactory.Instance;
-            static readonly FieldInfo SyncLog = typeof(ValvoLin.Utilities.Services.ServiceBaseWithSyncCheck).GetField("sync", BindingFlags.Static | BindingFlags.NonPublic);
-            readonly object syncLogBefore = SyncLog.GetValue(null);
-
-            public Run(AppFixture app, string device)
-            {
-                ServiceFactory.SetInstance(null);
-                SyncLog.SetValue(null, null);
-                changed = () => { var a = Host.CurrentActivity?.GetType().Name; if (a != null && Started.LastOrDefault() != a) Started.Add(a); };
-                Host.Changed += changed;
-                Phone = Device.Phone.Start(Path.Combine(app.Root, "settings-" + device), Path.Combine(app.Root, "assets"));
-                session = new Device.Session(Phone, screen);
-                Do("wait");
-            }
-
-            public string Do(string command)
-            {
-                screen.GetStringBuilder().Clear();
-                session.Execute(command);
-                return screen.ToString();
-            }
-
-            public void Dispose()
-            {
-                Phone.WaitIdle(TimeSpan.FromSeconds(30));
-                Phone.Quit();
-                Host.Changed -= changed;
-                ServiceFactory.SetInstance(before);
-                SyncLog.SetValue(null, syncLogBefore);
-                FactoryFacade.Factory = before;
-                var previous = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
-                try { ViewModelFactory.Init(before, new StringProviderAndroid(TorritixApp.Context)); }
-                finally { SynchronizationContext.SetSynchronizationContext(previous); }
-            }
+            public Run(AppFixture app, string device) : base(app, "settings-" + device, Path.Combine(app.Root, "assets"), refused: new string[0]) { }
         }
 
         [Fact]
