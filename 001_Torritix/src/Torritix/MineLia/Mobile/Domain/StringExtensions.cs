@@ -553,9 +553,9 @@ namespace Torritix.MineLia.Mobile.Domain
 		/// <returns>The viewmodels in backstack.</returns>
 		public async Task RefreshViewModelsInBackstackAsync()
 		{
-			// Skip(1) leaves out the current screen. The rest are refreshed one after another,
-			// from the top down.
-			foreach (var item in screenStack.Skip(1))
+			// Skip(1) leaves out the current screen. The rest, as they stand now, are refreshed one
+			// after another, from the top down (navigation may change the stack meanwhile).
+			foreach (var item in screenStack.Skip(1).ToList())
 			{
 				if (item.ViewModel is IRefreshableViewModel)
 				{
