@@ -46,8 +46,18 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             else {
                 issueView = new IssueView(this);
                 issueView.SetModel(Model);
+            }
+        }
+
+        public override bool OnCreateOptionsMenu(Android.Views.IMenu menu)
+        {
+            var result = base.OnCreateOptionsMenu(menu);
+            // The share item exists only once the menu is created.
+            if (Model != null)
+            {
                 SetShareContent();
             }
+            return result;
         }
 
         private void SetShareContent()

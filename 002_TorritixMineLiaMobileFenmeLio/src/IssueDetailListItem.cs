@@ -184,7 +184,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 				&& !e.Cancelled 
 				&& e.Error == null 
 				&& token.Issue != null
-				&& token.ItemType == IssueFileItemTypes.CoverImage) {
+				&& token.ItemType == IssueFileItemTypes.PreviewImage) {
 				Activity.RunOnUiThread (() => {
 					// The item may have been rebound to another issue, or detached, by the time
 					// this runs on the UI thread.

@@ -192,9 +192,9 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         private void OnImageDownloadFinished(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
             IssueCDNToken token = e.UserState as IssueCDNToken;
-            // Only a cover finished without error or cancellation is used; preview downloads of
-            // other item types share this event.
-            if (token != null && (!e.Cancelled && e.Error == null) && token.Issue != null && token.ItemType == IssueFileItemTypes.CoverImage)
+            // Only a cover (the first preview image) finished without error or cancellation is used;
+            // downloads of other item types share this event.
+            if (token != null && (!e.Cancelled && e.Error == null) && token.Issue != null && token.ItemType == IssueFileItemTypes.PreviewImage)
             {
                 View.RunOnUiThread(() =>
                 {

@@ -163,7 +163,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 if (data != null){
                     // The page defaults to 1 when the result has no "page" extra. No data, for
                     // example when the screen is cancelled, leaves the page unchanged.
-                    model.ChangePage(this, data.GetIntExtra("page", 1));
+                    ChangePageWithOverlays(data.GetIntExtra("page", 1), true);
                 }
                
             }
@@ -182,6 +182,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             if (e.Item != null && e.Item.PageNumber != model.CurrentPage)
             {
                 model.ChangePage(e, e.Item.PageNumber);
+                ChangePageWithOverlays(e.Item.PageNumber, false);
             }
         }
 
@@ -368,7 +369,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             {
                 // Int32.Parse throws on link data that is not a number. Because this runs in an
                 // async void handler, the exception is not caught here.
-                model.ChangePage(this, Int32.Parse(e.LinkData));
+                ChangePageWithOverlays(Int32.Parse(e.LinkData), true);
             }
         }
 

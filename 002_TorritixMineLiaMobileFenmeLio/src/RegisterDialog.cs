@@ -150,6 +150,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 {
                     if (!string.IsNullOrEmpty(res.Result))
                     {
+                        Activity.InvalidateOptionsMenu();
                         AppRouter.PopAllModals(this, false);
                     }
                 });

@@ -66,6 +66,7 @@ namespace Torritix.Tests
                 Assert.DoesNotContain("-- dialog:", run.Do("wait"));
                 Assert.Contains(email, app.ServerState());
                 Assert.Equal(email, run.F.Users.GetUser().Email);
+                Assert.Contains("\"Log out\"", run.Do("menu"));   // this screen's menu is rebuilt for the new account
 
                 // The title's issue grid builds its menu for the logged-in user: Log out, which falls back to auto-login.
                 Assert.Contains("\"Log out\"", run.Do("tap title_label", "wait", "menu"));
@@ -87,11 +88,17 @@ namespace Torritix.Tests
                 Assert.DoesNotContain("-- dialog:", shown);
                 Assert.Equal(email, run.F.Users.GetUser().Email);
                 Assert.Contains("\"Log out\"", run.Do("menu"));
-                run.Do("menu Log out", "wait");
             }
-            // The prompt is shown once.
+            // Started again: the prompt is shown once; still logged in, and logging out ends the session on the server.
             using (var run = new Run(app, "j19", assets))
+            {
                 Assert.DoesNotContain("-- dialog:", run.Do("screen"));
+                var user = run.F.Users.GetUser().Id;
+                bool Session() => ServerState()["Sessions"].AsArray().Any(x => (string)x["UserId"] == user);
+                Assert.True(Session());
+                Assert.Contains("-- toast: \"You are logged out\"", run.Do("menu Log out", "wait"));
+                Assert.False(Session());
+            }
         }
 
         [Fact]

@@ -58,6 +58,7 @@ namespace Torritix.Tests
                 // The newest issue on top, expanded; the older ones below it; none owned or downloaded yet.
                 InOrder(shown, "tvLastIssueName TextView \"Garden Monthly November\"", "issuegriditem_title TextView \"Garden Monthly October\"");
                 Assert.Contains("ckIsDownloaded CircleView gone", shown);
+                Assert.Contains("imgCover IssueImageView image", shown);   // fetched and shown on this first visit
                 Assert.DoesNotContain("City Weekly", shown);
 
                 shown = run.Do("tap issuegriditem_title", "wait");
@@ -77,6 +78,7 @@ namespace Torritix.Tests
                 InOrder(shown, "\"City Weekly\"", "tv_issue_name TextView \"City Weekly 2/2026\"", "\"New tram lines and the lantern festival.\"",
                         "\"Pages: 4\"", "\"Published: 01.11.26\"", "\"Publisher: Harbour Press\"", "\"Website: https://example.com/harbour-press\"",
                         "BTM_PaymentAdapterItem ButtonTriangleMark \"Buy for 2.99\"");
+                Assert.Contains("iv_issue_cover IssueImageView image", shown);   // fetched and shown on this first visit
 
                 // A free issue: Download; an issue of the subscribed title: the title's subscription as well.
                 shown = run.Do("back", "wait", "tap issuesGrid 2", "wait");
@@ -185,6 +187,7 @@ namespace Torritix.Tests
                 // The user picks a target app from the share action; the text is the app's share URL.
                 Assert.Contains("-- intent: android.intent.action.SEND text/plain \"" + app.Url + "/app/demo\"", run.Do("menu menu_share"));
                 Assert.Contains("-- intent: android.intent.action.SEND text/plain \"" + app.Url + "/app/demo\"", run.Do("tap title_label", "wait", "menu menu_share"));
+                Assert.Contains("-- intent: android.intent.action.SEND text/plain \"" + app.Url + "/app/demo\"", run.Do("tap issuegriditem_title", "wait", "menu menu_share"));
             }
         }
         [Fact]

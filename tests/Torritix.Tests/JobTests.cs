@@ -39,6 +39,9 @@ namespace Torritix.Tests
             Assert.Equal(new[] { 101, 102 }, app.Load.Titles.Select(t => t.Id).OrderBy(i => i));
             Assert.True(app.Load.IsMultiTitleApp);
             Assert.Equal("demo", F.BrandedApps.App.Code);
+            // Read before anything has stored it (a first start's analytics event does), the app is loaded then.
+            new BrandedAppServiceLocal(F.DatabasePath).App = null;
+            Assert.Equal("demo", F.BrandedApps.App.Code);
             WaitFor(() => F.Users.AuthorisationToken != null);
             Assert.Equal(AuthProviders.autologin.ToString(), F.Users.GetUser().Provider);
         }

@@ -228,7 +228,8 @@ namespace Torritix.Tests
                 // 1001 read to page 3: Read brings it back at page 3.
                 Download1001(run);
                 run.Do("tap lvToc 2", "wait");
-                shown = run.Do("tap \"Home\"", "wait", "tap \"Read\"", "wait");
+                // From another screen, while the viewer is still in the history.
+                shown = run.Do("tap \"My Library\"", "wait", "tap \"Read\"", "wait");
                 Assert.Equal("IssueViewerActivity", Activity(shown));
                 Assert.Equal("3/4", Page(shown));
                 Assert.Contains("pageTitle TextView \"Harbour opens\"", shown);

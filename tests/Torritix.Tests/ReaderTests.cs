@@ -215,6 +215,12 @@ namespace Torritix.Tests
                 // The HTML annotation is shown in its own view over the page.
                 var html = run.Ui(() => Views(Pdf(run)).OfType<HtmlAnnotationView>().Single().Data);
                 Assert.Contains("<div class=\"note\">Ferries every hour</div>", html);
+                // A contents entry's page shows that page's overlays (page 3 has none), then back to page 2's.
+                run.Do("tap ibHome");
+                shown = run.Do("tap pageTitle#2", "wait");
+                Assert.Contains("MWPdfViewCtrl page=3/4", shown);
+                Assert.DoesNotContain("HtmlAnnotationView", shown);
+                Assert.Contains("HtmlAnnotationView", run.Do("tap imgThumb#1", "wait"));
 
                 // E-mail: a mail app is asked for (an intent outside the app), to the annotation's address.
                 var sent = new System.Collections.Generic.List<Android.Content.Intent>();
@@ -338,6 +344,7 @@ namespace Torritix.Tests
                 shown = run.Do("back", "wait");
                 Assert.Equal("IssueViewerActivity", Activity(shown));
                 Assert.Contains("MWPdfViewCtrl page=3/4", shown);
+                Assert.DoesNotContain("HtmlAnnotationView", shown);   // page 2's overlays left with page 2
             }
         }
         // The action bar's search box: opened, typed into and submitted; or (text null) emptied and closed.

@@ -81,6 +81,9 @@ namespace Torritix.Tests
                 run.Do("mobile");
                 try { Assert.Contains("only over Wifi", run.Do("tap BTM_PaymentAdapterItem")); }
                 finally { run.Do("wifi"); }
+                // Over Wi-Fi it downloads, into My Library.
+                Assert.Equal("IssueViewerActivity", Activity(run.Do("tap BTM_PaymentAdapterItem", "wait")));
+                Assert.Contains("gvIssues GridView (1 items)", run.Do("tap \"My Library\"", "wait"));
 
                 run.Do("menu Settings");
                 Assert.Contains("\"Remove Application Data\"", run.Do("tap llRemoveAllPersonalData"));
@@ -90,6 +93,12 @@ namespace Torritix.Tests
                 Assert.Equal(new[] { "SplashScreen", "TitlesListActivity" }, run.Started.SkipWhile(a => a != "SplashScreen"));
                 // A first start: the emptied database is migrated from version 0.
                 Assert.Contains("-- toast: \"Updating the app\"", shown);
+                // The user's library went with the data; the issue downloads and opens again.
+                Assert.Contains("gvIssues GridView (0 items)", run.Do("tap \"My Library\"", "wait"));
+                run.Do("tap \"Home\"", "wait", "tap issuesGrid#0 2", "wait");
+                shown = run.Do("tap BTM_PaymentAdapterItem", "wait");
+                Assert.Equal("IssueViewerActivity", Activity(shown));
+                Assert.DoesNotContain("-- crash:", shown);
             }
         }
 

@@ -74,7 +74,10 @@ namespace Torritix.MineLia.Mobile.Domain
 			"LocalizedItem",
 			"DbVersion",
 			"Publisher",
-			"UserCredential"
+			"UserCredential",
+			"MyLibraryItem",
+			"UserItemRating",
+			"UserIssueBookmark"
         };
     }
 }

@@ -379,11 +379,12 @@ namespace Torritix.MineLia.Mobile.Domain
 		}
 
 		/// <summary>
-		/// Going back happens whenever the stack already holds an item for the same screen.
+		/// Going back happens whenever the stack already holds an item for the same screen, unless
+		/// the item is screenless: that one never enters the stack, so its work is started instead.
 		/// </summary>
 		private bool ShouldGoBack(MWNavItem existingNav, MWNavItem navItem)
 		{
-			if (existingNav == null)
+			if (existingNav == null || navItem.PresentationStyle == PresentationStyle.Screenless)
 			{
 				return false;
 			}

@@ -92,6 +92,7 @@ namespace Torritix.MineLia.Mobile.Services
             db.CreateTable<TableOfContentsItem>();
             db.CreateTable<ItemRating>();
             db.CreateTable<UserItemRating>();
+            db.CreateTable<MyLibraryItem>();
         }
 
         public void EnsureCorrectStartup()

@@ -8,7 +8,7 @@ namespace Torritix.MineLia.Mobile.Services
 	/// <summary>
 	/// Reads come from the local store. The server is asked at once when forceRemote is set or
 	/// nothing is stored yet, and otherwise in the background when the refresh interval has passed;
-	/// what it returns is stored locally.
+	/// what it returns is stored locally. App is loaded when the store has none yet.
 	/// </summary>
 	public class BrandedAppsServiceWithLocalCache : ServiceBaseWithSyncCheck, IBrandedAppService
 	{
@@ -44,7 +44,7 @@ namespace Torritix.MineLia.Mobile.Services
 
 		public BrandedApp App
 		{
-			get { return local.App; }
+			get { return local.App ?? LoadApp(); }
 		}
 
 		public BrandedApp LoadApp(bool forceRemote = false)

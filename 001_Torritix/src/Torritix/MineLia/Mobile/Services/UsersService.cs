@@ -34,7 +34,7 @@ namespace Torritix.MineLia.Mobile.Services
             {
                 return authorisationToken;
             }
-            protected set
+            internal set
             {
                 authorisationToken = value;
             }

@@ -13,7 +13,8 @@ namespace Torritix.MineLia.Mobile.Services
 	{
 		/// <summary>
 		/// True when a session exists or the last stored login (device auto-login or saved
-		/// credentials) could be replayed locally.
+		/// credentials) could be replayed locally. The restored session is handed to the remote
+		/// users service as well, as a login in the same run leaves it there.
 		/// </summary>
 		public static bool TryAutoLogin(this IUsersService users)
 		{
@@ -33,6 +34,9 @@ namespace Torritix.MineLia.Mobile.Services
 				var token = last.Provider == AuthProviders.autologin.ToString()
 					? local.AutoLogin(FactoryFacade.Factory.Device.PhoneIdentification)
 					: local.Login(last.ToUserCredential(), last.Provider);
+				var remote = (users as UsersServiceComposite)?.MasterService as UsersService;
+				if (token != null && remote != null)
+					remote.AuthorisationToken = token;
 				return token != null;
 			}
 			catch (Exception ex)

@@ -112,7 +112,7 @@ namespace Obmerio.MineLia.Mobile.Services.Shared
 				this.db.Insert (item);
 
 			}
-			this.db.Scalar<int> ("delete from ArticleItem where ArticleId = ?", item.Id);
+			this.db.OpenConnection (conn => conn.Execute ("delete from ArticleItem where ArticleId = ?", item.Id));
 			item.ArticleItems.ForEach(p =>p.ArticleId = item.Id);
 			this.db.InsertAll (item.ArticleItems);
 
