@@ -63,6 +63,7 @@ namespace Device
                         }
                         else phone.Ui.Run(() => Program.Tap(phone, parts));
                         break;
+                    case "swipe": phone.Ui.Run(() => Program.Swipe(phone, Program.Arg(parts, 1), Program.Arg(parts, 2))); break;
                     case "type":
                         {
                             var three = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
@@ -94,7 +95,7 @@ namespace Device
 
     public static class Program
     {
-        internal const string Usage = "commands (ID: id name, or ID#N for the N-th view of that id): tap ID [ITEM] | tap \"TEXT\" | type ID TEXT | enter ID | menu [ID] | back | home | notification N | push KEY=VALUE... | offline | online | wifi | mobile | wait | screen | quit";
+        internal const string Usage = "commands (ID: id name, or the view's type for one without an id; ID#N for the N-th of them): tap ID [ITEM] | tap ID X Y | tap \"TEXT\" | swipe ID left|right | type ID TEXT | enter ID | menu [ID] | back | home | notification N | push KEY=VALUE... | offline | online | wifi | mobile | wait | screen | quit";
 
         public static int Main(string[] args)
         {
@@ -125,7 +126,8 @@ namespace Device
 
         internal static string Arg(string[] parts, int i) => i < parts.Length ? parts[i] : throw new CommandException("missing argument; " + Usage);
 
-        // The views on screen with id name 'name': top dialog first, then the activity and its action bar.
+        // The views on screen with id name 'name' (or, for a name no id has, of that type: a view without an id):
+        // top dialog first, then popup windows, then the activity and its action bar.
         // "name#N" keeps only the N-th of them (0 first), for ids repeated in list rows.
         static List<View> Find(Phone phone, string name)
         {
@@ -137,9 +139,9 @@ namespace Device
             }
             int id = phone.Resources.IdOf("id", name);
             var found = new List<View>();
-            if (id == 0) return found;
             var roots = new List<View>();
             foreach (var d in Enumerable.Reverse(Host.Dialogs.ToList())) roots.Add(d.Window.DecorView);
+            roots.AddRange(Popups());
             var a = Host.CurrentActivity;
             if (a != null)
             {
@@ -150,7 +152,7 @@ namespace Device
             }
             void Walk(View v)
             {
-                if (v.Id == id) found.Add(v);
+                if (id != 0 ? v.Id == id : v.GetType().Name == name) found.Add(v);
                 if (v is ViewGroup g) foreach (var c in g.Children.ToList()) Walk(c);
             }
             foreach (var r in roots) Walk(r);
@@ -161,14 +163,33 @@ namespace Device
         {
             var views = Find(phone, name);
             if (views.Count == 0) throw new CommandException("no view '" + name + "' on screen");
-            return views[0];
+            // The first one shown (a pager's current page rather than the ones beside it).
+            bool Shown(View v) => v == null || (v.Visibility == ViewStates.Visible && Shown(v.Parent as View));
+            return views.FirstOrDefault(Shown) ?? views[0];
         }
 
+        // The content of the popup windows showing over the current activity, top first.
+        internal static IEnumerable<View> Popups() =>
+            Enumerable.Reverse(Host.Popups.Where(p => p.IsShowing && p.ContentView != null && p.ContentView.Context == Host.CurrentActivity).Select(p => p.ContentView).ToList());
+
+        // The media controller showing over the current activity, if any.
+        internal static MediaController Controller() => Host.MediaControllers.LastOrDefault(m => m.IsShowing && m.Context == Host.CurrentActivity);
+
         // tap ID: taps the view (see Touch). tap LIST N: taps item N of a list/grid, or turns a pager to page N.
-        // positive/negative/neutral: the open alert dialog's buttons.
+        // tap ID X Y: a finger down and up at (X, Y) in the view's own pixels.
+        // positive/negative/neutral: the open alert dialog's buttons; pause: the media controller's play/pause button.
         internal static void Tap(Phone phone, string[] parts)
         {
             var name = Arg(parts, 1);
+            if (parts.Length > 3)
+            {
+                if (!int.TryParse(parts[2], out var x) || !int.TryParse(parts[3], out var y)) throw new CommandException("X and Y are numbers");
+                var at = One(phone, name);
+                at.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, y));
+                at.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, x, y));
+                return;
+            }
+            if (name == "pause" && Find(phone, name).Count == 0 && Controller() is MediaController mc) { mc.PressPausePlay(); return; }
             int? item = parts.Length > 2 ? (int.TryParse(parts[2], out var n) ? n : throw new CommandException("ITEM is a number")) : (int?)null;
             var views = Find(phone, name);
             if (views.Count == 0 && Host.Dialogs.LastOrDefault() is AlertDialog ad)
@@ -198,6 +219,7 @@ namespace Device
                 if (v is ViewGroup g) foreach (var c in g.Children.ToList()) Walk(c);
             }
             foreach (var d in Enumerable.Reverse(Host.Dialogs.ToList())) Walk(d.Window.DecorView);
+            foreach (var p in Popups()) Walk(p);
             if (hit == null && Host.CurrentActivity != null) Walk(Host.CurrentActivity.Window.DecorView);
             if (hit == null) throw new CommandException("no view reading \"" + text + "\" on screen");
             if (!Touch(hit)) Console.WriteLine("(\"" + text + "\" did nothing)");
@@ -215,6 +237,18 @@ namespace Device
                     { int pos = list.Children.ToList().IndexOf(cur); return pos >= 0 && list.PerformItemClick(pos); }
             }
             return false;
+        }
+
+        // swipe ID left|right: a finger drawn across the view at mid height, towards that side.
+        internal static void Swipe(Phone phone, string name, string side)
+        {
+            if (side != "left" && side != "right") throw new CommandException("swipe ID left|right");
+            var v = One(phone, name);
+            float y = v.Height / 2f, from = v.Width * (side == "left" ? 0.9f : 0.1f), to = v.Width * (side == "left" ? 0.1f : 0.9f);
+            v.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, from, y));
+            v.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, (from + to) / 2, y));
+            v.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, to, y));
+            v.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, to, y));
         }
 
         internal static void Type(Phone phone, string name, string text)

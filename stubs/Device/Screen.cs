@@ -12,7 +12,8 @@ namespace Device
 {
     public static class Screen
     {
-        // The activity stack, action bar, open dialogs, toasts (then cleared) and the view tree. Call on the UI thread.
+        // The activity stack, action bar, the view tree, open dialogs, popup windows and the media controller, intents sent to
+        // other apps and toasts (both then cleared). Call on the UI thread.
         public static void Print(Phone phone, TextWriter w)
         {
             var activity = Host.CurrentActivity;
@@ -42,6 +43,16 @@ namespace Device
                 w.WriteLine();
                 if (d.Window.ContentView != null) Tree(phone, d.Window.ContentView, w, 1, null);
             }
+            foreach (var p in Enumerable.Reverse(Program.Popups().ToList()))
+            {
+                w.WriteLine("-- popup:");
+                Tree(phone, p, w, 1, null);
+            }
+            if (Program.Controller() is MediaController mc)
+                w.WriteLine("-- media controller: " + mc.GetType().Name + "  [pause: " + (mc.Player?.IsPlaying == true ? "playing" : "paused") + "]");
+            List<Android.Content.Intent> sent;
+            lock (Host.SentOut) { sent = Host.SentOut.ToList(); Host.SentOut.Clear(); }
+            foreach (var i in sent) w.WriteLine("-- intent: " + Describe(i.ChooserTarget ?? i));
             foreach (var n in ((NotificationManager)Android.App.Application.Context.GetSystemService(Android.Content.Context.NotificationService)).Posted)
                 w.WriteLine("-- notification " + n.Key + ": \"" + (n.Value.ContentTitle ?? n.Value.TickerText) + "\" \"" + n.Value.ContentText + "\"");
             List<string> toasts;
@@ -53,6 +64,22 @@ namespace Device
         {
             if (a is Android.Support.V7.App.AppCompatActivity c) yield return c.SupportActionBar;
             yield return a.ActionBar;
+        }
+
+        // An intent for another app: action, type, data and extras (the user picks the first app a chooser offers).
+        static string Describe(Android.Content.Intent i)
+        {
+            var line = new System.Text.StringBuilder(i.Action ?? "(no action)");
+            if (i.Type != null) line.Append(" " + i.Type);
+            if (i.Data != null) line.Append(" " + i.Data);
+            var extras = i.Extras;
+            if (extras != null)
+                foreach (var k in extras.KeySet())
+                {
+                    var many = extras.GetStringArray(k);
+                    line.Append(" " + k + "=" + (many != null ? "[" + string.Join(",", many) + "]" : "\"" + extras.GetString(k) + "\""));
+                }
+            return line.ToString();
         }
 
         public static string ButtonName(int which) =>
@@ -75,6 +102,10 @@ namespace Device
             if (v is Android.Webkit.WebView web) line.Append(" url=" + (web.Url ?? "-") + (web.Data != null ? " html=\"" + Short(web.Data) + "\"" : "")
                 + (web.RequestHeaders != null ? " headers: " + string.Join(" ", web.RequestHeaders.Select(h => h.Key + "=" + h.Value)) : ""));
             if (v is ImageView iv && iv.Drawable is Android.Graphics.Drawables.BitmapDrawable) line.Append(" image");
+            // A view placed by its position (a page overlay): where it lies in its parent, in pixels.
+            if (v.TranslationX != 0 || v.TranslationY != 0)
+                line.Append(" at " + (int)v.GetX() + "," + (int)v.GetY() + " size " + (v.Width > 0 ? v.Width : v.LayoutParameters?.Width ?? 0)
+                    + "x" + (v.Height > 0 ? v.Height : v.LayoutParameters?.Height ?? 0));
             if (v.Visibility == ViewStates.Gone) line.Append(" gone");
             else if (v.Visibility == ViewStates.Invisible) line.Append(" invisible");
             if (!v.Enabled) line.Append(" disabled");
@@ -88,6 +119,14 @@ namespace Device
             if (v is AdapterView av) line.Append(" (" + av.Count + " items)");
             if (v is Android.Support.V4.View.ViewPager vp) line.Append(" (page " + vp.CurrentItem + " of " + (vp.Adapter?.Count ?? 0) + ")");
             w.WriteLine(line);
+            // What the scripts the app ran in a web page set on its elements' style (theme colours, font size).
+            if (v is Android.Webkit.WebView page)
+                foreach (var js in page.EvaluatedScripts.ToList())
+                {
+                    var set = System.Text.RegularExpressions.Regex.Matches(js, @"style(?:\.([\w-]+)|\['([\w-]+)'\])\s*=\s*([^;\r\n]+)")
+                        .Select(m => (m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value) + "=" + m.Groups[3].Value.Trim()).ToList();
+                    if (set.Count > 0) w.WriteLine(new string(' ', depth * 2 + 2) + "js: " + string.Join(" ", set));
+                }
             if (v.Visibility == ViewStates.Gone || !(v is ViewGroup g)) return;
             int i = 0;
             foreach (var child in g.Children.ToList())

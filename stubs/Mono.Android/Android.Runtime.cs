@@ -97,6 +97,11 @@ namespace Android.Runtime
         public static readonly List<Activity> Activities = new List<Activity>();
         public static Activity CurrentActivity => Activities.Count > 0 ? Activities[Activities.Count - 1] : null;
         public static readonly List<Dialog> Dialogs = new List<Dialog>();
+        // Popup windows and media controllers showing over their activity, in the order shown.
+        public static readonly List<Android.Widget.PopupWindow> Popups = new List<Android.Widget.PopupWindow>();
+        public static readonly List<Android.Widget.MediaController> MediaControllers = new List<Android.Widget.MediaController>();
+        // Intents the app started that no activity of its own takes (they go to other apps); the device prints, then clears them.
+        public static readonly List<Intent> SentOut = new List<Intent>();
         public static readonly List<string> Toasts = new List<string>();
         public static event Action Changed;
 
@@ -164,13 +169,19 @@ namespace Android.Runtime
             Stop(a);
             if (a.State == 0) { a.OnDestroy(); a.State = -1; }
             foreach (var d in Dialogs.ToArray()) if (d.Context == a) d.Dismiss();
+            Popups.RemoveAll(p => p.ContentView?.Context == a);
+            MediaControllers.RemoveAll(m => m.Context == a);
         }
 
         // Starts an activity: creates it, hands it the intent, runs OnCreate/OnStart/OnResume; the one below pauses, then stops.
         public static Activity StartActivity(Context from, Intent intent, int requestCode = -1)
         {
             var activity = ActivityFactory != null ? ActivityFactory(intent) : CreateActivity(intent);
-            if (activity == null) return null;
+            if (activity == null)
+            {
+                if (intent != null && intent.ComponentType == null) { lock (SentOut) SentOut.Add(intent); NotifyChanged(); }
+                return null;
+            }
             var below = CurrentActivity;
             activity.Intent = intent;
             activity.Caller = from as Activity ?? below;
@@ -252,7 +263,10 @@ namespace Android.Runtime
             }
             foreach (var d in Dialogs.ToArray()) d.Dismiss();
             Dialogs.Clear();
+            Popups.Clear();
+            MediaControllers.Clear();
             lock (Toasts) Toasts.Clear();
+            lock (SentOut) SentOut.Clear();
             InBackground = false;
             NotifyChanged();
         }

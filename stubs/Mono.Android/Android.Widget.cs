@@ -770,8 +770,8 @@ namespace Android.Widget
         public event EventHandler DismissEvent;
         public void SetBackgroundDrawable(Drawable background) { }
         public void ShowAsDropDown(View anchor) => ShowAsDropDown(anchor, 0, 0);
-        public void ShowAsDropDown(View anchor, int xoff, int yoff) { Anchor = anchor; IsShowing = true; Host.NotifyChanged(); }
-        public void Dismiss() { if (!IsShowing) return; IsShowing = false; DismissEvent?.Invoke(this, EventArgs.Empty); Host.NotifyChanged(); }
+        public void ShowAsDropDown(View anchor, int xoff, int yoff) { Anchor = anchor; IsShowing = true; Host.Popups.Remove(this); Host.Popups.Add(this); Host.NotifyChanged(); }
+        public void Dismiss() { if (!IsShowing) return; IsShowing = false; Host.Popups.Remove(this); DismissEvent?.Invoke(this, EventArgs.Empty); Host.NotifyChanged(); }
         public void Update() { }
     }
 
@@ -802,9 +802,16 @@ namespace Android.Widget
         public bool IsShowing { get; private set; }
         public virtual void SetMediaPlayer(IMediaPlayerControl player) { Player = player; }
         public virtual void SetAnchorView(View view) { AnchorView = view; }
-        public virtual void Show() { IsShowing = true; }
+        public virtual void Show() { IsShowing = true; Host.MediaControllers.Remove(this); Host.MediaControllers.Add(this); Host.NotifyChanged(); }
         public virtual void Show(int timeout) => Show();
-        public virtual void Hide() { IsShowing = false; }
+        public virtual void Hide() { IsShowing = false; Host.MediaControllers.Remove(this); Host.NotifyChanged(); }
+        // The controller's pause button: pauses a playing player, else starts it, and stays shown.
+        public void PressPausePlay()
+        {
+            if (Player == null) return;
+            if (Player.IsPlaying) Player.Pause(); else Player.Start();
+            Show();
+        }
         public virtual void SetPrevNextListeners(IOnClickListener next, IOnClickListener prev) { }
         public override bool DispatchKeyEvent(KeyEvent e) => false;
     }

@@ -42,29 +42,10 @@ namespace Torritix.Tests
             return run.Do("tap issuegriditem_title#" + n, "wait");
         }
 
-        static System.Collections.Generic.IEnumerable<View> Views(View v)
-        {
-            yield return v;
-            if (v is ViewGroup g)
-                foreach (var c in g.Children.ToList())
-                    foreach (var d in Views(c)) yield return d;
-        }
-
         static T Field<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
         static IssueViewerActivity Viewer(Run run) => Assert.IsType<IssueViewerActivity>(run.Ui(() => Host.CurrentActivity));
-
-        // A finger's tap at (x, y) of the view: Down then Up through its touch handling.
-        static void TouchAt(Run run, View v, float x, float y)
-        {
-            run.Phone.Ui.Run(() =>
-            {
-                v.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, y));
-                v.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, x, y));
-            });
-        }
-
 
         // From the app's start: City Weekly 1/2026 (free) downloaded; the viewer opens on it.
         static string DownloadAndOpen1001(Run run)
@@ -73,43 +54,19 @@ namespace Torritix.Tests
             run.Do("tap BTM_PaymentAdapterItem");
             var shown = run.Do("wait");
             Assert.Equal("IssueViewerActivity", Activity(shown));
-            // The device host has no layout pass: the viewer is given the screen, as a layout would give it.
-            var pdf = Pdf(run);
-            run.Phone.Ui.Run(() =>
-            {
-                var m = pdf.Resources.DisplayMetrics;
-                pdf.Layout(0, 0, m.WidthPixels, m.HeightPixels);
-            });
             return shown;
         }
 
         static MWPdfViewCtrl Pdf(Run run) => Field<MWPdfViewCtrl>(Viewer(run), "pdfViewControl");
         static PdfViewModel PdfModel(Run run) => Field<PdfViewModel>(Viewer(run), "model");
 
-        // A finger drawn across the page from x0 to x1 at mid height.
-        static string Swipe(Run run, float x0, float x1)
+        // A tap in the middle of the page's overlay n as the screen shows it ("at X,Y size WxH"), in the order of the
+        // server's annotations for page 2 of 1001: 0 link, 1 e-mail, 2 video, 3 TOC hot-spot, 4 HTML.
+        static string TapOverlay(Run run, int n)
         {
-            var pdf = Pdf(run);
-            run.Phone.Ui.Run(() =>
-            {
-                float y = pdf.Height / 2f;
-                pdf.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x0, y));
-                pdf.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, (x0 + x1) / 2, y));
-                pdf.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, x1, y));
-                pdf.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, x1, y));
-            });
-            return run.Do("wait");
-        }
-
-        // A tap on the middle of the page's overlay for the server's annotation (the overlays lie over the PDF view).
-        static string TapOverlay(Run run, string annotationId)
-        {
-            var viewer = Viewer(run);
-            var overlays = Field<System.Collections.Generic.List<OverlayFactoryDroid>>(viewer, "overlays");
-            var o = overlays.Single(x => x._annotation.Id == annotationId);
-            var v = o.OverlayView;
-            TouchAt(run, Pdf(run), v.GetX() + v.LayoutParameters.Width / 2f, v.GetY() + v.LayoutParameters.Height / 2f);
-            return run.Do("wait");
+            var m = System.Text.RegularExpressions.Regex.Matches(run.Do("screen"), @" at (\d+),(\d+) size (\d+)x(\d+)")[n];
+            int v(int g) => int.Parse(m.Groups[g].Value);
+            return run.Do("tap MWPdfViewCtrl " + (v(1) + v(3) / 2) + " " + (v(2) + v(4) / 2)) + run.Do("wait");
         }
 
         [Fact]
@@ -177,10 +134,9 @@ namespace Torritix.Tests
                 Assert.Contains("EcoGallery (4 items)", shown);
                 Assert.Contains("SeekBar value=0/3", shown);
 
-                int w = run.Ui(() => Pdf(run).Width);
-                Assert.Contains("MWPdfViewCtrl page=2/4", Swipe(run, w * 0.9f, w * 0.1f));   // next
-                Assert.Contains("MWPdfViewCtrl page=1/4", Swipe(run, w * 0.1f, w * 0.9f));   // previous
-                Assert.Contains("MWPdfViewCtrl page=1/4", Swipe(run, w * 0.1f, w * 0.9f));   // nothing before the first
+                Assert.Contains("MWPdfViewCtrl page=2/4", run.Do("swipe MWPdfViewCtrl left", "wait"));    // next
+                Assert.Contains("MWPdfViewCtrl page=1/4", run.Do("swipe MWPdfViewCtrl right", "wait"));   // previous
+                Assert.Contains("MWPdfViewCtrl page=1/4", run.Do("swipe MWPdfViewCtrl right", "wait"));   // nothing before the first
 
                 Assert.Contains("MWPdfViewCtrl page=3/4", run.Do("tap imgThumb#2", "wait"));
                 Assert.Equal(3, PdfModel(run).CurrentPage);
@@ -197,8 +153,7 @@ namespace Torritix.Tests
                 Assert.Equal("IssueGridViewList", Activity(run.Do("back", "wait")));
 
                 // Read (bottom bar) reopens it at that page.
-                run.Phone.Ui.Run(() => Views(Host.CurrentActivity.Window.DecorView).OfType<Android.Widget.TextView>().First(t => t.Text == "Read").PerformClick());
-                shown = run.Do("wait");
+                shown = run.Do("tap \"Read\"", "wait");
                 Assert.Equal("IssueViewerActivity", Activity(shown));
                 Assert.Contains("MWPdfViewCtrl page=4/4", shown);
             }
@@ -213,8 +168,7 @@ namespace Torritix.Tests
                 var shown = run.Do("tap imgThumb#1", "wait");
                 Assert.Contains("MWPdfViewCtrl page=2/4", shown);
                 // The HTML annotation is shown in its own view over the page.
-                var html = run.Ui(() => Views(Pdf(run)).OfType<HtmlAnnotationView>().Single().Data);
-                Assert.Contains("<div class=\"note\">Ferries every hour</div>", html);
+                Assert.Contains("HtmlAnnotationView url=data:text/html, html=\"<html><head><style>.note{font-weight:bold}</style></head><body><div class=\"note\">Ferries every hour</div>", shown);
                 // A contents entry's page shows that page's overlays (page 3 has none), then back to page 2's.
                 run.Do("tap ibHome");
                 shown = run.Do("tap pageTitle#2", "wait");
@@ -223,49 +177,25 @@ namespace Torritix.Tests
                 Assert.Contains("HtmlAnnotationView", run.Do("tap imgThumb#1", "wait"));
 
                 // E-mail: a mail app is asked for (an intent outside the app), to the annotation's address.
-                var sent = new System.Collections.Generic.List<Android.Content.Intent>();
-                Host.ActivityFactory = i =>
-                {
-                    sent.Add(i);
-                    return i.ComponentType != null ? (Android.App.Activity)Activator.CreateInstance(i.ComponentType) : null;
-                };
-                try { TapOverlay(run, "ann-1001-2-email"); }
-                finally { Host.ActivityFactory = null; }
-                var mail = sent.Single();
-                Assert.Equal(Android.Content.Intent.ActionSend, mail.Action);
-                Assert.Equal("message/rfc822", mail.Type);
-                Assert.Equal(new[] { "letters@example.com" }, mail.Extras.GetStringArray(Android.Content.Intent.ExtraEmail));
+                shown = TapOverlay(run, 1);
+                Assert.Equal(1, Count(shown, "-- intent: "));
+                Assert.Contains("-- intent: android.intent.action.SEND message/rfc822 android.intent.extra.EMAIL=[letters@example.com]", shown);
 
                 // Video: the player shows the annotation's source.
-                shown = TapOverlay(run, "ann-1001-2-video");
+                shown = TapOverlay(run, 2);
                 Assert.Contains("video=" + app.Url + "/cdn/video-harbour.mp4", shown);
                 run.Do("back");
 
                 // TOC hot-spot: jumps to its page.
-                Assert.Contains("MWPdfViewCtrl page=4/4", TapOverlay(run, "ann-1001-2-toc"));
+                Assert.Contains("MWPdfViewCtrl page=4/4", TapOverlay(run, 3));
 
                 // Link: the web viewer on the annotation's URL.
                 run.Do("tap imgThumb#1", "wait");
-                shown = TapOverlay(run, "ann-1001-2-link");
+                shown = TapOverlay(run, 0);
                 Assert.Equal("WebViewActivity", Activity(shown));
                 Assert.Contains("url=https://example.com/ferry-timetable", shown);
             }
         }
-        // The web view of the pager's current page.
-        static ExtendedWebView CurrentWebPage(Run run, string pager) => run.Ui(() =>
-        {
-            var a = Host.CurrentActivity;
-            var vp = (Android.Support.V4.View.ViewPager)a.FindViewById(a.Resources.GetIdentifier(pager, "id", a.PackageName));
-            return Views(vp).OfType<ExtendedWebView>().First(w => ((View)w.Parent).Visibility == ViewStates.Visible);
-        });
-
-        // The reader's settings pop-up (font size, theme): its button by id.
-        static void TapSetting(Run run, string id) => run.Phone.Ui.Run(() =>
-        {
-            var a = (BaseFragmentActivity)Host.CurrentActivity;
-            a.PopUpMenuInstance.ContentView.FindViewById(a.Resources.GetIdentifier(id, "id", a.PackageName)).PerformClick();
-        });
-
         [Fact]
         public void J12_TextViewShowsThePageHtmlChangesAndKeepsSizeAndThemeAndBackReturnsThePage()
         {
@@ -277,24 +207,20 @@ namespace Torritix.Tests
                 Assert.Contains("viewpager ViewPager (page 0 of 4)", shown);
                 Assert.Contains("webView ExtendedWebView url=" + app.Url + "/cdn/city-weekly-01-page-1.html", shown);
 
-                // A tap on the page shows the bar; its settings: text bigger, then sepia.
-                var page = CurrentWebPage(run, "viewpager");
-                TouchAt(run, page, 100, 100);
-                Assert.Contains("toolbar RelativeLayout\n", run.Do("screen"));
-                run.Do("tap tb_settings");
+                // A tap on the page shows the bar; its settings pop-up: text bigger, then sepia.
+                Assert.Contains("toolbar RelativeLayout\n", run.Do("tap webView 100 100"));
+                Assert.Contains("-- popup:", run.Do("tap tb_settings"));
                 var settings = TextViewViewSettings.Default;
                 int zoom = settings.ZoomLevel;
-                TapSetting(run, "btnZoomPlus");
-                TapSetting(run, "btnSepiaTheme");
-                run.Do("wait");
-                Assert.Contains(page.EvaluatedScripts, js => js.Contains("fontSize=(parseInt(current.replace('px',''))*" + settings.ZoomFactor + ")"));
-                Assert.Contains(page.EvaluatedScripts, js => js.Contains("document.body.style.background='#F4E9DC'"));
-                // Kept in the app's preferences.
-                var kept = ServiceFactory.Instance.SharedPreferences.ObjectForKey<TextViewViewSettings>("TextViewViewSettings");
-                Assert.Equal(zoom + 1, kept.ZoomLevel);
-                Assert.Equal(Torritix.MineLia.Mobile.Domain.Themes.TextViewStyles.TextViewStyleCode.SepiaStyle, kept.ColorThemeCode);
-                TapSetting(run, "btnWhiteTheme");
-                TapSetting(run, "btnZoomMinus");
+                string Size(object times) => "js: fontSize=(parseInt(current.replace('px',''))*" + times + ")";
+                shown = run.Do("tap btnZoomPlus", "tap btnSepiaTheme", "wait");
+                Assert.Contains(Size(settings.ZoomFactor), shown);
+                Assert.Contains("js: background='#F4E9DC'", shown);
+                // Kept: opened again, the page gets the bigger text and sepia at once.
+                run.Do("back", "wait");
+                shown = run.Do("tap buttonTextView", "wait");
+                Assert.Contains(Size(zoom + 1), shown);
+                Assert.Contains("js: background='#F4E9DC'", shown);
 
                 // Another page, then back: the viewer shows that page.
                 Assert.Contains("url=" + app.Url + "/cdn/city-weekly-01-page-3.html", run.Do("tap viewpager 2", "wait"));
@@ -318,29 +244,21 @@ namespace Torritix.Tests
                 Assert.Contains("reader_web_view ExtendedWebView url=" + app.Url + "/cdn/articles/art-1001-market.html", shown);
 
                 // The article's audio track: the controller's play and pause.
-                var activity = (ArticleViewActivity)run.Ui(() => Host.CurrentActivity);
-                var model = Field<Torritix.MineLia.Mobile.ViewModels.Shared.ArticleViewPageModel>(activity, "model");
-                Assert.StartsWith("1. ", run.Ui(() => Field<Android.Widget.TextView>(activity, "tvPageNumber").Text));
+                var model = Field<Torritix.MineLia.Mobile.ViewModels.Shared.ArticleViewPageModel>(run.Ui(() => Host.CurrentActivity), "model");
                 Assert.EndsWith(".mp3", model.GetMusicUrlForArticle(0));
                 Assert.Contains("player_view SurfaceView", shown);
                 Assert.DoesNotContain("player_view SurfaceView invisible", shown);
-                run.Do("tap player_view");
-                var controller = Field<MusicMediaController>(activity, "mController");
-                Assert.True(run.Ui(() => controller.IsShowing));
-                run.Phone.Ui.Run(() => controller.Player.Start());
-                Assert.True(run.Ui(() => activity.IsPlaying));
-                run.Phone.Ui.Run(() => controller.Player.Pause());
-                Assert.False(run.Ui(() => activity.IsPlaying));
+                Assert.Contains("-- media controller: MusicMediaController  [pause: paused]", run.Do("tap player_view"));
+                Assert.Contains("-- media controller: MusicMediaController  [pause: playing]", run.Do("tap pause"));
+                Assert.Contains("-- media controller: MusicMediaController  [pause: paused]", run.Do("tap pause"));
 
                 // The second article (no audio), styles as in the text view, then back: the viewer on that article's first page.
                 shown = run.Do("tap vpReaderPages 1", "wait");
                 Assert.Contains("player_view SurfaceView invisible", shown);
-                var page = CurrentWebPage(run, "vpReaderPages");
-                TouchAt(run, page, 100, 100);
-                run.Do("tap options_background");
-                TapSetting(run, "btnWhiteTheme");                   // white on black
-                Assert.Contains(page.EvaluatedScripts, js => js.Contains("document.body.style.background='#303030'"));
-                TapSetting(run, "btnBlackTheme");
+                Assert.Contains("lblPageNumber TextView \"2. Autumn market\"", run.Do("tap reader_web_view 100 100"));
+                Assert.Contains("-- popup:", run.Do("tap options_background"));
+                Assert.Contains("js: background='#303030'", run.Do("tap btnWhiteTheme"));   // white on black
+                run.Do("tap btnBlackTheme");
                 shown = run.Do("back", "wait");
                 Assert.Equal("IssueViewerActivity", Activity(shown));
                 Assert.Contains("MWPdfViewCtrl page=3/4", shown);

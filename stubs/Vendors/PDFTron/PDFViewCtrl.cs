@@ -125,6 +125,10 @@ namespace pdftron.PDF
                     hScroll = vScroll = 0;
                     ClearSearch();
                 }
+                // The device host has no layout pass: a viewer not laid out yet fills the screen, as on a phone.
+                var m = Resources?.DisplayMetrics;
+                if ((Width == 0 || Height == 0) && m != null && m.WidthPixels > 0)
+                    Layout(0, 0, m.WidthPixels, m.HeightPixels);
                 var h = OnSetDoc;
                 if (h != null) h(this, new OnSetDocEventArgs());
             }
