@@ -168,12 +168,12 @@ namespace Device
             return views.FirstOrDefault(Shown) ?? views[0];
         }
 
-        // The content of the popup windows showing over the current activity, top first.
+        // The content of the popup windows showing over the current activity, top first (Host.Popups holds only shown ones).
         internal static IEnumerable<View> Popups() =>
-            Enumerable.Reverse(Host.Popups.Where(p => p.IsShowing && p.ContentView != null && p.ContentView.Context == Host.CurrentActivity).Select(p => p.ContentView).ToList());
+            Enumerable.Reverse(Host.Popups.Where(p => p.ContentView != null && p.ContentView.Context == Host.CurrentActivity).Select(p => p.ContentView).ToList());
 
         // The media controller showing over the current activity, if any.
-        internal static MediaController Controller() => Host.MediaControllers.LastOrDefault(m => m.IsShowing && m.Context == Host.CurrentActivity);
+        internal static MediaController Controller() => Host.MediaControllers.LastOrDefault(m => m.Context == Host.CurrentActivity);
 
         // tap ID: taps the view (see Touch). tap LIST N: taps item N of a list/grid, or turns a pager to page N.
         // tap ID X Y: a finger down and up at (X, Y) in the view's own pixels.
@@ -189,9 +189,9 @@ namespace Device
                 at.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, x, y));
                 return;
             }
-            if (name == "pause" && Find(phone, name).Count == 0 && Controller() is MediaController mc) { mc.PressPausePlay(); return; }
-            int? item = parts.Length > 2 ? (int.TryParse(parts[2], out var n) ? n : throw new CommandException("ITEM is a number")) : (int?)null;
             var views = Find(phone, name);
+            if (name == "pause" && views.Count == 0 && Controller() is MediaController mc) { mc.PressPausePlay(); return; }
+            int? item = parts.Length > 2 ? (int.TryParse(parts[2], out var n) ? n : throw new CommandException("ITEM is a number")) : (int?)null;
             if (views.Count == 0 && Host.Dialogs.LastOrDefault() is AlertDialog ad)
             {
                 var which = ad.Buttons.Keys.FirstOrDefault(k => Screen.ButtonName(k) == name);
