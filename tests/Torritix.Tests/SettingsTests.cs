@@ -34,6 +34,17 @@ namespace Torritix.Tests
             using (var run = new Run(app, "j21"))
             {
                 Assert.DoesNotContain("City Weekly 4/2026", run.Do("screen"));
+                // City Weekly 1/2026 (downloaded the first time) and its page 2's articles, fetched and cached; the refresh removes them.
+                string Articles()
+                {
+                    var items = run.Do("tap title_label#0", "wait").Split('\n').Where(l => l.Contains("issuegriditem_title TextView")).ToList();
+                    if (Activity(run.Do("tap issuegriditem_title#" + items.FindIndex(l => l.Contains("\"City Weekly 1/2026\"")), "wait")) == "IssueDetailActivity")
+                        run.Do("tap BTM_PaymentAdapterItem", "wait");
+                    var articles = run.Do("tap imgThumb#1", "wait", "tap buttonTextView", "wait");
+                    run.Do("back", "wait", "back", "wait", "back", "wait");
+                    return articles;
+                }
+                Assert.Contains("vpReaderPages ViewPager (page 0 of 2)", Articles());
                 // The server is started again on a copy of its seed with one more City Weekly issue.
                 var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(app.ServerData, "seed.json")));
                 var added = seed["Issues"].AsArray().First(i => (int)i["_id"] == 1001).DeepClone();
@@ -52,6 +63,8 @@ namespace Torritix.Tests
                     var shown = run.Do("wait");
                     Assert.Equal(new[] { "SplashScreen", "TitlesListActivity" }, run.Started.SkipWhile(a => a != "SplashScreen"));
                     Assert.Contains("City Weekly 4/2026", shown);
+                    // The articles come from the server again: the article view, not the plain text view.
+                    Assert.Contains("vpReaderPages ViewPager (page 0 of 2)", Articles());
                 }
                 finally
                 {

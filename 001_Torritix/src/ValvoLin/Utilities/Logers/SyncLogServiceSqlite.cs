@@ -93,7 +93,7 @@ namespace ValvoLin.Utilities.Logers
         {
             // The key is a LIKE prefix, so % or _ inside it act as wildcards. Returns true when at
             // least one row was deleted.
-            return db.NoQuery("delete from DataSyncLog where ObjectName like ?", key + "%")  > 0;
+            return db.OpenConnection(conn => conn.Execute("delete from DataSyncLog where ObjectName like ?", key + "%")) > 0;
         }
     }
 }
