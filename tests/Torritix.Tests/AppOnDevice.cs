@@ -110,6 +110,16 @@ namespace Torritix.Tests
             finally { SynchronizationContext.SetSynchronizationContext(previous); }
         }
 
+        // From the titles list: City Weekly's issues, then the issue of that title (detail screen, or the viewer once downloaded).
+        public static string OpenIssue(AppOnDevice run, string title)
+        {
+            var shown = run.Do("tap title_label#0", "wait");
+            var items = shown.Split('\n').Where(l => l.Contains("issuegriditem_title TextView")).ToList();
+            int n = items.FindIndex(l => l.Contains("\"" + title + "\""));
+            Assert.True(n >= 0, title + " not in the title's issues");
+            return run.Do("tap issuegriditem_title#" + n, "wait");
+        }
+
         // The activity the screen shows.
         public static string Activity(string shown) => shown.Split('\n').First(l => l.StartsWith("== activity: ")).Substring(13).Split(' ')[0].Trim();
 

@@ -32,16 +32,6 @@ namespace Torritix.Tests
                 ServiceFactory.Instance.Storage.GetIssueItemPath(ServiceFactory.Instance.Issues.ById(id), type, index);
         }
 
-        // From the titles list: City Weekly's issues, then the issue of that title (detail screen, or the viewer once downloaded).
-        static string OpenIssue(Run run, string title)
-        {
-            var shown = run.Do("tap title_label#0", "wait");
-            var items = shown.Split('\n').Where(l => l.Contains("issuegriditem_title TextView")).ToList();
-            int n = items.FindIndex(l => l.Contains("\"" + title + "\""));
-            Assert.True(n >= 0, title + " not in the title's issues");
-            return run.Do("tap issuegriditem_title#" + n, "wait");
-        }
-
         static T Field<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 

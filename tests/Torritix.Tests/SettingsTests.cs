@@ -37,8 +37,7 @@ namespace Torritix.Tests
                 // City Weekly 1/2026 (downloaded the first time) and its page 2's articles, fetched and cached; the refresh removes them.
                 string Articles()
                 {
-                    var items = run.Do("tap title_label#0", "wait").Split('\n').Where(l => l.Contains("issuegriditem_title TextView")).ToList();
-                    if (Activity(run.Do("tap issuegriditem_title#" + items.FindIndex(l => l.Contains("\"City Weekly 1/2026\"")), "wait")) == "IssueDetailActivity")
+                    if (Activity(OpenIssue(run, "City Weekly 1/2026")) == "IssueDetailActivity")
                         run.Do("tap BTM_PaymentAdapterItem", "wait");
                     var articles = run.Do("tap imgThumb#1", "wait", "tap buttonTextView", "wait");
                     run.Do("back", "wait", "back", "wait", "back", "wait");
