@@ -106,7 +106,7 @@ namespace Torritix.MineLia.Mobile.Domain
                     filteredBookmarks = bookmarks.Where(item => item.BookmarkName.ContainsAll(splitWords)
 							|| (item.BookmarkNote != null && item.BookmarkNote.ContainsAll(splitWords))
                             || item.Issue.Title.ContainsAll(splitWords)
-                            || item.Issue.Publication.Title.ContainsAll(splitWords)).ToList();
+                            || (item.Issue.Publication != null && item.Issue.Publication.Title.ContainsAll(splitWords))).ToList();
 
                     break;
 
@@ -116,7 +116,7 @@ namespace Torritix.MineLia.Mobile.Domain
                     break;
 
                 case SearchBarScopeType.Titles:
-                    filteredBookmarks = bookmarks.Where(item => item.Issue.Publication.Title.ContainsAll(splitWords)).ToList();
+                    filteredBookmarks = bookmarks.Where(item => item.Issue.Publication != null && item.Issue.Publication.Title.ContainsAll(splitWords)).ToList();
                     break;
             }
 
