@@ -1,3 +1,4 @@
+using System.Globalization;
 using Torritix.MineLia.Mobile.Domain;
 
 namespace Torritix.MineLia.Mobile.Domain
@@ -5,8 +6,8 @@ namespace Torritix.MineLia.Mobile.Domain
     public static class Constants
     {
 		/// <summary>
-		/// The zoom value is placed into the script with decimal.ToString under the current
-		/// culture; a comma decimal separator would break the JavaScript. Each p, ul, ol and span
+		/// The zoom value is placed into the script with decimal.ToString under the invariant
+		/// culture, so the JavaScript always gets a dot decimal separator. Each p, ul, ol and span
 		/// font size is scaled by this factor, e.g. 16px times 1.5 gives 24px. List indents are set
 		/// to the new font size.
 		/// </summary>
@@ -24,7 +25,7 @@ namespace Torritix.MineLia.Mobile.Domain
 						for(var i=0;i<elements.length;i++){
 							var elem=elements[i];
 							var current=window.getComputedStyle(elem)['font-size'];
-							elem.style.fontSize=(parseInt(current.replace('px',''))*" + zoomValue + @").toString()+'px';
+							elem.style.fontSize=(parseInt(current.replace('px',''))*" + zoomValue.ToString(CultureInfo.InvariantCulture) + @").toString()+'px';
 							elem.style['margin-top'] = '0px';
 							elem.style['margin-bottom'] = '0px';
 							var tag = elem.tagName.toLowerCase();	        
