@@ -124,7 +124,7 @@ namespace Torritix.MineLia.Mobile.Domain
 				if (this.previewPages == null && !string.IsNullOrWhiteSpace(this.previewPagesSerialized))
 				{
 					this.previewPages = JsonConvert.DeserializeObject<List<int>>(this.previewPagesSerialized);
-					this.previewPages.Sort();
+					if (this.previewPages != null) this.previewPages.Sort();
 				}
 				return this.previewPages;
 			}
@@ -147,7 +147,7 @@ namespace Torritix.MineLia.Mobile.Domain
 				if (this.textViewIncludedPages == null && !string.IsNullOrWhiteSpace(this.TextViewIncludedPagesSerialized))
 				{
 					this.textViewIncludedPages = JsonConvert.DeserializeObject<List<int>>(this.TextViewIncludedPagesSerialized);
-					this.textViewIncludedPages.Sort();
+					if (this.textViewIncludedPages != null) this.textViewIncludedPages.Sort();
 				}
 				return this.textViewIncludedPages;
 			}
