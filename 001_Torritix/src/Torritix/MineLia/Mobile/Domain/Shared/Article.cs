@@ -187,13 +187,13 @@ namespace Torritix.MineLia.Mobile.Domain.Shared
         /// </summary>
         public Int32 ArticleViewPositionForPageNumber(Int32 pageNumber)
         {
-            return ArticleViewIncludedPages.IndexOf(pageNumber);
+            return ArticleViewIncludedPages?.IndexOf(pageNumber) ?? -1;
         }
 
         /// <summary>
         /// Counts the included pages, so [3, 5, 8] gives 3.
         /// </summary>
         [Ignore]
-        public Int32 ArticleViewTotalPages => ArticleViewIncludedPages.Count;
+        public Int32 ArticleViewTotalPages => ArticleViewIncludedPages?.Count ?? 0;
     }
 }
