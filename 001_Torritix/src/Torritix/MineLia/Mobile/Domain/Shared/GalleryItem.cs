@@ -15,7 +15,7 @@ namespace Torritix.MineLia.Mobile.Domain.Shared
 
         public GalleryItem(ArticleItem i)
         {
-            var t = (GalleryItem)i.Clone();
+            this.Data = i.Data;
         }
 
         public List<GalleryItemImage> Images

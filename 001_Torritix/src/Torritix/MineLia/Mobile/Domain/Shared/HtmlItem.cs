@@ -11,7 +11,7 @@ namespace Torritix.MineLia.Mobile.Domain.Shared
 
         public HtmlItem(ArticleItem i)
         {
-            var t = (HtmlItem)i.Clone();
+            this.Data = i.Data;
         }
 
         private string content;

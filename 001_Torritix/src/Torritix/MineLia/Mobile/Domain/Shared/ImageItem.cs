@@ -12,7 +12,7 @@ namespace Torritix.MineLia.Mobile.Domain.Shared
         }
         public ImageItem(ArticleItem i)
         {
-            var t = (ImageItem)i.Clone();
+            this.Data = i.Data;
         }
 
         public string ImageUrl
