@@ -244,9 +244,9 @@ namespace Torritix.MineLia.Mobile.Domain
 		{
 			get 
 			{
-				// Stack enumeration starts at the top, so First() yields the most recently pushed
-				// item, the same one Peek returns. It throws on an empty stack.
-				return screenStack.First();
+				// Stack enumeration starts at the top, so Last() yields the bottom item, the root.
+				// It throws on an empty stack.
+				return screenStack.Last();
 			}
 		}
 
