@@ -65,8 +65,8 @@ namespace Torritix.MineLia.Mobile.Services
 
         protected override string GetSystemLocale()
         {
-            // Returns the language's display name, such as "English", not a code such as "en".
-            return Java.Util.Locale.Default.DisplayLanguage;
+            // Returns the language code, such as "en".
+            return Java.Util.Locale.Default.Language;
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace Torritix.MineLia.Mobile.Services
             }
 
             if((int)Build.VERSION.SdkInt >= (int)(Android.OS.BuildVersionCodes.JellyBeanMr1)) {
-                context.CreateConfigurationContext(config);
+                context.Resources.UpdateConfiguration(config, context.Resources.DisplayMetrics);
             }
             else {
                 TorritixApp.Context.Resources.UpdateConfiguration(config, TorritixApp.Context.Resources.DisplayMetrics);
