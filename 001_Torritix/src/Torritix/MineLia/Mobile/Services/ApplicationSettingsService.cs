@@ -67,9 +67,10 @@ namespace Torritix.MineLia.Mobile.Services
 
 		public void Reset()
 		{
-			// Clear on the editor is only staged; the editor is then dropped without a commit.
+			// Clear on the editor is only staged; the commit then applies it and drops the editor.
+			EnsureEditor();
 			editor.Clear();
-			editor = null;
+			Commit();
 		}
 
 		private void EnsureEditor()
