@@ -653,10 +653,20 @@ namespace Torritix.MineLia.Mobile.Services
                 request.Headers.Add("LastModified", coverCreationTime.Ticks.ToString());
                 request.Method = Method.GET.ToString();
 
-                // GetResponse throws WebException for status codes that are not success ones, so a
-                // 304 reply may reach the caller as an exception rather than the return false
-                // below.
-                using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
+                // GetResponse throws WebException for status codes that are not success ones; a
+                // 304 reply is taken from that exception and returns false below.
+                HttpWebResponse webResponse;
+                try
+                {
+                    webResponse = request.GetResponse() as HttpWebResponse;
+                }
+                catch (WebException ex)
+                {
+                    webResponse = ex.Response as HttpWebResponse;
+                    if (webResponse == null || webResponse.StatusCode != HttpStatusCode.NotModified)
+                        throw;
+                }
+                using (HttpWebResponse response = webResponse)
                 {
                     if (response.StatusCode == HttpStatusCode.NotModified)
                     {
@@ -816,9 +826,8 @@ namespace Torritix.MineLia.Mobile.Services
 
 		private List<DownloadItem> CreateIssueVideoDownloadList(Issue issue)
 		{
-			// Distinct uses the annotation's equality, and indexes are taken in the deduplicated
-			// list, but CreateVideoDownloadItem reads issue.VideoAnnotations by that index, so
-			// both lists must line up.
+			// Distinct uses the annotation's equality, and each index is taken in
+			// issue.VideoAnnotations, which CreateVideoDownloadItem reads by that index.
 			List<Torritix.MineLia.Mobile.Domain.Annotations.VideoAnnotation> distictVideos = issue.VideoAnnotations.Distinct().ToList();
 
 			return distictVideos.ConvertAll(
@@ -826,7 +835,7 @@ namespace Torritix.MineLia.Mobile.Services
 													  {
 														  // IndexOf costs a scan per item, so building the
 														  // list is quadratic in the number of videos.
-														  int p_index = distictVideos.IndexOf(p);
+														  int p_index = issue.VideoAnnotations.IndexOf(p);
 														  return this.CreateVideoDownloadItem(issue, p_index);
 													  }));
 
@@ -922,7 +931,8 @@ namespace Torritix.MineLia.Mobile.Services
 
         public string GetThumbnailImageUrl(Issue issue, int pageNumber)
         {
-            var thumbsImageFormatted = string.Format(issue.GetSettings().ThumbsFormat, pageNumber);
+            string thumbsFormat = String.IsNullOrEmpty(issue.GetSettings().ThumbsFormat) ? thumbFormat : issue.GetSettings().ThumbsFormat;
+            var thumbsImageFormatted = string.Format(thumbsFormat, pageNumber);
             return GetIssueCdnUrl(issue) + "/" + issue.ContentFolderName + thumbsImageFormatted;
         }
 
