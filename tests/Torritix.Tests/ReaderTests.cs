@@ -102,6 +102,14 @@ namespace Torritix.Tests
                 Assert.Contains("downloaded_indicator CircleView gone", shown);
                 Assert.False(File.Exists(run.IssueFile(1001, IssueFileItemTypes.Document)));
 
+                // The server gone during a download: the download ends, its bar goes and Download can be tapped again.
+                app.StopServer();
+                try { shown = run.Do("tap BTM_PaymentAdapterItem", "wait"); }
+                finally { app.StartServer(app.ServerData); }
+                Assert.Equal("IssueDetailActivity", Activity(shown));
+                Assert.Contains("pb_issue_download ProgressBar invisible", shown);
+                Assert.False(File.Exists(run.IssueFile(1001, IssueFileItemTypes.Document)));
+
                 // Download: progress, then the viewer on the file; PDF and thumbnails in the issue's folder, the issue in My Library,
                 // the download counted on the server.
                 Assert.Contains("pb_issue_download ProgressBar", run.Do("tap BTM_PaymentAdapterItem"));

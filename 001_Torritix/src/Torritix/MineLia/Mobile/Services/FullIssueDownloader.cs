@@ -74,7 +74,6 @@ namespace Torritix.MineLia.Mobile.Services
         public override void Cancel()
         {
             IsCanceled = true;
-            IsCompleted = true;
             cts.Cancel();
             if (docDownloader != null)
             {
@@ -85,6 +84,7 @@ namespace Torritix.MineLia.Mobile.Services
                 videosDownloader.CancelAsync();
             }
             FinalizeDownload();
+            IsCompleted = true;
         }
 
         public override void Start()
@@ -180,6 +180,10 @@ namespace Torritix.MineLia.Mobile.Services
             {
                 EnsureErrorSummaryExists();
                 ((DownloadExceptionSummary)Error).AddException(args.Error);
+                lock (percentCompletedLock)
+                {
+                    documentPercentage = 100;
+                }
                 System.IO.File.Delete(document.TempDestination);
             }
             else if (IsCanceled)
@@ -332,7 +336,10 @@ namespace Torritix.MineLia.Mobile.Services
                         videosPercentage += (float)100 / (float)videos.Count;
                     }
                     RaiseOnDownloadProgressChanged(new ItemDownloadProgressChangedEventArgs(Token, (int)Math.Floor(TotalPercentage)));
-                    TryDownloadingNextVideo();
+                    if (!TryDownloadingNextVideo())
+                    {
+                        StartDocumentDownload();
+                    }
                     RaiseIfCompleted();
                 }
             }
