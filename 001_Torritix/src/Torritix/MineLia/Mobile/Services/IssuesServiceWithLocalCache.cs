@@ -60,7 +60,7 @@ namespace Torritix.MineLia.Mobile.Services
                         // page, honouring limit and offset; it does not write a sync log entry.
                         if (forceUpdate)
                         {
-                            var remoteIssues = Remote.GetIssuesForPublication(publicationId, limit: limit, offset: offset);
+                            var remoteIssues = Remote.GetIssuesForPublication(publicationId);
 
                             // Passing true deletes every local issue of the publications present
                             // in the remote list before saving, so issues gone on the server
