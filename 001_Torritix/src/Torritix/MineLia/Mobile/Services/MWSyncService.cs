@@ -29,11 +29,17 @@ namespace Torritix.MineLia.Mobile.Services
             if (factory.Device.IsOnline)
             {
                 t.Stop();
-                System.Console.WriteLine("SyncService START");
-                RefreshTableOfContents(factory);
+                try
+                {
+                    System.Console.WriteLine("SyncService START");
+                    RefreshTableOfContents(factory);
 
-                System.Console.WriteLine("SyncService END");
-                t.Start();
+                    System.Console.WriteLine("SyncService END");
+                }
+                finally
+                {
+                    t.Start();
+                }
             }
 
         }
