@@ -73,6 +73,11 @@ namespace Torritix.MineLia.Mobile.Services
                     LogException("LOGGER_EXCEPTION", exx, sendNow, null);
                 }
                 parameters.Add("frames", string.Join("\n", frames));
+                foreach (var item in info)
+                {
+                    if (!parameters.ContainsKey(item.Key))
+                        parameters.Add(item.Key, item.Value);
+                }
                 Analytics.TrackEvent(tag, parameters);
 
             }
