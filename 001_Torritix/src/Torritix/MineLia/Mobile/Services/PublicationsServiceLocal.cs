@@ -206,6 +206,7 @@ namespace Torritix.MineLia.Mobile.Services
         public void DeleteById(object id)
         {
             var item = ById(id);
+            ClearCache();
             db.OpenConnection(conn =>
             {
                 conn.Delete<Publication>(item);
