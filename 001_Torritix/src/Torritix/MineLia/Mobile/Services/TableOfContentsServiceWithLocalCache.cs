@@ -81,8 +81,8 @@ namespace Torritix.MineLia.Mobile.Services
 
 		public List<TableOfContentsItem> GetTocForIssue(int[] issueIds, long timeStamp = -1)
 		{
-            // The token is built from the sum of the ids; for example, {3,7} gives "TOC-10".
-            var refreshTokken = "TOC-" + issueIds.Sum();
+            // The token is built from the sorted ids; for example, {7,3} gives "TOC-[3,7]".
+            var refreshTokken = "TOC-[" + string.Join(",", issueIds.OrderBy(i => i)) + "]";
 			if (IsRefreshNeeded(refreshTokken, 1))
 			{
 				Activate(refreshTokken);
