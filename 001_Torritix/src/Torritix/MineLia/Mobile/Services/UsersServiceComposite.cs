@@ -52,8 +52,6 @@ namespace Torritix.MineLia.Mobile.Services
             m.OnInvalidLogin += master_OnInvalidLogin;
             m.OnLoginError += master_OnLoginError;
 
-            m.OnInvalidAutoLogin += master_OnInvalidAutoLogin;
-
             m.OnInvalidRegister += master_OnInvalidRegister;
             m.OnRegisterError += master_OnRegisterError;
 
