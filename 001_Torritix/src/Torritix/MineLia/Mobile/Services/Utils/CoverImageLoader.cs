@@ -18,6 +18,7 @@ namespace Torritix.MineLia.Mobile.Services.Utils
 		private IServiceFactory factory;
 		private int cacheSize;
 		private Dictionary<int,ImageView> downloadingItems;
+		private Dictionary<ImageView,int> viewIssues = new Dictionary<ImageView,int>();
 		private Android.Graphics.Drawables.Drawable defaultDrawable;
 		private object dictLocker = new object();
 
@@ -41,16 +42,28 @@ namespace Torritix.MineLia.Mobile.Services.Utils
 			// CDN service are ignored.
 			if(downloadingItems.ContainsKey(token.Issue.Id))
 			{
-				cache[token.Issue.Id] = Drawable.CreateFromPath(token.ResultPath);
-				ImageView v = downloadingItems[token.Issue.Id];
-				// The view is refilled only if it is still on screen; otherwise the image just
-				// sits in the cache for the next LoadImage.
-				if(v.IsShown)
+				downloadingItems.Remove(token.Issue.Id);
+				if(e.Error == null && !e.Cancelled)
 				{
-					// Calling LoadImage again now finds the cached drawable and sets it on the
-					// view.
-					LoadImage(v,token.Issue);
-				}		
+					cache[token.Issue.Id] = Drawable.CreateFromPath(token.ResultPath);
+					List<ImageView> waiting = new List<ImageView>();
+					foreach(KeyValuePair<ImageView,int> pair in viewIssues)
+					{
+						if(pair.Value == token.Issue.Id)
+							waiting.Add(pair.Key);
+					}
+					foreach(ImageView v in waiting)
+					{
+						// The view is refilled only if it is still on screen; otherwise the image just
+						// sits in the cache for the next LoadImage.
+						if(v.IsShown)
+						{
+							// Calling LoadImage again now finds the cached drawable and sets it on the
+							// view.
+							LoadImage(v,token.Issue);
+						}
+					}
+				}
 			}
 		}
 
@@ -79,8 +92,13 @@ namespace Torritix.MineLia.Mobile.Services.Utils
 
 			if(drawableOfLoad != null)
 			{
+				viewIssues.Remove(v);
 				v.SetImageDrawable(drawableOfLoad);
 				drawableOfLoad = null;
+			}
+			else
+			{
+				viewIssues[v] = issue.Id;
 			}
 		}
 
@@ -94,6 +112,7 @@ namespace Torritix.MineLia.Mobile.Services.Utils
 			}
 			factory = null;
 			downloadingItems = null;
+			viewIssues.Clear();
 		}
 	}
 }
