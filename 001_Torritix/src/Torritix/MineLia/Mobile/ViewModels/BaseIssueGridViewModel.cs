@@ -119,6 +119,7 @@ namespace Torritix.MineLia.Mobile.ViewModels
 		protected virtual void IssueRepositoryDataChange(object sender, RepositoryChangedEventArgs e)
 		{
 			RefreshItems();
+			sectionKeys = null;
 			PropertyChange("IssueVMS");
 		}
 
@@ -298,7 +299,7 @@ namespace Torritix.MineLia.Mobile.ViewModels
 			switch(GroupBy)
 			{
 				case GridViewGroupingType.Publication:
-				return IssueVMS.Where(p => p.Issue.PublicationId.ToString() == key).ToList();
+				return IssueVMS.Where(p => p.TitleName == key).ToList();
 
 				case GridViewGroupingType.DownloadStatus:
 				// Any key other than DOWNLOAD selects the items that are not downloaded.
