@@ -18,7 +18,7 @@ namespace Torritix.MineLia.Mobile.ViewModels
 
 		public override int GetHashCode ()
 		{
-			return base.GetHashCode ();
+			return unchecked(Issue.Id.GetHashCode () * 397 ^ PageNumber);
 		}
 
 		public Bookmark Bookmark { get; set; }
