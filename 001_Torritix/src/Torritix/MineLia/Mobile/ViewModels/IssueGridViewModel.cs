@@ -47,7 +47,7 @@ namespace Torritix.MineLia.Mobile.ViewModels
 		protected override void IssueRepositoryDataChange (object sender, RepositoryChangedEventArgs e)
 		{
 			// The grid refreshes only when the change data contains this title's ItemId.
-			if (e.Data.ContainsKey(Title.ItemId))
+			if (Title != null && e.Data.ContainsKey(Title.ItemId))
 			{
 				RefreshItems();
 				PropertyChange("IssueVMS");
@@ -60,6 +60,8 @@ namespace Torritix.MineLia.Mobile.ViewModels
 		    {
                 System.Console.WriteLine("Title was initialy null, trying again now");
                 SetAppTitle();
+                if (Title == null)
+                    return;
 
             } 
 
@@ -130,7 +132,7 @@ namespace Torritix.MineLia.Mobile.ViewModels
 
 		public override int GetHashCode ()
 		{
-			return base.GetHashCode ();
+			return Title != null ? Title.GetHashCode () : 0;
 		}
 	}
 }
