@@ -713,7 +713,7 @@ namespace Torritix.MineLia.Mobile.ViewModels
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.Issue.Id.GetHashCode();
         }
 
         public static bool operator ==(IssueViewModel a, IssueViewModel b)
