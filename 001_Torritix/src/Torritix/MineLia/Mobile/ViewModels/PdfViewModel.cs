@@ -108,6 +108,11 @@ namespace Torritix.MineLia.Mobile.ViewModels
                 // stays null, and so does the path built from it.
                 EnsureIssue();
 
+                if (filePath == null && issue != null)
+                {
+                    filePath = factory.Storage.GetIssueItemPath(issue, IssueFileItemTypes.Document);
+                }
+
                 return filePath;
             }
             set
@@ -150,7 +155,7 @@ namespace Torritix.MineLia.Mobile.ViewModels
         {
             get
             {
-                return (issue.TextViewIncludedPages.Count > 0);
+                return (issue != null && issue.TextViewIncludedPages != null && issue.TextViewIncludedPages.Count > 0);
             }
         }
 
@@ -303,7 +308,9 @@ namespace Torritix.MineLia.Mobile.ViewModels
 
                                  // Takes the last entry of the list returned for the first
                                  // publication.
-                                 return issues[issues.Count - 1];
+                                 if(issues.Count > 0){
+                                     return issues[issues.Count - 1];
+                                 }
                              }
 
                          }
