@@ -131,7 +131,7 @@ namespace Torritix.MineLia.Mobile.ViewModels
                 {
                     var localPath = this.factory.Storage.GetIssueItemPath(this.Issue, IssueFileItemTypes.PreviewImage, this.CurrentPage);
 
-                    if (File.Exists(localPath))
+                    if (File.Exists(localPath) || e.Error != null)
                     {
                         if (this.fileDownloadedEventHandler != null)
                         {
