@@ -85,7 +85,7 @@ namespace Torritix.MineLia.Mobile.ViewModels
 
 		public async Task LoadAsync ()
 		{
-			tocList = await Task.Factory.StartNew (() => {
+			TocList = await Task.Factory.StartNew (() => {
 				return Factory.TableOfContents.GetTocForIssue (Issue.Id ,-1);
 			});
 		}
