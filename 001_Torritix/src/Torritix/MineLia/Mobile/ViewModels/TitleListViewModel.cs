@@ -141,11 +141,17 @@ namespace Torritix.MineLia.Mobile.ViewModels
 				return RefreshItemsWithChangeCheck(limit, offset);
             }).ContinueOnCurrentThread(r =>
             {
-				if (r.Result)
+				try
 				{
-					SendPropertyChanged(nameof(Items));
+					if (r.Result)
+					{
+						SendPropertyChanged(nameof(Items));
+					}
 				}
-				IsRefreshing = false;
+				finally
+				{
+					IsRefreshing = false;
+				}
             }));
         }
 
