@@ -46,7 +46,7 @@ namespace Torritix.MineLia.Mobile.ViewModels
 
             // If the window runs past the end of the current list, the whole list is cleared.
             // Otherwise only that window is removed.
-            if (offset + limit > this.issueVMS.Count)
+            if (limit > this.issueVMS.Count - offset)
             {
                 this.issueVMS.Clear();
             }
@@ -73,7 +73,7 @@ namespace Torritix.MineLia.Mobile.ViewModels
             // Every loaded issue must belong to one of this app's publications, or the dictionary
             // lookup throws.
             loadedItems.ForEach(p => p.Publication = Titles[p.PublicationId.ToString()]);
-            issueVMS.AddRange(loadedItems.ConvertAll(issue => new IssueViewModel(issue, Factory, false)));
+            issueVMS.InsertRange(issueVMS.Count == 0 ? 0 : offset, loadedItems.ConvertAll(issue => new IssueViewModel(issue, Factory, false)).Where(vm => !issueVMS.Contains(vm)).ToList());
         }
 
         public override List<string> SectionKeys
