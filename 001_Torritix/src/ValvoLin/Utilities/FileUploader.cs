@@ -46,14 +46,26 @@ namespace ValvoLin.Utilities
 
 
         /// <summary>
-        /// Returns at once. The upload runs on a task that is not returned, so its exceptions never
-        /// reach the caller.
+        /// Returns at once. The upload runs on a task that is not returned; completion and any
+        /// exception are reported through UploadFinished.
         /// </summary>
         public void UploadFile(string filePath, NameValueCollection parameters)
         {
             Task.Factory.StartNew(path => {
                 var fullPath = path as string;
-                this.UploadFilesToRemoteUrl (UploadUrl, new string[] { fullPath }, parameters);
+                var args = new UploadEventArgs(string.Empty);
+                try
+                {
+                    this.UploadFilesToRemoteUrl (UploadUrl, new string[] { fullPath }, parameters);
+                }
+                catch (Exception ex)
+                {
+                    args.Error = ex;
+                    args.IsFaulted = true;
+                }
+                var handler = UploadFinished;
+                if (handler != null)
+                    handler(this, args);
                 
             }, filePath);
         }
@@ -70,7 +82,7 @@ namespace ValvoLin.Utilities
             // inside file bytes.
             string boundary = "----------------------------" + DateTime.Now.Ticks.ToString("x");
             request.ContentType = "multipart/form-data; boundary=" + boundary;
-            // Written after the form fields and again after each file, to separate the parts.
+            // Written after the form fields and between files, to separate the parts.
             byte[] bBoundary = Encoding.ASCII.GetBytes("\r\n" + "--" + boundary + "\r\n");
 
             Stream memStream = new System.IO.MemoryStream();
@@ -105,7 +117,8 @@ namespace ValvoLin.Utilities
                 {
                     memStream.Write(buffer, 0, bytesRead);
                 }
-                memStream.Write(bBoundary, 0, bBoundary.Length);
+                var trailer = i < files.Length - 1 ? bBoundary : Encoding.ASCII.GetBytes("\r\n" + "--" + boundary + "--" + "\r\n");
+                memStream.Write(trailer, 0, trailer.Length);
                 fileStream.Close();
             }
 
