@@ -46,6 +46,7 @@ namespace ValvoLin.Utilities.Logers
 				// Hook up the Elapsed event for the timer. 
 				uploadTimer.AutoReset = true;
 				uploadTimer.Elapsed += DoUploadIfNeccessary;
+				uploadTimer.Start ();
 			}
 		}
 
@@ -56,6 +57,7 @@ namespace ValvoLin.Utilities.Logers
 		private void DoUploadIfNeccessary(object sender, ElapsedEventArgs args)
 		{
 			if (LastLogEntryTime > LastRemoteUpdate) {
+				this.LastRemoteUpdate = DateTime.Now;
 				//Copy the original file to another file
 				var fileUploadName = this.loger.FilePath+".upload";
 				File.Copy (this.loger.FilePath, fileUploadName);
