@@ -54,16 +54,19 @@ namespace ValvoLin.Utilities.Network
         {
             using(StateSync.LockForRead())
             {
-                if (args.Error != null)
-                    exceptionSummary.AddException(args.Error);
+                bool finished;
 
                 using(progressLocker.LockForWrite())
 			    using (progressLocker.LockForRead())
 			    {
+                    if (args.Error != null)
+                        exceptionSummary.AddException(args.Error);
+
 				    FinishedCount++;
 				    // The batch finishes once every item has reported completion; for example, 3
 				    // of 4 gives 75 percent.
 				    IsFinished = (FinishedCount == Count);
+				    finished = IsFinished;
 
 				    if (IsFinished) { PercentFinished = 100f; }
 				    else { PercentFinished = (double)FinishedCount / (double)Count * 100; }
@@ -75,7 +78,7 @@ namespace ValvoLin.Utilities.Network
 
                 // The completion args carry the summary as Error only if some item failed, and
                 // take Cancelled from the last item to finish.
-                if (IsFinished && OnBatchDownloadCompleted != null)                    
+                if (finished && OnBatchDownloadCompleted != null)                    
                     OnBatchDownloadCompleted(this, new AsyncCompletedEventArgs(exceptionSummary.HasErrors ? exceptionSummary : null, args.Cancelled, Token));
             }
 		}
