@@ -135,7 +135,8 @@ namespace ValvoLin.Utilities.Network
 
         public override IItemDownloader GetDownloaderForToken(object token)
         {
-            return activeDownloadList.FirstOrDefault(p => p.Token.Equals(token));
+            using (LockActiveDownloadList())
+                return activeDownloadList.FirstOrDefault(p => p.Token.Equals(token));
         }
 
         /// <summary>
@@ -148,7 +149,7 @@ namespace ValvoLin.Utilities.Network
             using (mainThreadSync.LockForRead())
             {
                 EnsureSchedulerIsStarted();
-                using (LockBatchDownloadList())
+                using (LockBatchDownloadList(true))
                 {
                     var batch = new BatchDownload(token);
                     foreach (var item in items)
@@ -167,12 +168,12 @@ namespace ValvoLin.Utilities.Network
 
         #region internal runtime methods
         /// <summary>
-        /// A new scheduler thread is started when there is none or when the last one is not in the
-        /// Running state.
+        /// A new scheduler thread is started when there is none or when the last one is no longer
+        /// alive.
         /// </summary>
         private void EnsureSchedulerIsStarted()
         {
-            if (mainThread == null || mainThread.ThreadState != ThreadState.Running)
+            if (mainThread == null || !mainThread.IsAlive)
             {
                 mainThread = new Thread(DownloadsScheduler);
                 mainThread.Start();
@@ -194,7 +195,7 @@ namespace ValvoLin.Utilities.Network
         }
         private void EnqueueBatch(BatchDownload batch)
         {
-            using (LockActiveDownloadList())
+            using (LockActiveDownloadList(true))
             foreach (var item in batch)
             {
                 activeDownloadList.Add(item);
@@ -348,7 +349,7 @@ namespace ValvoLin.Utilities.Network
         #region internal Removal Operatios
         private void RemoveDownload(IItemDownloader d)
         {
-            using(LockActiveDownloadList())
+            using(LockActiveDownloadList(true))
                 activeDownloadList.Remove(d);
         }
 
@@ -356,7 +357,7 @@ namespace ValvoLin.Utilities.Network
         {
             foreach (var d in batch)
                 RemoveDownload(d);
-            using (LockBatchDownloadList())
+            using (LockBatchDownloadList(true))
                 batchDownloads.Remove(batch);
         } 
         #endregion
