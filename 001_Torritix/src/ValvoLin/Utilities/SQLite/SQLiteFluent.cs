@@ -49,9 +49,17 @@ namespace ValvoLin.Utilities.SQLite
                 // Waits up to one second for a locked database file before failing.
                 conn.BusyTimeout = new TimeSpan(0, 0, 1);
                 conn.BeginTransaction();
-                T result = func(conn);
-                conn.Commit();
-                return result;
+                try
+                {
+                    T result = func(conn);
+                    conn.Commit();
+                    return result;
+                }
+                catch
+                {
+                    conn.Rollback();
+                    throw;
+                }
             }
         }
 
@@ -61,8 +69,16 @@ namespace ValvoLin.Utilities.SQLite
             {
                 conn.BusyTimeout = new TimeSpan(0, 0, 1);
                 conn.BeginTransaction();
-                action(conn);
-                conn.Commit();
+                try
+                {
+                    action(conn);
+                    conn.Commit();
+                }
+                catch
+                {
+                    conn.Rollback();
+                    throw;
+                }
             }
         }
 
