@@ -122,14 +122,17 @@ namespace ValvoLin.Utilities.Services
         protected DataSyncLog GetSyncLog(string syncToken)
         {
             DataSyncLog log = null;
-            if (!logCache.ContainsKey(syncToken))
+            lock (logCache)
             {
-                log = sync.GetSyncLog(syncToken);
-                logCache.Add(syncToken,log);
-            }
-            else
-            {
-                log = logCache[syncToken];
+                if (!logCache.ContainsKey(syncToken))
+                {
+                    log = sync.GetSyncLog(syncToken);
+                    logCache.Add(syncToken,log);
+                }
+                else
+                {
+                    log = logCache[syncToken];
+                }
             }
             return log;
         }
@@ -139,12 +142,14 @@ namespace ValvoLin.Utilities.Services
         /// </summary>
         protected void SaveSyncLog(string syncToken,DateTime updateDate)
         {
-            logCache[syncToken] = sync.SaveSyncDate(syncToken, updateDate.ToUniversalTime());
+            DataSyncLog log = sync.SaveSyncDate(syncToken, updateDate.ToUniversalTime());
+            lock (logCache) logCache[syncToken] = log;
         }
 
 		protected void SaveSyncLog(string syncToken)
 		{
-			logCache[syncToken] = sync.SaveSyncDate(syncToken, DateTime.Now.ToUniversalTime());
+			DataSyncLog log = sync.SaveSyncDate(syncToken, DateTime.Now.ToUniversalTime());
+			lock (logCache) logCache[syncToken] = log;
 		}
     }
 }
