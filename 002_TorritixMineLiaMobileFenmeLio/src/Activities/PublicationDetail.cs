@@ -572,6 +572,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
             _viewer.SetBackgroundColor(color.R, color.G, color.B, false);
             pdftron.PDF.Tools.ToolManager toolManager = new pdftron.PDF.Tools.ToolManager(_viewer);
             _viewer.ToolManager = toolManager;
+            toolManager.SingleTapConfirmed += OnSingleTap;
             // Every page change, including the initial page set, goes through OnPageChange. The
             // first change is the one exempted by the hideBars counter.
             _viewer.PageNumberChanged += OnPageChange;
