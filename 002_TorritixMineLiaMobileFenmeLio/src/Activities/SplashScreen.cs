@@ -59,8 +59,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
         }
 
         /// <summary>
-        /// If InitApp throws, only a toast is shown. The model.BootStrap call still follows, so it
-        /// depends on InitApp having reached the line that assigns model.
+        /// If InitApp throws, only a toast is shown and model.BootStrap is not called.
         /// </summary>
         private Task Bootstrap()
         {
@@ -71,6 +70,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
             catch(Exception e)
             {
                 Toast.MakeText(this, e.Message, ToastLength.Long).Show();
+                return Task.FromResult(0);
             }
             // BootStrap runs on a thread-pool thread. Status events may therefore arrive off the
             // UI thread, which is why OnStatusChanged marshals UI work through RunOnUiThread.
