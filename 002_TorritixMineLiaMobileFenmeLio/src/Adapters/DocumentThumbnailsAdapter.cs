@@ -161,6 +161,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Adapters
 			// Preview pages are numbered from 1 in storage, while list positions start at 0.
 			var path = model.Factory.Storage.GetIssueItemPath (model.Issue, IssueFileItemTypes.PreviewImage, position+1);
 			var thumb = v.FindViewById<ImageView>(Resource.Id.imgThumb);
+			thumb.Tag = new Java.Lang.String (new Uri (path).ToString ());
 
 			var wrapper = new ImageWrapper (thumb, context, height);
 			// A null result means the image is not ready yet. The wrapper applies it later through
