@@ -59,6 +59,17 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			get { return ageRangeMap.Count; }
 		}
 
+		public override int ViewTypeCount
+		{
+			get { return 2; }
+		}
+
+		public override int GetItemViewType(int position)
+		{
+			var key = RegistrationViewModel.AgeRangeDict.Keys.ElementAtOrDefault(ageRangeMap[position]);
+			return string.IsNullOrEmpty(key) ? 1 : 0;
+		}
+
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
 
