@@ -110,9 +110,10 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
             viewPager.Adapter = adapter;
 
-            // Index of the article whose page list holds the requested print page; -1 if none
-            // matches, which SetPageNumber below would reject as an index.
+            // Index of the article whose page list holds the requested print page; the first
+            // article if none matches.
             int pos = model.ArticlesForIssue.FindIndex(p => p.ArticlePages.Contains(currentPage));
+            if (pos < 0) pos = 0;
 
             viewPager.SetCurrentItem(pos, true);
 
@@ -420,7 +421,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         protected override void OnDestroy()
         {
             
-            mController.BackPressed -= OnBackPressed;
+            if (mController != null)
+                mController.BackPressed -= OnBackPressed;
             base.OnDestroy();
         }
 
