@@ -457,6 +457,12 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 return result;
             }).ContinueOnCurrentThread(rez =>
             {
+                if (rez.IsFaulted)
+                {
+                    Factory.Loger.LogException("HandlePushMessage", rez.Exception);
+                    return;
+                }
+
                 var appName = Factory.Configuration.GetConfig().ApplicationTitle;
                 dialogNotification = AlertMessage.Create(this, appName, rez.Result);
                 dialogNotification.Start();
