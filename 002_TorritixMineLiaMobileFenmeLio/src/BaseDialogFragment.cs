@@ -61,14 +61,14 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         public void Stop()
         {
             // If dismissing this instance throws, the dialog found under the tag previewDialogFrag
-            // is dismissed instead.
+            // is dismissed instead; a detached instance has no activity to look it up in.
             try
             {
                 this.Dismiss();
             }
             catch (System.Exception)
             {
-                var fr = (DialogFragment)this.Activity.SupportFragmentManager.FindFragmentByTag("previewDialogFrag");
+                var fr = (DialogFragment)this.Activity?.SupportFragmentManager.FindFragmentByTag("previewDialogFrag");
                 if (fr != null)
                 {
                     fr.Dismiss();
