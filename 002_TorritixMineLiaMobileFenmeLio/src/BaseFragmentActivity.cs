@@ -168,6 +168,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             base.OnDestroy();
             // Pairs with the registration in OnCreate; the receiver must not outlive the activity.
             bManager.UnregisterReceiver(notificationReciever);
+            ServiceErrorListener.Instance.OnServiceError -= this.OnServiceError;
         }
 
 
