@@ -120,24 +120,23 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         }
 
         /// <summary>
-        /// Recycled views come back as they are, never rebound to the item now at this position.
+        /// Recycled views are reused only when they match the kind of cell needed, and are rebound to the item now at this position.
         /// </summary>
         public override View GetView(int position, View convertView, ViewGroup parent)
 		{ 
 			View view= convertView;
-			if(view==null)
 			{
                 // Positions past the real items become empty fillers.
                 if(position < realItemsCount)
                 {
                     IssueViewModel issueModel = model.IssueVMS[position];
 
-				    var gridItem = (BookmarksGridViewItem)inflater.Inflate(Resource.Layout.IssueBookmarkGridView, null);
+				    var gridItem = view as BookmarksGridViewItem ?? (BookmarksGridViewItem)inflater.Inflate(Resource.Layout.IssueBookmarkGridView, null);
                     gridItem.SetModel(issueModel as IssueBookmarkViewModel);
 
 				    view = gridItem;
                 }
-                else //need to create dummy item due to the number of items not filling fully a grid
+                else if(!(view is EmptyGridItem)) //need to create dummy item due to the number of items not filling fully a grid
                 {   
                     view = (EmptyGridItem)inflater.Inflate(Resource.Layout.EmptyGridItem, null);
 				}
