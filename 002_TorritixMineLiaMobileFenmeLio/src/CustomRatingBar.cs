@@ -85,10 +85,9 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             // Example: a 100-pixel-high bar gives scale 2.
             var scale = 1f * targetSize.Height / (float)actualSize.Height;
 
-            // Height of the tinted rectangle, 40 reference units times scale; for a 100-pixel bar
-            // this is 80 pixels. It does not follow the view height directly, so the tint may not
-            // cover the full star area at other sizes.
-            var numOfStarsSelected = 40f * scale;
+            // Height of the tinted rectangle: the full view height, so the tint covers the whole
+            // star area at any size.
+            var numOfStarsSelected = (float)actualSize.Height;
 
             // Outline width shrinks as scale grows: 2.5 / 2 = 1.25 for a 100-pixel bar.
             var starLineWidth = 2.5f / scale;
