@@ -50,9 +50,9 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                     if(res.Result != null)
                     {
                         view.SetImageDrawable(res.Result);
-                    }else
+                    }else if (imagesContainer != null)
                     {
-                        imagesContainer.Add(imageUri, new WeakReference<ImageView>(view));
+                        imagesContainer[imageUri] = new WeakReference<ImageView>(view);
                     }
                 });
             }
