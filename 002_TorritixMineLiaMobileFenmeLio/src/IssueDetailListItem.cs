@@ -264,8 +264,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 				paymentAdapter = paymentOptionTask.Result;
 				itemsHolder.PaymentOption.Adapter = paymentAdapter;
 			}
-			// Needs paymentAdapter to be set; it is only assigned when the payment list exists in
-			// the layout.
+			// The payment handler is attached only when paymentAdapter is set, which happens only
+			// when the payment list exists in the layout.
 			AttachEventHandlers ();
 			itemsHolder.IssueCover.IsUpdated = model.IsUpdateNeeded;
 			itemsHolder.IssueCover.Text = Factory.Strings.UPDATED;
@@ -325,7 +325,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			}
 			// Unlike the view handlers this is not removed first, so each call adds one more
 			// subscription.
-			paymentAdapter.SelectedPaymentModel += SelectedPaymentModel;
+			if (paymentAdapter != null)
+				paymentAdapter.SelectedPaymentModel += SelectedPaymentModel;
 		}
 
 		public void DetachEventHanderls ()
@@ -488,12 +489,19 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
 		public void DownloadIssueFinish (object sender, AsyncCompletedEventArgs e)
 		{
-			// Throws if UserState is not an IssueCDNToken or the model was detached, as neither is
-			// checked here.
-			if (model.Issue.Id == (int)(e.UserState as IssueCDNToken).Issue.Id) {
+			// Finish events are shared by all items, so only a download of this item's issue is
+			// handled; a cancelled or failed one only ends the downloading state.
+			var token = e.UserState as IssueCDNToken;
+			if (token != null
+				&& this.model != null
+				&& model.Issue.Id == (int)token.Issue.Id) {
 				Activity.RunOnUiThread (() => {
 					//This foremost in order as it affect the display fo certain indicators
 					model.IsIssueDownloading = false;
+					if (e.Cancelled || e.Error != null) {
+						RefreshPaymentModelList ();
+						return;
+					}
 					model.IsFirstTimeDownload = true;
 					var navItem = ViewModelFactory.CreateViewIssueNavItem (model, showPdfIfDownloaded:true);
 
