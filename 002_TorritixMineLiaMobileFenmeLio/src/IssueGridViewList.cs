@@ -111,8 +111,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 				});
 			}
 			
-			// Assumes the adapter already exists by the time the filter changes.
-			if (e.PropertyName == "Filter"){
+			// The filter can change before the first load has created the adapter.
+			if (e.PropertyName == "Filter" && adapter != null){
 				adapter.NotifyDataSetChanged();
 			}
 		}
@@ -303,7 +303,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		public override int Count {
 			get {
 				if (totalItems == 0){
-					if (Model.LastIssue != null)
+					if (Model.LastIssue != null || Model.IssueVMS.Count>0)
 						totalItems++;
 
 					if (Model.IssueVMS.Count>0)
