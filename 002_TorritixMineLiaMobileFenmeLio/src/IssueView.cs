@@ -400,10 +400,25 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
         private void DownloadIssueFinish(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
-            // Does not check the token, so any finished full-issue download moves this screen to
-            // the reader for the current model.
+            // Only a download of the issue currently shown is handled; the model is checked on the
+            // UI thread, since it may have been replaced while the download ran.
+            var token = e.UserState as IssueCDNToken;
+            if (token == null)
+            {
+                return;
+            }
             View.RunOnUiThread(() =>
             {
+                if (model == null || token.Issue != model.Issue)
+                {
+                    return;
+                }
+                if (e.Cancelled || e.Error != null)
+                {
+                    model.IsIssueDownloading = false;
+                    RefreshPaymentModelList();
+                    return;
+                }
                 // Forces the bar to full, since the last progress report may be below 100.
                 PBIssueDownload.Progress = 100;
                 model.IsIssueDownloading = false;
