@@ -47,6 +47,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         private float _startEventY;
         protected override int ContentViewId { get { return (Resource.Layout.IssueViewerActivity); } }
         private List<OverlayFactoryDroid> overlays;
+        private int overlaysRequest;
         private RelativeLayout overlaysContainer;
         public Screens Screen
         {
@@ -119,6 +120,10 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             bookmarkIcon.BookmarkColor = Resources.GetColor(Resource.Color.mw_main_white);
             bookmarkIcon.BorderColor = Resources.GetColor(Resource.Color.mw_main_white);
             bookmarkIcon.IsSelected = model.HasBookmarkOnPage;
+            if (bookmarkButton != null)
+            {
+                bookmarkButton.SetImageDrawable(bookmarkIcon);
+            }
             model.UpdateBookmarOnPageAsync(model.CurrentPage);
         }
 
@@ -290,7 +295,10 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         private void DetachEvents()
         {
 
-            model.PropertyChanged -= PropertyChange;
+            if (model != null)
+            {
+                model.PropertyChanged -= PropertyChange;
+            }
             //Searchevents 
 
             OnSearchTextChange = null;
@@ -534,7 +542,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 					// facing page's annotations. If the new page is the next page after an even
 					// old page, or the page just before an odd old page, the overlays stay as they
 					// are; otherwise they are rebuilt for the new page.
-					if(!((pOld % 2 == 0 && args.To > pOld)  || (pOld % 2 == 1 && args.To == pOld -1))){
+					if(!((pOld % 2 == 0 && args.To == pOld + 1)  || (pOld % 2 == 1 && args.To == pOld -1))){
 						ChangePageWithOverlays(args.To, false);
 					}
                    
@@ -564,30 +572,40 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             // keeps each handler attached once, even when ChangePageWithOverlays is called several
             // times in a row.
             RemoveOverlays();
+            int request = ++overlaysRequest;
 
-            annots = await model.GetAnnotationsForCurrentPage(pageNumber);
+            var loaded = await model.GetAnnotationsForCurrentPage(pageNumber);
+            if (request != overlaysRequest)
+            {
+                return;
+            }
+            annots = loaded;
             // The annotations' own page number is used here, not the requested pageNumber, so the
-            // check below compares against the page the data really belongs to.
-            int pageNum = annots?.FirstOrDefault()?.Page ?? -1;
+            // check below compares against the page the data really belongs to. An empty list
+            // falls back to the requested page.
+            int pageNum = annots?.FirstOrDefault()?.Page ?? pageNumber;
 
             Orientation = this.IsLandscape();
 			if(Orientation) {
 				List<Annotation> q = new List<Annotation>();
 				// In landscape the facing page is the one before an odd page and the one after an
 				// even page. Both pages' annotations are merged into one list so overlays cover
-				// the whole spread. When the list is empty, pageNum is -1, and -1 % 2 is -1 in C#,
-				// so the branch that loads the next page runs.
-				if(pageNum % 2 == 1){
+				// the whole spread. The parity of the requested page picks the facing page.
+				if(pageNumber % 2 == 1){
 					q = await model.GetAnnotationsForCurrentPage(pageNumber -1);
 				}else{
 					q = await model.GetAnnotationsForCurrentPage(pageNumber +1);
+				}
+				if (request != overlaysRequest)
+				{
+					return;
 				}
 				annots.AddRange(q);			
 			}
 			
             // Overlays are built only when the loaded annotations belong to the current page or
-            // the next one. An empty list gives pageNum -1, so no overlays are built, but the view
-            // event handlers are still attached below.
+            // the next one. An empty list uses the requested page, and the view event handlers are
+            // attached below in every case.
             if (pageNum == model.CurrentPage || pageNum == (model.CurrentPage +1))
             {
                 Android.Util.DisplayMetrics dm = Resources.DisplayMetrics;
