@@ -396,6 +396,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			holder.IsDownloaded = FindViewById<CircleView>(Resource.Id.issuegriditem_isdownloaded);
 			holder.IsDownloaded.Visibility = ViewStates.Gone;
 			holder.ImageView = FindViewById<IssueImageView>(Resource.Id.issuegriditem_imageview);
+			imageView = holder.ImageView;
 			holder.ImageView.SetWillNotCacheDrawing(false);
 			holder.ImageView.SetWillNotDraw(false);
 			holder.ImageView.ProgressBar = FindViewById<LinearLayout>(Resource.Id.issue_progress);
