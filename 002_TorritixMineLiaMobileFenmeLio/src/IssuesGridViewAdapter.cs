@@ -84,6 +84,14 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                     view = issueGridView;
                 }
             }
+            else if (model is BookmarksIssueGridViewModel)
+            {
+                ((BookmarksGridViewItem)view).SetModel(currentItemModel as IssueBookmarkViewModel);
+            }
+            else
+            {
+                ((IssueGridViewItem)view).SetModel(currentItemModel, true);
+            }
 
             return view;
         }
