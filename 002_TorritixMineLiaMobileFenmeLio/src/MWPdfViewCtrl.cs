@@ -301,7 +301,12 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                     // appear after the document is already visible.
                     var anotsTask = Task.Factory.StartNew(() =>
                     {
-                        Doc.FDFMerge(annotsDoc);
+                        DocLock(true);
+                        try {
+                            Doc.FDFMerge(annotsDoc);
+                        } finally {
+                            DocUnlock();
+                        }
                     });
                 }
             }
@@ -333,9 +338,12 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             if (!IsSavingAnnotations) {
                 if (Doc != null) {
                     IsSavingAnnotations = true;
-                    var fdf = Doc.FDFExtract(PDFDoc.ExtractFlag.AnnotsOnly);
-                    fdf.SaveAsXFDF(path);
-                    IsSavingAnnotations = false;
+                    try {
+                        var fdf = Doc.FDFExtract(PDFDoc.ExtractFlag.AnnotsOnly);
+                        fdf.SaveAsXFDF(path);
+                    } finally {
+                        IsSavingAnnotations = false;
+                    }
                 }
             }
         }
