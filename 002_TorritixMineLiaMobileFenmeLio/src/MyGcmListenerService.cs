@@ -122,10 +122,10 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                                    desc + " " + Resources.GetString(Resource.String.IssueAvailableDesc3);
 
 
-            // With request code 0 and CancelCurrent, a newer notification replaces the pending
+            // With request code 0 and UpdateCurrent, a newer notification updates the pending
             // intent of older ones, so earlier notifications open with the latest extras.
             notification.SetLatestEventInfo(this, title, desc, PendingIntent.GetActivity(this, 0, intent,
-                                                                                         PendingIntentFlags.CancelCurrent));
+                                                                                         PendingIntentFlags.UpdateCurrent));
             notificationManager.Notify(id, notification);
             id++;
         }
