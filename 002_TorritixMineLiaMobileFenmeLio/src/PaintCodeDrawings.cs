@@ -220,7 +220,6 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			SizeF baseSize = new SizeF(200, 200);
 
 			// Local Variables
-			var width = actualSize.Width;
 			// The frame is square, with both sides taken from the height. The chevron's
 			// proportions therefore ignore actualSize.Width.
 			var mainViewFrame = new RectangleF(0, 0, actualSize.Height, actualSize.Height);
@@ -232,9 +231,9 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			backPath.MoveTo(new PointF(mainViewFrame.GetMinX() + 0.74652f * mainViewFrame.Width, mainViewFrame.GetMinY() + 1.00000f * mainViewFrame.Height));
 			backPath.AddLineTo(new PointF(mainViewFrame.GetMinX() + 0.25348f * mainViewFrame.Width, mainViewFrame.GetMinY() + 0.49973f * mainViewFrame.Height));
 			backPath.AddLineTo(new PointF(mainViewFrame.GetMinX() + 0.74652f * mainViewFrame.Width, mainViewFrame.GetMinY() + 0.00000f * mainViewFrame.Height));
-			// The stroke width equals actualSize.Width. For a 40x40 button this gives a 40 px
-			// line.
-			backPath.LineWidth = (width);
+			// Keeps a 5-unit stroke at the 200 base, scaled by the height. For a 40x40 button
+			// this gives a 1 px line.
+			backPath.LineWidth = 5 * actualSize.Height / baseSize.Height;
 			backPath.Stroke(canvas, tintColor);
 
 		}
