@@ -53,6 +53,10 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 {
                     return false;
                 }
+                catch (ArgumentException)
+                {
+                    return false;
+                }
             }
         }
             
