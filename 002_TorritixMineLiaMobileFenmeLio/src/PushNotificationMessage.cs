@@ -12,15 +12,15 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
         #region Operator
         /// <summary>
-        /// Both sides must be non-null, with the same type and content. The difference first minus
-        /// second in ReceiveTime must be under one second. Example: the same message at 10.0 s and
+        /// Both sides must be non-null, with the same type and content. The absolute difference
+        /// in ReceiveTime must be under one second. Example: the same message at 10.0 s and
         /// 10.4 s compares equal. A null on either side, even on both sides, compares not equal.
         /// </summary>
         public static bool operator ==(PushNotificationMessage first, PushNotificationMessage second)
         {
             if (!ReferenceEquals(second, null) && !ReferenceEquals(first, null) && first.MessageType == second.MessageType && first.MessageContent == second.MessageContent)
             {
-                return (first.ReceiveTime - second.ReceiveTime).TotalSeconds < 1;
+                return Math.Abs((first.ReceiveTime - second.ReceiveTime).TotalSeconds) < 1;
             }
 
 
