@@ -101,8 +101,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 var con_x = pdfControl.ScrollX;
                 var con_y = pdfControl.ScrollY;
 
-                // Quads are converted against the control's current page, not CurrentPage.
-                var page = pdfControl.CurrentPage;
+                // Quads are converted against CurrentPage, the page the hits were found on.
+                var page = CurrentPage;
                 // Each quad becomes a closed four-point polygon, and all hits share one path.
                 foreach ( var quad in Quads )
                 {
