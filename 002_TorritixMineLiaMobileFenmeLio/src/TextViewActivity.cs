@@ -77,6 +77,10 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             // included pages [2, 5, 9], print page 5 is position 1. A page missing from the list
             // gives -1.
             int currentItem = issue.TextViewIncludedPages.IndexOf(page);
+            if (currentItem < 0)
+            {
+                currentItem = 0;
+            }
 
             viewPager.SetCurrentItem(currentItem, true);
             viewPager.PageSelected += (sender, e) =>
