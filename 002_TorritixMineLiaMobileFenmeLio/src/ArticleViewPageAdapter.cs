@@ -160,7 +160,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
         private void SetColorTheme(bool isInitialLoad = false)
         {
-            if (webView != null)
+            if (webView != null && model.ViewSettings.ColorTheme != null)
             {
                 string fileName = string.Format("javascript:{0}", model.ViewSettings.ColorTheme.GetStyleJS());
 

@@ -66,7 +66,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
 		void SetColorTheme(bool isInitialLoad = false)
 		{
-			if (webView != null)
+			if (webView != null && model.ViewSettings.ColorTheme != null)
 			{
 				string js = string.Format("javascript:{0}", model.ViewSettings.ColorTheme.GetStyleJS());
 				webView.LoadUrl(js);
