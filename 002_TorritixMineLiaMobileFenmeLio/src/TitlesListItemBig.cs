@@ -96,11 +96,21 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			issVm.IsMutltiTitle = true;
 			var nav = new MWNavItem (Screens.IssueGrid, issVm);
 
-			// Later clicks on the strip do nothing after navigation, because the handler is
-			// unsubscribed here.
+			// The strip's item handler is unsubscribed here and subscribed again once the current
+			// click has been handled.
 			lvIssuesList.ItemClick -= OnListItemClick;	//unsubscribe from it so the method will be called just once
+			ResubscribeItemClick();
 
 			AppRouter.GoTo (nav, false, Context);
+		}
+
+		private void ResubscribeItemClick()
+		{
+			lvIssuesList.Post(() =>
+			{
+				lvIssuesList.ItemClick -= OnListItemClick;
+				lvIssuesList.ItemClick += OnListItemClick;
+			});
 		}
 
 		void OnListItemClick(object sender, AdapterView.ItemClickEventArgs e)
@@ -123,6 +133,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			}
 
 			lvIssuesList.ItemClick -= OnListItemClick;	//unsubscribe from it so the method will be called just once
+			ResubscribeItemClick();
 		}
 
 		public override void SetModel(IViewModel model)
