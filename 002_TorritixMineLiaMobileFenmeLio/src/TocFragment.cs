@@ -89,6 +89,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		public override void OnCreate(Bundle savedInstanceState)
 		{
 			base.OnCreate(savedInstanceState);
+			if (savedInstanceState != null && savedInstanceState.ContainsKey(SELECTED_TOC))
+				Model.SelectedToc = savedInstanceState.GetString(SELECTED_TOC);
 		}
 
 		public override void OnResume()
@@ -112,6 +114,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
 			// Unsubscribed in OnDestroy; until then, thumbnail downloads for the matching issue
 			// refresh visible rows.
+			Factory.CDN.DownloadIssueThumbnailFinished -= OnImageDownloadFinished;
 			Factory.CDN.DownloadIssueThumbnailFinished += OnImageDownloadFinished;
 
 			var list = Model.TocList;
