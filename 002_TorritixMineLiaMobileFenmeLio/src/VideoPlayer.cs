@@ -59,9 +59,6 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 				}
 			};
 
-			// This replaces the custom controller set above, so the Back handling of
-			// TorriTixMediaController does not reach the VideoView.
-			videoView.SetMediaController(new MediaController(context));
 			videoView.RequestFocus(FocusSearchDirection.Down);
 
 			// When playback ends, the layout is hidden again the same way as on a manual close.
