@@ -68,7 +68,6 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 				// prefix, so FromParts rebuilds a mailto URI from it.
 				Intent emailIntent = new Intent (Intent.ActionSendto, Android.Net.Uri.FromParts ("mailto", e.Url, null));
 				StartActivity (Intent.CreateChooser (emailIntent, string.Empty));
-				StartActivity (emailIntent);
 			}
 
 			else 
@@ -82,7 +81,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			webView.Reload();
 			webView.Destroy();
 			// Unhooks the click handler before the view reference is dropped.
-			globeActionView.Click -= HandleClick;
+			if (globeActionView != null)
+				globeActionView.Click -= HandleClick;
 			globeActionView = null;
 			base.OnDestroy();
 		}
