@@ -31,7 +31,7 @@ subprocess.run(['aapt', 'package', '-f', '-m', '-J', os.path.join(work, 'gen'), 
 # What the Designer pieces already declare: kind -> {name: value}
 declared = {}
 for piece in os.listdir(os.path.join(here, 'src')):
-    if not re.match(r'Resource(\.\d+)?\.designer\.cs$', piece, re.I):
+    if not re.match(r'Resource(\.\w+)?\.designer\.cs$', piece, re.I):
         continue
     kind = None
     for line in open(os.path.join(here, 'src', piece)):
@@ -49,7 +49,7 @@ for piece in os.listdir(os.path.join(here, 'src')):
 # so that reading a styleable through its array finds the attribute the layout sets.
 arrays = {}
 for piece in os.listdir(os.path.join(here, 'src')):
-    if re.match(r'Resource(\.\d+)?\.designer\.cs$', piece, re.I):
+    if re.match(r'Resource(\.\w+)?\.designer\.cs$', piece, re.I):
         for name, body in re.findall(r'(\w+) = new int\[\] \{([\d,\s]+)\}', open(os.path.join(here, 'src', piece)).read()):
             arrays[name] = [int(v) for v in body.replace(' ', '').replace('\n', '').replace('\t', '').split(',') if v.strip()]
 symbols = [re.match(r'int(\[\])? (\w+) (\w+) (.*)', line.strip()).groups() for line in open(os.path.join(work, 'R.txt')) if line.strip()]
