@@ -18,7 +18,7 @@ using static Torritix.Tests.AppOnDevice;
 
 namespace Torritix.Tests
 {
-    // Account and purchase jobs J19, J8, J20: each from the app's start on the device host, against the server stand-in.
+    // Account and purchase jobs (login and registration, buying, restoring): each from the app's start on the device host, against the server stand-in.
     [Collection("app")]
     public class AccountTests
     {
@@ -41,7 +41,7 @@ namespace Torritix.Tests
             ServerState()["Purchases"].AsArray().Where(p => (string)p["UserId"] == userId);
 
         [Fact]
-        public void J19_FirstStartPromptRegisterLogoutAndLoginWithTheServersAnswers()
+        public void FirstStartPromptRegisterLogoutAndLoginWithTheServersAnswers()
         {
             // A copy of the app's config that asks for the login prompt on the first start.
             var assets = Directory.CreateDirectory(Path.Combine(app.Root, "assets-login-prompt")).FullName;
@@ -102,7 +102,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J8_IssueAndSubscriptionStayUnpaidUntilTheStoreCompletesThemThenAreRecorded()
+        public void IssueAndSubscriptionStayUnpaidUntilTheStoreCompletesThemThenAreRecorded()
         {
             try
             {
@@ -139,7 +139,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J20_RestoreWithNothingBoughtThenRestoresWhatTheServerHoldsForTheUser()
+        public void RestoreWithNothingBoughtThenRestoresWhatTheServerHoldsForTheUser()
         {
             using (var run = new Run(app, "j20"))
             {

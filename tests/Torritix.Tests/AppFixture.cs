@@ -39,7 +39,7 @@ namespace Torritix.Tests
     }
 
     // The backend stand-in on a free loopback port, and the app's core joined as SplashScreen.InitApp joins it,
-    // with a copy of the app's config.json pointing at that port. The bootstrap (J1) runs once here.
+    // with a copy of the app's config.json pointing at that port. The bootstrap runs once here.
     public class AppFixture : IDisposable
     {
         public readonly string Root = Path.Combine(Path.GetTempPath(), "torritix-tests-" + Guid.NewGuid().ToString("N"));

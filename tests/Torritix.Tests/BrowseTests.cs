@@ -14,7 +14,7 @@ using static Torritix.Tests.AppOnDevice;
 
 namespace Torritix.Tests
 {
-    // Browse jobs J2-J7, J18, J24, J25: each from the app's start on the device host, against the server stand-in.
+    // Browse jobs (titles, issues, filters, details, previews, contents, rating, web pages, sharing): each from the app's start on the device host, against the server stand-in.
     [Collection("app")]
     public class BrowseTests
     {
@@ -25,7 +25,7 @@ namespace Torritix.Tests
         sealed class Run : AppOnDevice { public Run(AppFixture app) : base(app, "browse-" + Guid.NewGuid().ToString("N")) { } }
 
         [Fact]
-        public void J2_TitlesListShowsEachTitleWithAllItsIssuesAndOpensATitleOrAnIssue()
+        public void TitlesListShowsEachTitleWithAllItsIssuesAndOpensATitleOrAnIssue()
         {
             using (var run = new Run(app))
             {
@@ -49,7 +49,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J3_TitleGridShowsItsIssuesNewestFirstAndOpensTheTappedOne()
+        public void TitleGridShowsItsIssuesNewestFirstAndOpensTheTappedOne()
         {
             using (var run = new Run(app))
             {
@@ -68,7 +68,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J5_IssueDetailsShowTheIssueThePublisherAndItsPaymentButtons()
+        public void IssueDetailsShowTheIssueThePublisherAndItsPaymentButtons()
         {
             using (var run = new Run(app))
             {
@@ -90,7 +90,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J6_PreviewPagesAreDownloadedOnDemandAndTheDialogCloses()
+        public void PreviewPagesAreDownloadedOnDemandAndTheDialogCloses()
         {
             using (var run = new Run(app))
             {
@@ -116,7 +116,7 @@ namespace Torritix.Tests
             : run.Do("tap search_button", "type search_src_text " + text, "enter search_src_text", "wait");
 
         [Fact]
-        public void J4_TheSearchBoxFiltersTitlesAndIssuesAndClosingItClearsTheFilter()
+        public void TheSearchBoxFiltersTitlesAndIssuesAndClosingItClearsTheFilter()
         {
             using (var run = new Run(app))
             {
@@ -142,7 +142,7 @@ namespace Torritix.Tests
             }
         }
         [Fact]
-        public void J18_ATappedStarIsRecordedAndShownWhenTheIssueIsOpenedAgain()
+        public void ATappedStarIsRecordedAndShownWhenTheIssueIsOpenedAgain()
         {
             using (var run = new Run(app))
             {
@@ -160,7 +160,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J24_MenuWebPagesOpenTheConfiguredUrlsAndBackLeavesThem()
+        public void MenuWebPagesOpenTheConfiguredUrlsAndBackLeavesThem()
         {
             using (var run = new Run(app))
             {
@@ -180,7 +180,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J25_ShareSendsTheAppUrlAsText()
+        public void ShareSendsTheAppUrlAsText()
         {
             using (var run = new Run(app))
             {
@@ -191,7 +191,7 @@ namespace Torritix.Tests
             }
         }
         [Fact]
-        public void J7_TheTableOfContentsDialogListsTheIssuesEntriesFromTheServer()
+        public void TheTableOfContentsDialogListsTheIssuesEntriesFromTheServer()
         {
             using (var run = new Run(app))
             {

@@ -13,8 +13,9 @@ using Xunit;
 
 namespace Torritix.Tests
 {
-    // J1's bootstrap, and the branches under J6 (both preview namings) and J18 (a re-rate replaces the rating), through the core's
-    // services and view models as the app joins them, against the server stand-in. The other jobs' tests run on the device.
+    // The start's bootstrap, and the branches under the preview (both preview namings) and the rating (a re-rate replaces the
+    // rating), through the core's services and view models as the app joins them, against the server stand-in. The other jobs'
+    // tests run on the device.
     [Collection("core")]
     public class JobTests
     {
@@ -29,7 +30,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J1_BootstrapMigratesLoadsTitlesAndSignsTheDeviceIn()
+        public void BootstrapMigratesLoadsTitlesAndSignsTheDeviceIn()
         {
             Assert.Equal(LoadStatusChangeType.Stop, app.LoadEvents.Last().Type);
             Assert.Contains(app.LoadEvents, e => e.Type == LoadStatusChangeType.MigrationInfoMessage);
@@ -62,7 +63,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public async Task J18_RatingIsRecordedAndARerateReplacesIt()
+        public async Task RatingIsRecordedAndARerateReplacesIt()
         {
             await F.Statistics.RateItemAsync(ProductItemType.Issue, "1002", 4);
             await F.Statistics.RateItemAsync(ProductItemType.Issue, "1002", 2);
@@ -73,7 +74,7 @@ namespace Torritix.Tests
         [Theory]
         [InlineData(1001)]   // optimizer 1.5.0: v2 preview images
         [InlineData(1003)]   // optimizer 1.0.0: the older names
-        public void J6_APreviewPageIsDownloadedWhenFirstShown(int issueId)
+        public void APreviewPageIsDownloadedWhenFirstShown(int issueId)
         {
             var preview = ViewModelFactory.PreviewIssueViewModel(IssueVM(101, issueId).Issue);
             preview.CurrentPage = preview.Issue.PreviewPages[0];

@@ -15,7 +15,7 @@ using static Torritix.Tests.AppOnDevice;
 
 namespace Torritix.Tests
 {
-    // Bookmarks, My Library and Read (J14-J17): each from the app's start on the device host, against the server stand-in.
+    // Bookmarks, My Library and Read: each from the app's start on the device host, against the server stand-in.
     // Each test has a device folder of its own (a new device, so a new user): nothing read, bookmarked or downloaded yet.
     [Collection("app")]
     public class LibraryTests
@@ -102,7 +102,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J14_TheViewersBookmarkButtonSetsAndClearsTheCurrentPagesBookmarkHereAndOnTheServer()
+        public void TheViewersBookmarkButtonSetsAndClearsTheCurrentPagesBookmarkHereAndOnTheServer()
         {
             using (var run = new Run(app))
             {
@@ -130,7 +130,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J15_BookmarksTabListsThePagesOpensOneAndDeletesThePickedOnes()
+        public void BookmarksTabListsThePagesOpensOneAndDeletesThePickedOnes()
         {
             using (var run = new Run(app))
             {
@@ -175,7 +175,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J16_MyLibraryListsTheDownloadedIssuesOpensOneAndDeletesThePickedOneWithItsFiles()
+        public void MyLibraryListsTheDownloadedIssuesOpensOneAndDeletesThePickedOneWithItsFiles()
         {
             using (var run = new Run(app))
             {
@@ -216,7 +216,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J17_ReadReopensTheLastIssueReadAtItsLastPage()
+        public void ReadReopensTheLastIssueReadAtItsLastPage()
         {
             using (var run = new Run(app))
             {

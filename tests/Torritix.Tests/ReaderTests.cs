@@ -13,10 +13,10 @@ using static Torritix.Tests.AppOnDevice;
 
 namespace Torritix.Tests
 {
-    // Download and read jobs J9-J13, J4 (find in the PDF) and J27: each from the app's start on the device host, against the
-    // server stand-in. Each test has a device folder of its own and the app's services made afresh on it, as in a new phone's
-    // process (the sync log the services keep in a static too), so that what one downloads or syncs is not in the next one's
-    // device; the fixture's services are put back afterwards.
+    // Download and read jobs, find in the PDF and the re-download of changed content: each from the app's start on the device
+    // host, against the server stand-in. Each test has a device folder of its own and the app's services made afresh on it, as in
+    // a new phone's process (the sync log the services keep in a static too), so that what one downloads or syncs is not in the
+    // next one's device; the fixture's services are put back afterwards.
     [Collection("app")]
     public class ReaderTests
     {
@@ -60,7 +60,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J9_FreeIssueDownloadsAndOpens_CancelStopsIt_OfflineAndWifiOnlyRefuse_PaidOffersNoDownload()
+        public void FreeIssueDownloadsAndOpens_CancelStopsIt_OfflineAndWifiOnlyRefuse_PaidOffersNoDownload()
         {
             using (var run = new Run(app, "j9"))
             {
@@ -123,7 +123,7 @@ namespace Torritix.Tests
             }
         }
         [Fact]
-        public void J10_ViewerTurnsPagesJumpsByThumbnailAndTocRemembersThePageAndLeavesThroughTheRouter()
+        public void ViewerTurnsPagesJumpsByThumbnailAndTocRemembersThePageAndLeavesThroughTheRouter()
         {
             using (var run = new Run(app, "j10"))
             {
@@ -158,7 +158,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J11_PageOverlaysOpenTheLinkTheMailChooserTheVideoShowHtmlAndJumpToTheTocPage()
+        public void PageOverlaysOpenTheLinkTheMailChooserTheVideoShowHtmlAndJumpToTheTocPage()
         {
             using (var run = new Run(app, "j11"))
             {
@@ -195,7 +195,7 @@ namespace Torritix.Tests
             }
         }
         [Fact]
-        public void J12_TextViewShowsThePageHtmlChangesAndKeepsSizeAndThemeAndBackReturnsThePage()
+        public void TextViewShowsThePageHtmlChangesAndKeepsSizeAndThemeAndBackReturnsThePage()
         {
             using (var run = new Run(app, "j12"))
             {
@@ -229,7 +229,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J13_ArticleViewShowsTheIssuesArticlesPlaysTheAudioAndBackReturnsTheArticlesFirstPage()
+        public void ArticleViewShowsTheIssuesArticlesPlaysTheAudioAndBackReturnsTheArticlesFirstPage()
         {
             using (var run = new Run(app, "j13"))
             {
@@ -281,7 +281,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J4_SearchInThePdfFindsTheWordOnItsPageAndClearsOnClose()
+        public void SearchInThePdfFindsTheWordOnItsPageAndClearsOnClose()
         {
             using (var run = new Run(app, "j4"))
             {
@@ -304,7 +304,7 @@ namespace Torritix.Tests
             }
         }
         [Fact]
-        public void J27_AnIssueOptimisedAfterItsDownloadAsksFirst_CancelOpensTheOldCopy_ConfirmDeletesItForANewDownload()
+        public void AnIssueOptimisedAfterItsDownloadAsksFirst_CancelOpensTheOldCopy_ConfirmDeletesItForANewDownload()
         {
             using (var run = new Run(app, "j27"))
             {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Torritix.Tests
 {
-    // The rules the jobs rest on: form validation (J19), payment models (J8), version numbers and migration (J1).
+    // The rules the jobs rest on: form validation (login, registration), payment models (buying), version numbers and migration (the start).
     [Collection("core")]
     public class RuleTests
     {

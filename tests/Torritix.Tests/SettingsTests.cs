@@ -15,7 +15,7 @@ using static Torritix.Tests.AppOnDevice;
 
 namespace Torritix.Tests
 {
-    // J21 refresh, J22 settings, J23 language, J26 push: each from the app's start on the device host, against the server stand-in.
+    // Refreshing issues, settings, language and push: each from the app's start on the device host, against the server stand-in.
     [Collection("app")]
     public class SettingsTests
     {
@@ -29,7 +29,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J21_RefreshIssuesShowsAnIssueTheServerAddedAndRestartsAtTheSplash()
+        public void RefreshIssuesShowsAnIssueTheServerAddedAndRestartsAtTheSplash()
         {
             using (var run = new Run(app, "j21"))
             {
@@ -73,7 +73,7 @@ namespace Torritix.Tests
             }
         }
         [Fact]
-        public void J22_WifiOnlyIsKeptAcrossARestartAndHonouredThenRemovingPersonalDataStartsAfresh()
+        public void WifiOnlyIsKeptAcrossARestartAndHonouredThenRemovingPersonalDataStartsAfresh()
         {
             using (var run = new Run(app, "j22"))
             {
@@ -84,7 +84,7 @@ namespace Torritix.Tests
             {
                 Assert.Contains("cbDownloadPublicationsWifiOnly CheckBox unchecked", run.Do("menu Settings"));
                 run.Do("tap llDownloadPublicationsWifiOnly");
-                // Wi-Fi only again: over mobile data the free issue's Download is refused (J9).
+                // Wi-Fi only again: over mobile data the free issue's Download is refused, as in the download test.
                 run.Do("back");
                 run.Do("tap issuesGrid#0 0");
                 var grid = run.Do("wait").Split('\n').Where(l => l.TrimStart().StartsWith("issuegriditem_title ")).ToList();
@@ -115,7 +115,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J23_PickingALanguageAppliesItsStringsAndKeepsIt()
+        public void PickingALanguageAppliesItsStringsAndKeepsIt()
         {
             using (var run = new Run(app, "j23"))
             {
@@ -137,7 +137,7 @@ namespace Torritix.Tests
         }
 
         [Fact]
-        public void J26_TheTokenIsRegisteredAndPushesShowInTheAppOrAsANotificationThatOpensTheSplash()
+        public void TheTokenIsRegisteredAndPushesShowInTheAppOrAsANotificationThatOpensTheSplash()
         {
             using (var run = new Run(app, "j26"))
             {

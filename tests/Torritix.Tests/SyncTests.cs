@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Torritix.Tests
 {
-    // IsModified decides whether the cached list is replaced by the server's (J21, J27).
+    // IsModified decides whether the cached list is replaced by the server's (refreshing issues, re-downloading changed content).
     public class SyncTests
     {
         static UserItemRating Rating(string id, DateTime modified) => new UserItemRating { Id = id, DateModified = modified };
