@@ -356,7 +356,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             {
                 player.Reset();
                 
-                mController.Hidee();
+                mController.ForceHide();
                 if (url != null)
                 {
                     mPreview.Visibility = ViewStates.Visible;

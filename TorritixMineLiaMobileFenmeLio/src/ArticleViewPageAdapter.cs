@@ -176,9 +176,9 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 webView.PostDelayed(action: () =>
                 {
 
-                    AlphaAnimation buttonClick = new AlphaAnimation(1.0f, 0);
-                    buttonClick.Duration = 1000;
-                    loadingView.StartAnimation(buttonClick);
+                    AlphaAnimation fadeOut = new AlphaAnimation(1.0f, 0);
+                    fadeOut.Duration = 1000;
+                    loadingView.StartAnimation(fadeOut);
                     loadingView.Visibility = ViewStates.Gone;
                     webView.Visibility = ViewStates.Visible;
                 }, delayMillis: 300);

@@ -90,8 +90,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             // Requesting no title has to happen before the dialog window's content is set, which
             // is why it runs during view creation.
             this.Dialog.Window.RequestFeature(WindowFeatures.NoTitle);
-            Android.Graphics.Color lala = this.Resources.GetColor(Resource.Color.colorPrimary);
-            this.Dialog.Window.SetBackgroundDrawable(new Android.Graphics.Drawables.ColorDrawable(lala));
+            Android.Graphics.Color backgroundColor = this.Resources.GetColor(Resource.Color.colorPrimary);
+            this.Dialog.Window.SetBackgroundDrawable(new Android.Graphics.Drawables.ColorDrawable(backgroundColor));
         }
     }
 }

@@ -87,7 +87,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
             // Height of the tinted rectangle: the full view height, so the tint covers the whole
             // star area at any size.
-            var numOfStarsSelected = (float)actualSize.Height;
+            var tintHeight = (float)actualSize.Height;
 
             // Outline width shrinks as scale grows: 2.5 / 2 = 1.25 for a 100-pixel bar.
             var starLineWidth = 2.5f / scale;
@@ -108,7 +108,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             paint = new Android.Graphics.Paint { Color = tintColor, AntiAlias = true };
             paint.SetStyle(Android.Graphics.Paint.Style.Fill);
             // Tinted width is truncated to whole pixels.
-            canvas.DrawRect(new Android.Graphics.Rect(0, 0, (int)shownCurrentWidth, (int)numOfStarsSelected), paint);
+            canvas.DrawRect(new Android.Graphics.Rect(0, 0, (int)shownCurrentWidth, (int)tintHeight), paint);
 
             // First five paths outline each star in the tint color, one star per path, left to
             // right.

@@ -92,8 +92,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             if (searchMenuItem != null)
             {
                 var actionView = MenuItemCompat.GetActionView(searchMenuItem);
-                var colorPrimaryHex = Context.Resources.GetColor(Resource.Color.colorSecondaryLight);
-                var whiteHex = Context.Resources.GetColor(Resource.Color.colorSecondary);
+                var searchBackgroundColor = Context.Resources.GetColor(Resource.Color.colorSecondaryLight);
+                var searchTextColor = Context.Resources.GetColor(Resource.Color.colorSecondary);
                 searchView = actionView.JavaCast<TorritixSearchView>();
                 searchView.ImeOptions = (int)(Android.Views.InputMethods.ImeFlags.NoExtractUi | Android.Views.InputMethods.ImeFlags.NoFullscreen);
                 searchView.SetIconifiedByDefault(false);
@@ -102,10 +102,10 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 var searchTextView =
                     searchView.FindViewById<Android.Widget.EditText>(Resource.Id.search_src_text);
 
-                searchTextView.SetTextColor(whiteHex);
-                searchTextView.SetBackgroundColor(colorPrimaryHex);
+                searchTextView.SetTextColor(searchTextColor);
+                searchTextView.SetBackgroundColor(searchBackgroundColor);
                 var closeButton = searchView.FindViewById<Android.Widget.ImageView>(Resource.Id.search_close_btn);
-                closeButton.SetBackgroundColor(colorPrimaryHex);
+                closeButton.SetBackgroundColor(searchBackgroundColor);
                 closeButton.SetImageDrawable(new ActionBarIcon(Context, "btnClose"));
                 var mag = searchView.FindViewById<Android.Widget.ImageView>(Resource.Id.search_button);
                 var mag2 = searchView.FindViewById<Android.Widget.ImageView>(Resource.Id.search_mag_icon);

@@ -64,8 +64,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         {
             string url = string.Format(Factory.Configuration.GetConfig().ShareUrls.ShareAppUrlFormat, Model.Factory.BrandedApps.App.Code);
             // The cover path is used as the shared image.
-            string pathForGif = Factory.Storage.GetIssueItemPath(Model.Issue, IssueFileItemTypes.CoverImage, 1);
-            ActionBarMenu.SetShareContent( url, pathForGif);
+            string coverImagePath = Factory.Storage.GetIssueItemPath(Model.Issue, IssueFileItemTypes.CoverImage, 1);
+            ActionBarMenu.SetShareContent( url, coverImagePath);
         }
 
         protected override void OnDestroy()

@@ -39,8 +39,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		private TocSlider tocSlider;
 		private BookmarkDrawable bookmarkIcon;
         private List<Annotation> annots;
-        private double widthInDp;
-        private double heightInDp;
+        private double widthInPixels;
+        private double heightInPixels;
         private double initZoom = 0 ;
         private int statusCounter = 0;
         private int oldstatusCounter = 0;
@@ -55,7 +55,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         }
         public IViewModel NavModel { get; private set; }
 
-        private bool Orientation;
+        private bool isLandscape;
         private VideoPlayer videoPlayer;
         public IssueViewerActivity()
         {
@@ -507,15 +507,15 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
         private PagePresentationModes GetPagePresentationMode()
         {
-            var model = PagePresentationModes.Facing;
+            var mode = PagePresentationModes.Facing;
             // Portrait shows one page and every other orientation shows two.
             // OnConfigurationChanged calls this again on rotation, because the manifest flags keep
             // the activity alive across it.
             if (Resources.Configuration.Orientation.Equals(Android.Content.Res.Orientation.Portrait))
             {
-				model = PagePresentationModes.Single;
+				mode = PagePresentationModes.Single;
             }
-            return model;
+            return mode;
         }
         /**
          *  Method for the pdfviewcontrol if the page change is made by the pdfviewcontrol itself.
@@ -537,7 +537,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 				
                 ShowTopAndBottomMenu(false);
 			
-				if(Orientation){
+				if(isLandscape){
 					// In landscape two pages show side by side, and AddOverlays already loads the
 					// facing page's annotations. If the new page is the next page after an even
 					// old page, or the page just before an odd old page, the overlays stay as they
@@ -585,22 +585,22 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             // falls back to the requested page.
             int pageNum = annots?.FirstOrDefault()?.Page ?? pageNumber;
 
-            Orientation = this.IsLandscape();
-			if(Orientation) {
-				List<Annotation> q = new List<Annotation>();
+            isLandscape = this.IsLandscape();
+			if(isLandscape) {
+				List<Annotation> facingPageAnnotations = new List<Annotation>();
 				// In landscape the facing page is the one before an odd page and the one after an
 				// even page. Both pages' annotations are merged into one list so overlays cover
 				// the whole spread. The parity of the requested page picks the facing page.
 				if(pageNumber % 2 == 1){
-					q = await model.GetAnnotationsForCurrentPage(pageNumber -1);
+					facingPageAnnotations = await model.GetAnnotationsForCurrentPage(pageNumber -1);
 				}else{
-					q = await model.GetAnnotationsForCurrentPage(pageNumber +1);
+					facingPageAnnotations = await model.GetAnnotationsForCurrentPage(pageNumber +1);
 				}
 				if (request != overlaysRequest)
 				{
 					return;
 				}
-				annots.AddRange(q);			
+				annots.AddRange(facingPageAnnotations);			
 			}
 			
             // Overlays are built only when the loaded annotations belong to the current page or
@@ -609,8 +609,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             if (pageNum == model.CurrentPage || pageNum == (model.CurrentPage +1))
             {
                 Android.Util.DisplayMetrics dm = Resources.DisplayMetrics;
-                widthInDp = dm.WidthPixels;
-                heightInDp = dm.HeightPixels;
+                widthInPixels = dm.WidthPixels;
+                heightInPixels = dm.HeightPixels;
                 // Each overlay gets the control's current spacing, zoom and canvas size so it can
                 // place itself over the PDF. Later layout changes re-render the overlays with
                 // fresh values.

@@ -70,8 +70,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             // Left edge height is (100 - AngleSize)% of Height: AngleSize 50 on a 400 px view
             // gives 200 px, so the bottom slants up to the left.
             var percent = (100 - this.AngleSize) / 100F;
-            var xDiff = this.Height * percent;
-            path.LineTo(0, xDiff);
+            var leftEdgeHeight = this.Height * percent;
+            path.LineTo(0, leftEdgeHeight);
 
             path.MoveTo(0, 0);
 

@@ -106,8 +106,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         {
             get { return backgroundColorHex; }
             set {
-                var blend = global::Android.Graphics.Color.White;
-                SetBackgroundColor(blend.R, blend.G, blend.B, false);
+                var white = global::Android.Graphics.Color.White;
+                SetBackgroundColor(white.R, white.G, white.B, false);
                 backgroundColorHex = value;
             }
         }

@@ -12,7 +12,7 @@ using Android.Views.Animations;
 namespace Torritix.MineLia.Mobile.FenmeLio
 {
     /// <summary>
-    /// Media controller that stays visible: Hide is ignored, and only Hidee or a touch hides it.
+    /// Media controller that stays visible: Hide is ignored, and only ForceHide or a touch hides it.
     /// Back key presses are forwarded through BackPressed.
     /// </summary>
     public class MusicMediaController : MediaController
@@ -32,7 +32,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             //do nothing
         }
 
-        public void Hidee()
+        public void ForceHide()
         {
             base.Hide();
         }
@@ -57,7 +57,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         {
         }
 
-        public MusicMediaController(Context context, Boolean boole) : base(context, boole)
+        public MusicMediaController(Context context, Boolean useFastForward) : base(context, useFastForward)
         {
         }
 

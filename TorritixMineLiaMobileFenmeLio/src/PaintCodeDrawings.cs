@@ -662,7 +662,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		public static void DrawBtnDelete(Canvas canvas, Color backColor, Color tintColor, SizeF actualSize)
 		{
 			// General declarations
-			var saveGState = Color.Gray;
+			var binLineColor = Color.Gray;
 
 			// Local variables
 			SizeF baseSize = new SizeF(200, 200);
@@ -687,9 +687,9 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			binLine1Path.AddLineTo(new PointF(bin.GetMinX() + .29098f * bin.Width, bin.GetMinY() + 0.94122f * bin.Height));
 			binLine1Path.AddLineTo(new PointF(bin.GetMinX() + .29098f * bin.Width, bin.GetMinY() + 0.12334f * bin.Height));
 			binLine1Path.ClosePath();
-			// saveGState holds Color.Gray. The fill is applied before the stroke, so the tint
+			// binLineColor holds Color.Gray. The fill is applied before the stroke, so the tint
 			// stroke is drawn on top.
-			binLine1Path.Fill(canvas, saveGState);
+			binLine1Path.Fill(canvas, binLineColor);
 			binLine1Path.LineWidth = thickness;
 			binLine1Path.Stroke(canvas, tintColor);
 
@@ -701,7 +701,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			binLine2Path.AddLineTo(new PointF(bin.GetMinX() + .50410f * bin.Width, bin.GetMinY() + .94840f * bin.Height));
 			binLine2Path.AddLineTo(new PointF(bin.GetMinX() + .50410f * bin.Width, bin.GetMinY() + .12334f * bin.Height));
 			binLine2Path.ClosePath();
-			binLine2Path.Fill(canvas, saveGState);
+			binLine2Path.Fill(canvas, binLineColor);
 			binLine2Path.LineWidth = thickness;
 			binLine2Path.Stroke(canvas, tintColor);
 
@@ -711,7 +711,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			binLine3Path.AddLineTo(new PointF(bin.GetMinX() + .70902f * bin.Width, bin.GetMinY() + .94840f * bin.Height));
 			binLine3Path.AddLineTo(new PointF(bin.GetMinX() + .70902f * bin.Width, bin.GetMinY() + .12334f * bin.Height));
 			binLine3Path.ClosePath();
-			binLine3Path.Fill(canvas, saveGState);
+			binLine3Path.Fill(canvas, binLineColor);
 			binLine3Path.LineWidth = thickness;
 			binLine3Path.Stroke(canvas, tintColor);
 
@@ -763,7 +763,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			binCapPath.AddLineTo(new PointF(bin.GetMinX() + 1.00000f * bin.Width, bin.GetMinY() + 0.06457f * bin.Height));
 			binCapPath.AddLineTo(new PointF(bin.GetMinX() + 0.00000f * bin.Width, bin.GetMinY() + 0.06457f * bin.Height));
 			binCapPath.ClosePath();
-			binCapPath.Fill(canvas, saveGState);
+			binCapPath.Fill(canvas, binLineColor);
 			binCapPath.LineWidth = thickness;
 			binCapPath.Stroke(canvas, tintColor);
 

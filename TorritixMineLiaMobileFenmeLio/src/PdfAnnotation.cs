@@ -89,10 +89,10 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             {
                 // Returns an empty string when the action has no "URI" entry.
                 String uri = string.Empty;
-                var doc = LinkAction.GetSDFObj();
-                if (doc.FindObj("URI") != null)
+                var actionObj = LinkAction.GetSDFObj();
+                if (actionObj.FindObj("URI") != null)
                 {
-                    uri = doc.FindObj("URI").GetAsPDFText();
+                    uri = actionObj.FindObj("URI").GetAsPDFText();
                 }
 
                 return uri;

@@ -68,20 +68,20 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			viewPager.Adapter = adapter;
 			viewPager.SetCurrentItem(0, true);
 
-			pager = new PageIndicator(indicatorContainer);
+			pageIndicator = new PageIndicator(indicatorContainer);
 			// TotalItems builds one dot per preview page, so it must be set before PageSelected
 			// can highlight one.
-			pager.TotalItems = Model.Issue.PreviewPages.Count;
+			pageIndicator.TotalItems = Model.Issue.PreviewPages.Count;
 
 			viewPager.PageSelected += (object sender, ViewPager.PageSelectedEventArgs e) =>
 			{
-				pager.SelectedItem = e.Position;
+				pageIndicator.SelectedItem = e.Position;
 			};
 
 			return view;
 		}
 
-		PageIndicator pager;
+		PageIndicator pageIndicator;
 	}
 
 	public class PreviewIssueAdapter : FragmentStatePagerAdapter

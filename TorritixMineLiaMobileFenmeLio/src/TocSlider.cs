@@ -20,7 +20,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
         private Android.App.Activity context;
         private DrawerLayout drawerLayout;
-        private TocDrawerListener drawerToggle;
+        private TocDrawerListener drawerListener;
         private TableOfContentsViewModel tableOfContentVM;
         private TocFragment tocFragment;
         private bool isVisible;
@@ -43,15 +43,15 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         {
             this.context = context;
             drawerLayout = context.FindViewById<DrawerLayout>(Resource.Id.drawer_layout);
-            drawerToggle = new TocDrawerListener(context, drawerLayout);
-            drawerLayout.SetDrawerListener(drawerToggle);
+            drawerListener = new TocDrawerListener(context, drawerLayout);
+            drawerLayout.SetDrawerListener(drawerListener);
             drawerLayout.SetDrawerLockMode(DrawerLayout.LockModeLockedClosed);
 
             if (issue.HasTableOfContents)
             {
                 // The close callback is skipped once when StopCloseTriggering is set, and the flag
                 // is cleared at that point so the next close is reported again.
-                drawerToggle.ToggleClosed = () =>
+                drawerListener.ToggleClosed = () =>
                 {
 					//this is the default and reset (else) of the StopCloseTriggering flag, that should be set, when the element has to be automaticaly closed
 					//e.g. setting to landscape or orientation change on small devices (smartphone) and the current view is set to portrait, then the menu should
@@ -134,7 +134,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
         public bool ItemSelected(IMenuItem item)
         {
-            return drawerToggle.OnOptionsItemSelected(item);
+            return drawerListener.OnOptionsItemSelected(item);
         }
 
         public void ApplyStyle()
@@ -156,9 +156,9 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 tableOfContentVM = null;
             }
 
-            // drawerToggle is always created, so it can be cleared even without a table of
+            // drawerListener is always created, so it can be cleared even without a table of
             // contents.
-            drawerToggle.ToggleClosed = null;
+            drawerListener.ToggleClosed = null;
         }
     }
 }

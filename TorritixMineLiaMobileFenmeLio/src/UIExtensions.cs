@@ -13,10 +13,10 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 {
     public static class UIExtensions
     {
-        public static void SetItemText(this Activity view, int id, String text, params object[] args)
+        public static void SetItemText(this Activity activity, int id, String text, params object[] args)
         {
-            var textView = view.FindViewById(id);
-            view.RunOnUiThread(() =>
+            var textView = activity.FindViewById(id);
+            activity.RunOnUiThread(() =>
             {
                 SetItemText(textView,text,args);
             });
@@ -69,9 +69,9 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             }
         }
 
-        public static void SetItemVisibility(this Activity view, int id, bool isVisible)
+        public static void SetItemVisibility(this Activity activity, int id, bool isVisible)
         {
-            view.FindViewById(id).Visibility = isVisible.ToViewState();
+            activity.FindViewById(id).Visibility = isVisible.ToViewState();
         }
 
         public static void SetItemVisibility(this View view, int id, bool isVisible)
@@ -126,14 +126,14 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             path.Close();
         }
 
-        public static float GetMinX(this RectangleF point)
+        public static float GetMinX(this RectangleF rect)
         {
-            return point.X;
+            return rect.X;
         }
 
-        public static float GetMinY(this RectangleF point)
+        public static float GetMinY(this RectangleF rect)
         {
-            return point.Y;
+            return rect.Y;
         }
         #endregion
 

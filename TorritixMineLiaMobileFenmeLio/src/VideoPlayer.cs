@@ -62,7 +62,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			videoView.RequestFocus(FocusSearchDirection.Down);
 
 			// When playback ends, the layout is hidden again the same way as on a manual close.
-			videoView.Completion += (senderb, ev) =>
+			videoView.Completion += (sender, ev) =>
 			{
 				CloseVideo();
 			};

@@ -30,9 +30,9 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
         {
             base.OnCreate(bundle);
 
-			LinearLayout ll1 = FindViewById<LinearLayout> (Resource.Id.llRemoveAllPersonalData);
+			LinearLayout llRemoveAllPersonalData = FindViewById<LinearLayout> (Resource.Id.llRemoveAllPersonalData);
 			// The whole row is clickable, not just its text.
-			ll1.Click += delegate {
+			llRemoveAllPersonalData.Click += delegate {
 
 				AlertDialog dlg = new AlertDialog.Builder(this)
 					.SetTitle("Remove Application Data")
@@ -52,8 +52,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
 			CheckBox cbWifiOnly = FindViewById<CheckBox> (Resource.Id.cbDownloadPublicationsWifiOnly);
 			cbWifiOnly.Checked = Factory.Configuration.ApplicationSettings.DownloadIssueOnWifi;
 
-			LinearLayout ll2 = FindViewById<LinearLayout> (Resource.Id.llDownloadPublicationsWifiOnly);
-			ll2.Click += delegate {
+			LinearLayout llDownloadWifiOnly = FindViewById<LinearLayout> (Resource.Id.llDownloadPublicationsWifiOnly);
+			llDownloadWifiOnly.Click += delegate {
 				// A row click toggles the box and saves the setting at once. There is no separate
 				// save step.
 				cbWifiOnly.Checked = !cbWifiOnly.Checked;
@@ -65,8 +65,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
                 // The converted value is assigned to every nested TextView's TextSize.
                 int textSize = this.ConvertToPixels(5);
 
-                SetTextSize(ll1, textSize);
-                SetTextSize(ll2, textSize);
+                SetTextSize(llRemoveAllPersonalData, textSize);
+                SetTextSize(llDownloadWifiOnly, textSize);
             }
         }
 

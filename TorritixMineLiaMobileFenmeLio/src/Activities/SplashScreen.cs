@@ -141,14 +141,14 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
                     permissionsList.Add (Android.Manifest.Permission.WriteExternalStorage);
                 }
 
-                var storagePermissionResult = ContextCompat.CheckSelfPermission (this, Android.Manifest.Permission.ReadPhoneState);
-                if (storagePermissionResult == Permission.Denied) {
+                var phoneStatePermissionResult = ContextCompat.CheckSelfPermission (this, Android.Manifest.Permission.ReadPhoneState);
+                if (phoneStatePermissionResult == Permission.Denied) {
                     permissionsList.Add (Android.Manifest.Permission.ReadPhoneState);
                 }
 
                 // This check reuses the phone-state result. When phone state is denied,
                 // WriteExternalStorage can be added a second time.
-                if (storagePermissionResult == Permission.Denied) {
+                if (phoneStatePermissionResult == Permission.Denied) {
                     permissionsList.Add(Android.Manifest.Permission.WriteExternalStorage);
                 }
 
@@ -301,11 +301,11 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Activities
             base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
             if (requestCode == PERMISSION_REQUEST_CODE) 
             {
-                bool hasAllPermissions = HasPermission(Android.Manifest.Permission.WriteExternalStorage)
+                bool hasStorageAccess = HasPermission(Android.Manifest.Permission.WriteExternalStorage)
                                          || IsPermissionApproved(Android.Manifest.Permission.WriteExternalStorage, permissions, grantResults);
                 bool hasPhoneAcess = HasPermission(Android.Manifest.Permission.ReadPhoneState)
                                      || IsPermissionApproved(Android.Manifest.Permission.ReadPhoneState, permissions, grantResults);
-                if (!hasAllPermissions || !hasPhoneAcess) 
+                if (!hasStorageAccess || !hasPhoneAcess) 
                 {
 					ConfirmAction(()=>{HasRequiredPermissions();}, "Cannot continue without the storage and phone state permission", "YES");
                 }

@@ -102,12 +102,12 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Adapters
 
 		Drawable defaultImage;
 
-		public DocumentThumbnailsAdapter(Activity context, PdfViewModel model, ThumbnailsImageSizeType deviceType = ThumbnailsImageSizeType.ExtraLarge)
+		public DocumentThumbnailsAdapter(Activity context, PdfViewModel model, ThumbnailsImageSizeType imageSizeType = ThumbnailsImageSizeType.ExtraLarge)
 		{
 			this.context = context;
 			this.model = model;
 			this.defaultImage = context.Resources.GetDrawable (Resource.Drawable.marco);
-			this.SetImageSize (deviceType);
+			this.SetImageSize (imageSizeType);
 		}
 
 		public override int ItemHeight {

@@ -136,9 +136,9 @@ namespace Torritix.MineLia.Mobile.Domain
             {
                 strBuilder.Append(Title.Text + "\n");
             }
-            foreach (NoteParagraph me in Notes)
+            foreach (NoteParagraph paragraph in Notes)
             {
-                strBuilder.Append(me.Text + "\n");
+                strBuilder.Append(paragraph.Text + "\n");
             }
             return strBuilder.ToString();
         }

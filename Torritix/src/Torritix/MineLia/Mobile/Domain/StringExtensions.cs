@@ -175,15 +175,15 @@ namespace Torritix.MineLia.Mobile.Domain
         {
             // The casts to object make the null checks skip this operator, so it does not call
             // itself. Both null gives true. A null only on the left gives false.
-            var firstPerson = first as object;
-            var secondPerson = second as object;
+            var firstObject = first as object;
+            var secondObject = second as object;
 
-            if (firstPerson != null)
+            if (firstObject != null)
             {
                 return first.Equals(second);
             }
 
-            if (secondPerson == null)
+            if (secondObject == null)
             {
                 return true;
             }
@@ -195,15 +195,15 @@ namespace Torritix.MineLia.Mobile.Domain
         {
             // The same rules as ==, negated. The casts to object keep the null checks from calling
             // this operator.
-            var firstPerson = first as object;
-            var secondPerson = second as object;
+            var firstObject = first as object;
+            var secondObject = second as object;
 
-            if (firstPerson != null)
+            if (firstObject != null)
             {
                 return !first.Equals(second);
             }
 
-            if (secondPerson == null)
+            if (secondObject == null)
             {
                 return false;
             }

@@ -100,12 +100,12 @@ namespace Torritix.MineLia.Mobile.Domain
             return themes;
         }
 
-        private static void NotifyThemeChanged(ApplicationThemeColors p, ApplicationThemeColors c)
+        private static void NotifyThemeChanged(ApplicationThemeColors previousTheme, ApplicationThemeColors newTheme)
         {
             if (OnThemeChanged != null)
             {
                 // The sender is the newly active theme.
-                OnThemeChanged(current, new ThemeColorsChangedEventArgs(p, c));
+                OnThemeChanged(current, new ThemeColorsChangedEventArgs(previousTheme, newTheme));
             }
         }
 

@@ -161,7 +161,7 @@ namespace Torritix.MineLia.Mobile.Services
         {
             string token = "GetUsersBookmarks";
             long maxUpdateTicks = -1;
-            var tmp = Local.GetUsersBookmarks();
+            var localBookmarks = Local.GetUsersBookmarks();
             if (IsRefreshNeeded(token, maxUpdateTicks))
             {
 
@@ -180,7 +180,7 @@ namespace Torritix.MineLia.Mobile.Services
                         NotifyRepositoryDataChanged(this, new RepositoryChangedEventArgs());
                     });
             }
-            return tmp;
+            return localBookmarks;
         }
 
 

@@ -87,9 +87,9 @@ namespace Torritix.MineLia.Mobile.Services
 		}
 
 		public void EnsureTitlesStorageIsSet(Publication pub){
-			string issueDirectory = GetTitleDirectory (pub);
-			if (!Directory.Exists (issueDirectory)) {
-				Directory.CreateDirectory (issueDirectory);
+			string titleDirectory = GetTitleDirectory (pub);
+			if (!Directory.Exists (titleDirectory)) {
+				Directory.CreateDirectory (titleDirectory);
 			}
 		}
 

@@ -232,12 +232,12 @@ namespace Torritix.MineLia.Mobile.Services
                         var thumbDone = EnsureCleanDownloadDestination(thumbnail.Destination);
                         if (thumbTempDone && thumbDone)
                         {
-                            WebClient thmbDwn = new WebClient();
-                            thmbDwn.Proxy = null;
+                            WebClient thumbDownloader = new WebClient();
+                            thumbDownloader.Proxy = null;
                             WebRequest.DefaultWebProxy = null;
                             try
                             {
-                                thmbDwn.DownloadFile(thumbnail.Url, thumbnail.TempDestination);
+                                thumbDownloader.DownloadFile(thumbnail.Url, thumbnail.TempDestination);
                                 System.IO.File.Move(thumbnail.TempDestination, thumbnail.Destination);
                                 fsSetter.SetAttributes(thumbnail.Destination, new ValvoLin.Utilities.FileAttributes
                                 {
@@ -258,7 +258,7 @@ namespace Torritix.MineLia.Mobile.Services
                                 }
                                 RaiseOnDownloadProgressChanged(new ItemDownloadProgressChangedEventArgs(Token, (int)Math.Floor(TotalPercentage)));
                                 RaiseIfCompleted();
-                                thmbDwn.Dispose();
+                                thumbDownloader.Dispose();
                             }
                         }
                         else

@@ -79,7 +79,7 @@ namespace Torritix.MineLia.Mobile.Services
 
 		public bool NotifyPageSwipe (Issue issue, int pageTo)
 		{
-			return R<bool> (new RestRequest("svc/stats/swipe/{0}".Frmt(pageTo),Method.POST));
+			return Execute<bool> (new RestRequest("svc/stats/swipe/{0}".Frmt(pageTo),Method.POST));
 		}
 
 		/// <summary>
@@ -90,7 +90,7 @@ namespace Torritix.MineLia.Mobile.Services
 			return Task.Factory.StartNew(
 				() => {
 					// The server's result is handed back as the ItemRating for the caller.
-					return R<ItemRating>(new RestRequest("svc/2/stats/rate/{0}/{1}/{2}".Frmt(itemType.ToString(),ItemId,rating),Method.POST));
+					return Execute<ItemRating>(new RestRequest("svc/2/stats/rate/{0}/{1}/{2}".Frmt(itemType.ToString(),ItemId,rating),Method.POST));
 				}).ContinueOnCurrentThread(r => r.Result);
 		}
 
@@ -99,9 +99,9 @@ namespace Torritix.MineLia.Mobile.Services
 			throw new NotSupportedException ();
 		}
 
-		T R<T>(RestRequest r)
+		T Execute<T>(RestRequest request)
 		{
-			return MineLiaReponse<T>.ExecuteRest(r, baseUrl);
+			return MineLiaReponse<T>.ExecuteRest(request, baseUrl);
 		}
 		#endregion
 

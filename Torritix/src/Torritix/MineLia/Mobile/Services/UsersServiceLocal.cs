@@ -74,8 +74,8 @@ namespace Torritix.MineLia.Mobile.Services
         {
             return db.OpenConnection(conn =>
                 {
-                    var user = "select * from User where Id = ?";
-                    return conn.Query<User>(user, userId).Count > 0;
+                    var sql = "select * from User where Id = ?";
+                    return conn.Query<User>(sql, userId).Count > 0;
                 });
         }
 
@@ -137,9 +137,9 @@ namespace Torritix.MineLia.Mobile.Services
         {
             try
             {
-                var userdCrede = new UserCredential { AccessToken = phoneId.Id };
+                var credential = new UserCredential { AccessToken = phoneId.Id };
                 var type = AuthProviders.autologin.ToString();
-                var loginLogItem = GetTokenFromDatabase(userdCrede,type);
+                var loginLogItem = GetTokenFromDatabase(credential,type);
                 AuthorisationToken = loginLogItem.Token;
                 if (AuthorisationToken != null)
                 {

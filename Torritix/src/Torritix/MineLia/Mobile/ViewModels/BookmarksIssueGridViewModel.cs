@@ -48,22 +48,22 @@ namespace Torritix.MineLia.Mobile.ViewModels
 
 			var issues = Factory.Issues.WithIds (ids).ToDictionary (p => p.Id);
 
-			var pubids = new Dictionary<int, Publication> ();
+			var publicationsById = new Dictionary<int, Publication> ();
 
 			foreach (var i in issues.Values) {
-				if (!pubids.ContainsKey (i.PublicationId)) {
-					pubids.Add (i.PublicationId, null);
+				if (!publicationsById.ContainsKey (i.PublicationId)) {
+					publicationsById.Add (i.PublicationId, null);
 				}
 			}
-			var keys = pubids.Keys.ToList ();
+			var keys = publicationsById.Keys.ToList ();
 			foreach (var i in keys) {
-				pubids [i] = Factory.Publications.ById (i);
+				publicationsById [i] = Factory.Publications.ById (i);
 			}
 
 			issueVMS.Clear ();
 			foreach (var i in items) {
 				var iss = issues [i.IssueId];
-				iss.Publication = pubids [iss.PublicationId];
+				iss.Publication = publicationsById [iss.PublicationId];
 							
 				issueVMS.Add (new IssueBookmarkViewModel (issues [i.IssueId], Factory, i, IsEditing));
 			}

@@ -19,8 +19,8 @@ namespace Torritix.MineLia.Mobile.ViewModels
         public override void Validate(T context)
         {
             Messages.Clear();
-            object richCMP = extractor.Invoke(context);
-            if (!ValueToCompare.Equals(richCMP))
+            object actualValue = extractor.Invoke(context);
+            if (!ValueToCompare.Equals(actualValue))
             {
                 Messages.Add(Formater.GetMessage(context));
             }

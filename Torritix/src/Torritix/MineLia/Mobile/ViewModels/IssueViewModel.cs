@@ -412,12 +412,12 @@ namespace Torritix.MineLia.Mobile.ViewModels
                         {
                             System.Net.HttpWebRequest msg = (System.Net.HttpWebRequest)System.Net.HttpWebRequest.Create(this.Factory.CDN.CreateIssueDocumentDownloadItem(this.Issue).Url);
                             System.Net.WebResponse response = msg.GetResponse();
-                            string len = "Content-Length";
+                            string contentLengthHeader = "Content-Length";
                             // If the header is absent, DocumentSize keeps its value and the loop
                             // still ends.
-                            if (response.Headers[len] != null)
+                            if (response.Headers[contentLengthHeader] != null)
                             {
-                                Issue.Settings.DocumentSize = Convert.ToInt64(response.Headers[len]);
+                                Issue.Settings.DocumentSize = Convert.ToInt64(response.Headers[contentLengthHeader]);
                             }
                             response.Close();
                             break;

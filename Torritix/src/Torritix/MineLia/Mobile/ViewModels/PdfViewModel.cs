@@ -421,10 +421,10 @@ namespace Torritix.MineLia.Mobile.ViewModels
         {
             return Task.Factory.StartNew<bool>(() =>
             {
-                var bis = this.Factory.Bookmarks.GetBookmarksByIssueAndPage(Issue.Id, CurrentPage);
+                var pageBookmarks = this.Factory.Bookmarks.GetBookmarksByIssueAndPage(Issue.Id, CurrentPage);
 
                 bool rez = false;
-                if (bis.Count == 0)
+                if (pageBookmarks.Count == 0)
                 {
                     var newBookmark = this.Factory.Bookmarks.Save(new Bookmark()
                     {
@@ -441,7 +441,7 @@ namespace Torritix.MineLia.Mobile.ViewModels
                 }
                 else
                 {
-                    foreach (var bm in bis)
+                    foreach (var bm in pageBookmarks)
                     {
                         this.Factory.Bookmarks.Delete(bm);
                     }

@@ -186,9 +186,9 @@ namespace Torritix.MineLia.Mobile.ViewModels
 			if (Factory.Configuration.GetConfig ().Platform == PlatformType.Android) {
 
 				var lastItemViewModel = new LastViewedIssueViewModel (Factory, appRouter);
-				var navItem3 = new NavBarItem (Screens.Viewer, strings.READ, lastItemViewModel);
-				navItem3.PresentationStyle = PresentationStyle.Screenless;
-				navBar.Add (navItem3);
+				var readNavItem = new NavBarItem (Screens.Viewer, strings.READ, lastItemViewModel);
+				readNavItem.PresentationStyle = PresentationStyle.Screenless;
+				navBar.Add (readNavItem);
 			} else {
 				navBar.Add (new NavBarItem (Screens.Viewer, strings.READ, null));
 			}
@@ -339,13 +339,13 @@ namespace Torritix.MineLia.Mobile.ViewModels
 			if (model.IsDownloaded && showPdfIfDownloaded) {
 				screen = Screens.Viewer;
 
-				var viewMode = PdfViewModelForIssue (model.Issue, 1);
+				var pdfViewModel = PdfViewModelForIssue (model.Issue, 1);
 
 				if (model is IssueBookmarkViewModel) {
-					viewMode.ChangePage (model, (model as IssueBookmarkViewModel).PageNumber);
+					pdfViewModel.ChangePage (model, (model as IssueBookmarkViewModel).PageNumber);
 				}
 
-				viewModel = viewMode;
+				viewModel = pdfViewModel;
 			} else {
 				model.CoverPageNumber = 1;
 			}

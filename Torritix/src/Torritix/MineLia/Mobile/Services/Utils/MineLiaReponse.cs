@@ -232,21 +232,21 @@ namespace Torritix.MineLia.Mobile.Services.Utils
 				cookie = paramCookie.Name + "=" + paramCookie.Value.ToString();
 			}
 
-			string response = url;
+			string fullUrl = url;
 			// The URL always gets one slash before the resource: "/svc/x" and "svc/x" both give
 			// url + "/svc/x".
 			if(request.Resource.StartsWith("/"))
 			{
-				response = url + request.Resource;
+				fullUrl = url + request.Resource;
 			}
 			else
 			{
-				response = url + "/" + request.Resource;
+				fullUrl = url + "/" + request.Resource;
 			}
 
 			NameValueCollection headers = GetHeaders(request);
 
-			return GetResponseString(data,response,request.Method.ToString(),
+			return GetResponseString(data,fullUrl,request.Method.ToString(),
 				cookie,headers,request.OnlyGetCookieValue);
 		}
 
