@@ -83,18 +83,18 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             SizeF targetSize = new SizeF(200f, 200f);
 
             // Example: a 100-pixel-high bar gives scale 2.
-            var scale = 1f * targetSize.Height / (float)actualSize.Height;
+            var scale = 1f * targetSize.Height / actualSize.Height;
 
             // Height of the tinted rectangle: the full view height, so the tint covers the whole
             // star area at any size.
-            var tintHeight = (float)actualSize.Height;
+            var tintHeight = actualSize.Height;
 
             // Outline width shrinks as scale grows: 2.5 / 2 = 1.25 for a 100-pixel bar.
             var starLineWidth = 2.5f / scale;
 
             // Each whole star claims one fifth of the width: rating 3 on a 500-pixel bar tints
             // 0..300.
-            var shownCurrentWidth = ratingBarRating * (float)actualSize.Width / 5f;
+            var shownCurrentWidth = ratingBarRating * actualSize.Width / 5f;
 
             // All star points below are fractions of this frame, so the shapes stretch with the
             // view's width and height.

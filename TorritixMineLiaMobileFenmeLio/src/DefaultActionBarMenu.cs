@@ -146,7 +146,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             if (shareIcon != null)
             {
                 var provider = MenuItemCompat.GetActionProvider(shareIcon);
-                shareActionProvider = (ShareActionProvider)provider.JavaCast<ShareActionProvider>();
+                shareActionProvider = provider.JavaCast<ShareActionProvider>();
             }
         }
 

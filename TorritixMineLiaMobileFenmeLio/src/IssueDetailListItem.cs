@@ -494,7 +494,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			var token = e.UserState as IssueCDNToken;
 			if (token != null
 				&& this.model != null
-				&& model.Issue.Id == (int)token.Issue.Id) {
+				&& model.Issue.Id == token.Issue.Id) {
 				Activity.RunOnUiThread (() => {
 					//This foremost in order as it affect the display fo certain indicators
 					model.IsIssueDownloading = false;

@@ -147,7 +147,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			// The list's layout params must be RelativeLayout params. Usable width is the display
 			// width minus the left margin counted twice, so it assumes equal side margins.
 			int listMargins = ((issuesGridView.LayoutParameters as Android.Widget.RelativeLayout.LayoutParams).LeftMargin) * 2;
-			int listWidth = (int)this.WindowManager.DefaultDisplay.Width - listMargins;
+			int listWidth = this.WindowManager.DefaultDisplay.Width - listMargins;
 			IssuesListConfig config = new IssuesListConfig () {
 				ListWidth = listWidth,
 				ItemWidth = itemWidth,

@@ -416,13 +416,13 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			holder.ImageView.Tag = model.Issue.Id;
 			holder.ImageView.IsUpdated = model.IsUpdateNeeded;
 			holder.ImageView.Text = model.Factory.Strings.UPDATED;
-			holder.ImageView.TriangleColor = ((string)model.Style.TriangleColorUpdate).ToColor();
+			holder.ImageView.TriangleColor = model.Style.TriangleColorUpdate.ToColor();
 
 			// While scrolling only text and colours are bound; download checks, image loading and
 			// the click handler are left for a later bind without the flag.
 			if (!isScrolling)
 			{
-				ccbIsSelected.CircleColor = ((string)model.Style.CheckBoxCircleColor).ToColor();
+				ccbIsSelected.CircleColor = model.Style.CheckBoxCircleColor.ToColor();
 				// The indicator check starts before the thumbnail check and is awaited last, so
 				// both run together.
 				var isDownloadTask = model.ShouldShowGreenIndicationCircleAsync();

@@ -154,7 +154,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         
         public bool Hidden
         {
-            get { return (ViewStates)Visibility != ViewStates.Visible; }
+            get { return Visibility != ViewStates.Visible; }
             set { Visibility = value.ToViewState(); }
         }
 
@@ -299,7 +299,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 if (annotsDoc != null) {
                     // The merge runs on a background task and is not awaited, so annotations can
                     // appear after the document is already visible.
-                    var anotsTask = Task.Factory.StartNew(() =>
+                    Task.Factory.StartNew(() =>
                     {
                         DocLock(true);
                         try {

@@ -103,8 +103,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
 		public string ConstructHtml(HtmlAnnotation d)
 		{
-			var result = "<html><head>" + d.Css + d.Javascript + "</head><body>" + d.Html + "</body></html>";
-			return result;
+			return "<html><head>" + d.Css + d.Javascript + "</head><body>" + d.Html + "</body></html>";
 		}
 
 		/// <summary>
@@ -270,10 +269,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 					yPosition = a.P0.RawY;
 				}
 
-				var tapEvent = xPosition >= X && xPosition <= X + Width &&
-				               yPosition >= Y && yPosition <= Y + Height;
-
-				return tapEvent;
+				return xPosition >= X && xPosition <= X + Width &&
+				       yPosition >= Y && yPosition <= Y + Height;
 			}
 			return false;
 		}

@@ -222,7 +222,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 }
                 else if (item is Button)
                 {
-                    ((item as Button) as TextView).SetTextColor(Color.ParseColor(style.SettingsMenuTextColor));
+                    (item as Button).SetTextColor(Color.ParseColor(style.SettingsMenuTextColor));
                 }
                 else if (item is TextView)
                 {
@@ -291,11 +291,11 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             Button b = SettingsButton as Button;
             if (SettingsButton.Selected)
             {
-                (b as TextView).SetTextColor(Resources.GetColor(Resource.Color.theme_color));
+                b.SetTextColor(Resources.GetColor(Resource.Color.theme_color));
             }
             else
             {
-                (b as TextView).SetTextColor(Color.ParseColor(model.ViewSettings.ColorTheme.SettingsMenuTextColor));
+                b.SetTextColor(Color.ParseColor(model.ViewSettings.ColorTheme.SettingsMenuTextColor));
             }
         }
 

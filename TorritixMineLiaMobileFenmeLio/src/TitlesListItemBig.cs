@@ -117,7 +117,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		{
 			MWNavItem nav = null;
 
-			var issueVM = (IssueViewModel)adapter [e.Position];
+			var issueVM = adapter [e.Position];
 
 			// Position 0 is the "all issues" entry and opens the full grid instead of a preview.
 			if (e.Position == 0)	//all issues

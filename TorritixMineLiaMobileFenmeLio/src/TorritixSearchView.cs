@@ -33,7 +33,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         /// </summary>
         public override IInputConnection OnCreateInputConnection(EditorInfo outAttrs)
         {
-            outAttrs.ImeOptions = (ImeFlags)(ImeFlags.NoExtractUi | ImeFlags.NoFullscreen);
+            outAttrs.ImeOptions = ImeFlags.NoExtractUi | ImeFlags.NoFullscreen;
             return base.OnCreateInputConnection(outAttrs);
         }
 

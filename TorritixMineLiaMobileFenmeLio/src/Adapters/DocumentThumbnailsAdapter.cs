@@ -74,7 +74,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio.Adapters
 				// Keeps the image's aspect ratio at the fixed height. For example, a height of 240
 				// px with a 600x800 drawable gives a width of 180. An intrinsic height of zero
 				// would divide by zero.
-				thumb.LayoutParameters.Width = (int)((this.height * drawable.IntrinsicWidth)/drawable.IntrinsicHeight);
+				thumb.LayoutParameters.Width = (this.height * drawable.IntrinsicWidth)/drawable.IntrinsicHeight;
 
 				thumb.DrawingCacheQuality = DrawingCacheQuality.Low;
 				thumb.SetWillNotCacheDrawing (false);

@@ -43,9 +43,7 @@ namespace ValvoLin.Utilities.Configuration
 		public static T Load (string jsonString)
 		{
 			try {
-				var setting = (T) JsonConvert.DeserializeObject<T> (jsonString);
-
-				return setting;
+				return JsonConvert.DeserializeObject<T> (jsonString);
 			} catch(Exception e) {
 				throw new LANDATECConfigurationException(e.Message, e);
 			}

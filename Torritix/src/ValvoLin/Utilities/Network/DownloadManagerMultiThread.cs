@@ -130,7 +130,7 @@ namespace ValvoLin.Utilities.Network
 
         public bool IsInDownlaodQueue(IItemDownloader downloader)
         {
-            return IsInDownlaodQueue((downloader as IItemDownloader).Token);
+            return IsInDownlaodQueue(downloader.Token);
         }
 
         public override IItemDownloader GetDownloaderForToken(object token)

@@ -91,8 +91,7 @@ namespace ValvoLin.Utilities.SQLite
             using (conn.Lock())
             {
                 conn.BusyTimeout = new TimeSpan(0, 0, 1);
-                T result = func(conn);
-                return result;
+                return func(conn);
             }
         }
 

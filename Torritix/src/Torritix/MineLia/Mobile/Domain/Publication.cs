@@ -47,8 +47,7 @@ namespace Torritix.MineLia.Mobile.Domain
                 }
 
                 var cleanString = Regex.Replace(value, @"<[^>]+>|&nbsp;", "").Trim();
-                var result = Regex.Replace(cleanString, @"\s{2,}", " ");
-                this.description = result;
+                this.description = Regex.Replace(cleanString, @"\s{2,}", " ");
             }
         }
 

@@ -15,14 +15,12 @@ namespace Torritix.MineLia.Mobile.Services
         const string APP_SHARED_PREFERENCES = "TORRITIX_SHARED_PREFERENCES";
         public int IntForKey(string key)
         {
-            var value = TorritixApp.Context.GetSharedPreferences(APP_SHARED_PREFERENCES, FileCreationMode.Private).GetInt(key, -1);
-            return value;
+            return TorritixApp.Context.GetSharedPreferences(APP_SHARED_PREFERENCES, FileCreationMode.Private).GetInt(key, -1);
         }
 
         public string StringForKey(string key)
         {
-            var value = TorritixApp.Context.GetSharedPreferences(APP_SHARED_PREFERENCES, FileCreationMode.Private).GetString(key, null);
-            return value;
+            return TorritixApp.Context.GetSharedPreferences(APP_SHARED_PREFERENCES, FileCreationMode.Private).GetString(key, null);
         }
 
         public void SetInt(string key, int value)

@@ -108,12 +108,12 @@ namespace Torritix.MineLia.Mobile.Services
 
         public Task<Category> SaveCategoryAsync(Category category)
         {
-            return Task.Factory.StartNew(() => ((ICategoriesService)this).SaveCategory(category));
+            return Task.Factory.StartNew(() => SaveCategory(category));
         }
 
         public Task<List<Category>> GetCategoriesAsync()
         {
-            return Task.Factory.StartNew(() => ((ICategoriesService)this).GetCategories());
+            return Task.Factory.StartNew(() => GetCategories());
         }
 
 

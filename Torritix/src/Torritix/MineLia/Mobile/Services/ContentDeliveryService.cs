@@ -708,12 +708,12 @@ namespace Torritix.MineLia.Mobile.Services
 			if (token.ItemType == IssueFileItemTypes.PageThumbsForIssue)
 			{
 				if (DownloadIssueThumbnailsProgressChanged != null)
-					DownloadIssueThumbnailsProgressChanged(this, new ItemDownloadProgressChangedEventArgs(token as object, args.ProgressPercentage));
+					DownloadIssueThumbnailsProgressChanged(this, new ItemDownloadProgressChangedEventArgs(token, args.ProgressPercentage));
 			}
 			else if(token.ItemType == IssueFileItemTypes.FullIssueDirectory)
 			{
 				if (DownloadFullIssueProgressChanged != null)
-					DownloadFullIssueProgressChanged(this, new ItemDownloadProgressChangedEventArgs(token as object, args.ProgressPercentage));
+					DownloadFullIssueProgressChanged(this, new ItemDownloadProgressChangedEventArgs(token, args.ProgressPercentage));
 			}
 		}
 

@@ -52,8 +52,7 @@ namespace Torritix.MineLia.Mobile.Services
 
             // forceUpdate, limit and offset are accepted for interface compatibility but never
             // sent, so the server decides paging.
-            var result = MineLiaReponse<List<Issue>>.ExecuteRest(request, baseUrl);
-            return result;
+            return MineLiaReponse<List<Issue>>.ExecuteRest(request, baseUrl);
         }
 
         public List<Issue> GetMyLibraryIssues(bool includeDeleted = false)
@@ -92,8 +91,7 @@ namespace Torritix.MineLia.Mobile.Services
             // issueId is formatted with ToString into the path, so any object type is accepted and
             // the server must reject values that are not issue ids.
             request.Resource = string.Format("/svc/issue/{0}", issueId);
-            var response = MineLiaReponse<Issue>.ExecuteRest(request, baseUrl);
-            return response;
+            return MineLiaReponse<Issue>.ExecuteRest(request, baseUrl);
         }
 
         public int GetIssueCountForPublication(int publicationId)
@@ -106,8 +104,7 @@ namespace Torritix.MineLia.Mobile.Services
                 Resource = string.Format("/svc/publications/{0}/issues/count", publicationId)
             };
 
-            var response = MineLiaReponse<int>.ExecuteRest(request, baseUrl);
-            return response;
+            return MineLiaReponse<int>.ExecuteRest(request, baseUrl);
         }
 
         public void RecordIssuePurchase(Issue issue, User user)
@@ -169,8 +166,7 @@ namespace Torritix.MineLia.Mobile.Services
             // chooses.
             request.Resource = string.Format("/svc/2/app/issues");
 
-            var response = MineLiaReponse<List<Issue>>.ExecuteRest(request, baseUrl);
-            return response;
+            return MineLiaReponse<List<Issue>>.ExecuteRest(request, baseUrl);
         }
     }
 

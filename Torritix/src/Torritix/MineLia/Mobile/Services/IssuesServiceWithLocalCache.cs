@@ -67,8 +67,7 @@ namespace Torritix.MineLia.Mobile.Services
                             // disappear locally.
                             SaveIssuesToLocal(remoteIssues, forceUpdate);
                             issuesAreRefreshing.Remove(publicationId);
-                            var localIssues1 = Local.GetIssuesForPublication(publicationId, limit: limit, offset: offset);
-                            return localIssues1;
+                            return Local.GetIssuesForPublication(publicationId, limit: limit, offset: offset);
                         }
 
                         // Background refresh fetches the whole publication list without limit or

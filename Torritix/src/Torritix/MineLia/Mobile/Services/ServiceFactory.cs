@@ -248,11 +248,9 @@ namespace Torritix.MineLia.Mobile.Services
                             return composite;
                         } else {
 
-                            var composite = new UsersServiceComposite(this,
-                                                                      new UsersService(this, ServiceUrl),
-                                                                      new IUsersService[] { new UsersServiceLocal(this, DatabasePath) });
-
-                            return composite;
+                            return new UsersServiceComposite(this,
+                                                             new UsersService(this, ServiceUrl),
+                                                             new IUsersService[] { new UsersServiceLocal(this, DatabasePath) });
                         }
                     }
                 , target => {
@@ -308,16 +306,13 @@ namespace Torritix.MineLia.Mobile.Services
                 // relies on that order.
                 return ConstructByNetworkState<ICategoriesService, CategoriesServiceComposite, CategoriesServiceLocal>(target => {
 
-                    var composite = new CategoriesServiceComposite(new CategoriesService(ServiceUrl), new CategoriesServiceLocal(DatabasePath));
-
-                    return composite;
+                    return new CategoriesServiceComposite(new CategoriesService(ServiceUrl), new CategoriesServiceLocal(DatabasePath));
                 }, target => {
 
                     if(target is CategoriesServiceComposite)
                         return (target as CategoriesServiceComposite).SlaveServices[0];
                     else {
-                        ICategoriesService local = new CategoriesServiceLocal(DatabasePath);
-                        return (ICategoriesService)local;
+                        return new CategoriesServiceLocal(DatabasePath);
                     }
                 }, ref categoriesRepo);
 
@@ -337,9 +332,7 @@ namespace Torritix.MineLia.Mobile.Services
                     var remote = new PublicationsServiceRemote(ServiceUrl, Storage, Users, CDN);
                     var local = new PublicationsServiceLocal(DatabasePath);
 
-                    var composite = new PublicationsServiceWithLocalCache(this, remote, local, Loger);
-
-                    return composite;
+                    return new PublicationsServiceWithLocalCache(this, remote, local, Loger);
 
                 }, target => {
 
@@ -362,9 +355,7 @@ namespace Torritix.MineLia.Mobile.Services
 
                     var remote = new ProductsService(this);
                     var local = new ProductsServiceLocal(this);
-                    var composite = new ProductsServiceWithLocalCache(this, remote, local);
-
-                    return composite;
+                    return new ProductsServiceWithLocalCache(this, remote, local);
 
                 }, target => {
 
@@ -394,9 +385,7 @@ namespace Torritix.MineLia.Mobile.Services
                     // services get the replacement factory.
                     var local = new ArticleServiceLocal(Instance, DatabasePath);
 
-                    var composite = new ArticleServiceWithLocalCache(Instance, DatabasePath, local, remote, interval);
-
-                    return composite;
+                    return new ArticleServiceWithLocalCache(Instance, DatabasePath, local, remote, interval);
 
                 }, target => {
 
@@ -421,9 +410,7 @@ namespace Torritix.MineLia.Mobile.Services
                     var remote = new IssuesService(this);
                     var local = new IssuesServiceLocal(Instance, DatabasePath);
 
-                    var composite = new IssuesServiceWithLocalCache(Instance, DatabasePath, local, remote, interval);
-
-                    return composite;
+                    return new IssuesServiceWithLocalCache(Instance, DatabasePath, local, remote, interval);
                 }, target => {
 
                     if(target is IssuesServiceWithLocalCache)
@@ -452,8 +439,7 @@ namespace Torritix.MineLia.Mobile.Services
                     if(target is BookmarksServiceWithLocalCache)
                         return (target as BookmarksServiceWithLocalCache).Local;
                     else {
-                        IBookmarksService local = new BookmarksServiceLocal(this, DatabasePath);
-                        return local;
+                        return new BookmarksServiceLocal(this, DatabasePath);
                     }
                 }, ref bookmarksRepo);
             }
@@ -468,9 +454,7 @@ namespace Torritix.MineLia.Mobile.Services
 
                     var remote = new TableOfContentsService(ServiceUrl, Users);
                     var local = new TableOfContentsServiceLocal(this, DatabasePath);
-                    var composite = new TableOfContentsServiceWithLocalCache(this, remote, local, Loger);
-
-                    return composite;
+                    return new TableOfContentsServiceWithLocalCache(this, remote, local, Loger);
 
                 }, target => {
 

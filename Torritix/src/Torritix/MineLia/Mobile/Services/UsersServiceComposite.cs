@@ -47,16 +47,14 @@ namespace Torritix.MineLia.Mobile.Services
         /// </summary>
         private void InitializeHandlers(IUsersService master)
         {
-            var m = master;
+            master.OnInvalidLogin += master_OnInvalidLogin;
+            master.OnLoginError += master_OnLoginError;
 
-            m.OnInvalidLogin += master_OnInvalidLogin;
-            m.OnLoginError += master_OnLoginError;
+            master.OnInvalidRegister += master_OnInvalidRegister;
+            master.OnRegisterError += master_OnRegisterError;
 
-            m.OnInvalidRegister += master_OnInvalidRegister;
-            m.OnRegisterError += master_OnRegisterError;
-
-            m.OnInvalidAutoLogin += master_OnInvalidAutoLogin;
-            m.OnAutoLoginError += master_OnAutoLoginError;
+            master.OnInvalidAutoLogin += master_OnInvalidAutoLogin;
+            master.OnAutoLoginError += master_OnAutoLoginError;
 		}
 
 

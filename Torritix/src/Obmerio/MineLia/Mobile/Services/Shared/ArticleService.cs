@@ -53,8 +53,7 @@ namespace Obmerio.MineLia.Mobile.Services.Shared
 			var result = await MineLiaReponse<List<Article>>.ExecuteRestAsync (request, baseUrl);
 			// Articles without ArticleContent are dropped, so the list can be shorter than what
 			// the service returned.
-			result = result.FindAll (p => p.ArticleContent != null);
-			return result;
+			return result.FindAll (p => p.ArticleContent != null);
 		}
 
 		/// <summary>

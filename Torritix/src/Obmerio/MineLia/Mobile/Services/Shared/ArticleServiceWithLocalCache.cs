@@ -39,7 +39,7 @@ namespace Obmerio.MineLia.Mobile.Services.Shared
 			// must change together.
 			var syncToken = "ArticleForIssue-" + issue.ToString ();
 			// Read first, so the local list is returned when no refresh is due.
-			var result = await ((IArticleService)this.Local).GetArticlesForIssue (issue, includeContents);
+			var result = await this.Local.GetArticlesForIssue (issue, includeContents);
 
 			if (IsRefreshNeeded (syncToken, updateInterval)) {
 				try {

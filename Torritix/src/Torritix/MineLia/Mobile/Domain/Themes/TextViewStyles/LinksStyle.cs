@@ -35,15 +35,13 @@ namespace Torritix.MineLia.Mobile.Domain.Themes.TextViewStyles
 		{
 			// Braces are doubled because string.Format would treat single ones as placeholders.
 			// Colours go in unescaped, so a quote in a value breaks the script.
-			var s = string.Format(@"var css = 'a {{ color: {0};}} a:hover {{ color:{1}; }} a:visited {{ color:{2}; }}'
+			return string.Format(@"var css = 'a {{ color: {0};}} a:hover {{ color:{1}; }} a:visited {{ color:{2}; }}'
 							style=document.createElement('style');
 							if (style.styleSheet)
 								style.styleSheet.cssText=css;
 							else 
 								style.appendChild(document.createTextNode(css));
 							document.getElementsByTagName('head')[0].appendChild(style);", DefaultColor, HoveredColor, VisitedColor);
-			
-			return s;
 		}
 	}
 }
