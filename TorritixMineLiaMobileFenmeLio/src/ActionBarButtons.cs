@@ -64,12 +64,12 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             if (attrs != null)
             {
                 TypedArray typedArray = Context.ObtainStyledAttributes(attrs, Resource.Styleable.ColorStyleable, 0, 0);
-                BackgroundColor = typedArray.GetColor(0, 0);
-                BackgroundColorPressed = typedArray.GetColor(1, 0);
-                TintColor = typedArray.GetColor(2, 0);
-                if (typedArray.HasValue(3))
+                BackgroundColor = typedArray.GetColor(Resource.Styleable.ColorStyleable_backgroundColor, 0);
+                BackgroundColorPressed = typedArray.GetColor(Resource.Styleable.ColorStyleable_backgroundColorPressed, 0);
+                TintColor = typedArray.GetColor(Resource.Styleable.ColorStyleable_tintColor, 0);
+                if (typedArray.HasValue(Resource.Styleable.ColorStyleable_tintColorPressed))
                 {
-                    TintColorPressed = typedArray.GetColor(3, 0);
+                    TintColorPressed = typedArray.GetColor(Resource.Styleable.ColorStyleable_tintColorPressed, 0);
                 }
                 else
                 {
@@ -77,8 +77,8 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                     TintColorPressed = TintColor;
                 }
                 typedArray = Context.ObtainStyledAttributes(attrs, Resource.Styleable.PaintCodeButton, 0, 0);
-                Code = typedArray.GetString(0);
-                Checkable = typedArray.GetBoolean(1, false);
+                Code = typedArray.GetString(Resource.Styleable.PaintCodeButton_code);
+                Checkable = typedArray.GetBoolean(Resource.Styleable.PaintCodeButton_checkable, false);
                 if (typedArray.HasValue(2))
                 {
                     // When the width is not set, the drawing is square (see OnDraw).

@@ -47,9 +47,9 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         {
             TypedArray customAttributes = Context.ObtainStyledAttributes(attrs, Resource.Styleable.RatingBar, 0, 0);
             TypedArray colorAttrs = Context.ObtainStyledAttributes(attrs, Resource.Styleable.ColorStyleable, 0, 0);
-            OffStarColor = customAttributes.GetColor(1, 0);
-            OnStarColor = customAttributes.GetColor(0, 0);
-            BackgroundColor = colorAttrs.GetColor(0, 0);
+            OffStarColor = customAttributes.GetColor(Resource.Styleable.RatingBar_offStarColor, 0);
+            OnStarColor = customAttributes.GetColor(Resource.Styleable.RatingBar_onStarColor, 0);
+            BackgroundColor = colorAttrs.GetColor(Resource.Styleable.ColorStyleable_backgroundColor, 0);
         }
 
         protected override void OnFinishInflate()

@@ -36,14 +36,14 @@ namespace Torritix.MineLia.Mobile.FenmeLio
         /// </summary>
         public void SetAsMultiRowItem()
         {
-            var param = new LinearLayout.LayoutParams(0, -1);
+            var param = new LinearLayout.LayoutParams(0, ViewGroup.LayoutParams.MatchParent);
             param.Weight = 1;
             LayoutParameters = param;
         }
 
         public void SetWeight(float weight)
         {
-            LayoutParameters = new LinearLayout.LayoutParams(-1, -1, weight);
+            LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent, weight);
         }
 
         /// <summary>

@@ -124,7 +124,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
                 paint.TextSize = button.TextSize;
                 Rect bounds = new Rect();
                 paint.GetTextBounds(p.Title, 0, p.Title.Length, bounds);
-                button.LayoutParameters = new LinearLayout.LayoutParams(-2, -2);
+                button.LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
             }
 
             // The selected item gets no click handler, so tapping the current screen does nothing.

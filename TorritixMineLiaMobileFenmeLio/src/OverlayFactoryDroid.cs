@@ -82,7 +82,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 
 				HtmlAnnotationView webView = new HtmlAnnotationView (OverlayView.Context);
 				webView.LoadData(html, "text/html", null);
-				var layoutParams = new RelativeLayout.LayoutParams (-1, -1);
+				var layoutParams = new RelativeLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
 				webView.LayoutParameters = layoutParams;
 				OverlayView.AddView (webView);
 				OverlayView.Visibility = ViewStates.Visible;

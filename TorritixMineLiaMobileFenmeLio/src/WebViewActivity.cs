@@ -128,7 +128,7 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			var globeIcon = new ActionBarIcon(this, "btnGlobe");
 			globeIcon.DecreaseFactor = 0.7f;
 			globeActionView = new ImageView(this);
-			globeActionView.LayoutParameters = new LinearLayout.LayoutParams(-1,-1);
+			globeActionView.LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
 			// Right padding of 15 dp, converted to pixels for this device.
 			globeActionView.SetPadding(0, 0, this.ConvertToPixels(15), 0);
 			globeActionView.SetImageDrawable(globeIcon);
