@@ -8,7 +8,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 
-using Colors = Android.Graphics.Color;
+using Color = Android.Graphics.Color;
 
 using System.Drawing;
 
@@ -22,10 +22,10 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 	{
 		private bool isSelected;
 
-		public Colors SelectedTextColor { get; set; }
-		public Colors BackgroundColor { get; set; }
-		public Colors SelectedBackgroundColor { get; set; }
-		public Colors BorderColor { get; set; }
+		public Color SelectedTextColor { get; set; }
+		public Color BackgroundColor { get; set; }
+		public Color SelectedBackgroundColor { get; set; }
+		public Color BorderColor { get; set; }
 
 		/// <summary>
 		/// Hides TextView's own selection property. This flag alone sets the text colour and the
@@ -91,13 +91,13 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 			// Unselected buttons get a transparent fill and a BorderColor outline. Selected
 			// buttons are filled and outlined in SelectedBackgroundColor, with SelectedTextColor
 			// for the text.
-			var fillColor = this.IsSelected ? SelectedBackgroundColor : Colors.Transparent;
+			var fillColor = this.IsSelected ? SelectedBackgroundColor : Color.Transparent;
 			var tintColor = this.IsSelected ? SelectedBackgroundColor : BorderColor;
 			DrawBtnWithBorder(canvas, fillColor, tintColor);
 			base.OnDraw(canvas);
 		}
 
-		public void DrawBtnWithBorder(Canvas canvas, Colors backColor, Colors tintColor)
+		public void DrawBtnWithBorder(Canvas canvas, Color backColor, Color tintColor)
 		{
 			// The stroke width scales with the view height against a reference height of 200:
 			// width = 5 * Height / 200. For example, Height 114 gives about 2.85 px. Before

@@ -5,7 +5,7 @@ using Color = Android.Graphics.Color;
 using PointF = System.Drawing.PointF;
 
 //
-//A generic Iphone to Androms painting code engine
+//A generic iPhone to Android painting code engine
 //
 
 namespace Torritix.MineLia.Mobile.FenmeLio
