@@ -25,10 +25,10 @@ namespace Torritix.MineLia.Mobile.Services
             // add new steps at the end in ascending version order.
             versions = new Dictionary<string, Func<MigrationStatus>>()
             { 
-                { "00.28.00", Sprint28}, 
-                { "00.30.00", Sprint30 },
-                { "00.33.00", Sprint33},
-                { "00.38.00", Sprint38}
+                { "00.28.00", MigrateToVersion28}, 
+                { "00.30.00", MigrateToVersion30 },
+                { "00.33.00", MigrateToVersion33},
+                { "00.38.00", MigrateToVersion38}
 
             };
         }
@@ -107,7 +107,7 @@ namespace Torritix.MineLia.Mobile.Services
         }
         #region Migrations
         #region Version 28
-        MigrationStatus Sprint28()
+        MigrationStatus MigrateToVersion28()
         {
             using (var connection = new SQLiteConnection(factory.DatabasePath))
             {
@@ -131,7 +131,7 @@ namespace Torritix.MineLia.Mobile.Services
         #endregion
 
         #region Version 30
-        MigrationStatus Sprint30()
+        MigrationStatus MigrateToVersion30()
         {
             using (var connection = new SQLiteConnection(factory.DatabasePath))
             {
@@ -152,7 +152,7 @@ namespace Torritix.MineLia.Mobile.Services
         /// version record. A failed drop is written to the console and the loop continues, so this
         /// step always reports success.
         /// </summary>
-        MigrationStatus Sprint33()
+        MigrationStatus MigrateToVersion33()
         {
             using (var connection = new SQLiteConnection(factory.DatabasePath))
             {
@@ -178,7 +178,7 @@ namespace Torritix.MineLia.Mobile.Services
         #endregion
 
         #region Version 38
-        MigrationStatus Sprint38()
+        MigrationStatus MigrateToVersion38()
         {
             using (var connection = new SQLiteConnection(factory.DatabasePath))
             {
