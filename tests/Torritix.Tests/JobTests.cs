@@ -85,5 +85,24 @@ namespace Torritix.Tests
             Assert.True(File.Exists(shown));
             Assert.Equal(shown, preview.GetLocalFilePathOrSyncIfNeeded());
         }
+
+        [Fact]
+        public void APreviewPageThatCannotBeFetchedIsReportedWithItsError()
+        {
+            var preview = ViewModelFactory.PreviewIssueViewModel(IssueVM(101, 1001).Issue);
+            var settings = preview.Issue.GetSettings();
+            var cdnUrl = settings.CdnUrl;
+            settings.CdnUrl = "no address";
+            try
+            {
+                preview.CurrentPage = preview.Issue.PreviewPages[1];
+                Exception error = null;
+                preview.FileDownloadedEventHandler += (s, e) => error = e.Error;
+                Assert.Equal("", preview.GetLocalFilePathOrSyncIfNeeded());
+                WaitFor(() => error != null);
+                Assert.IsType<UriFormatException>(error);
+            }
+            finally { settings.CdnUrl = cdnUrl; }
+        }
     }
 }

@@ -16,6 +16,7 @@ namespace ValvoLin.Utilities.Network
         private DownloadItem Item { get; set; }
         private WebClient Client { get; set; }
         private IFileSystemAttributesSetter fsSetter;
+        private readonly object startLocker = new object();
 
         public FileWebDownloader(DownloadItem item, IFileSystemAttributesSetter fsSetter)
         {
@@ -26,24 +27,30 @@ namespace ValvoLin.Utilities.Network
 
         /// <summary>
         /// Before a client exists there is no callback to come, so completion is raised here as
-        /// cancelled. Otherwise it arrives through the WebClient completed handler.
+        /// cancelled. Otherwise it arrives through the WebClient completed handler. Start's task
+        /// takes the same lock, so a cancel either comes before it and stops it, or after the
+        /// download has begun.
         /// </summary>
         public override void Cancel()
         {
-            IsCanceled = true;
-            IsStarted = false;
-            if (Client != null)
-                Client.CancelAsync();
-            else
+            lock (startLocker)
             {
-                IsCompleted = true;
-                this.RaiseOnDownloadCompleted(new AsyncCompletedEventArgs(null, true, Token));
+                IsCanceled = true;
+                IsStarted = false;
+                if (Client != null)
+                    Client.CancelAsync();
+                else
+                {
+                    IsCompleted = true;
+                    this.RaiseOnDownloadCompleted(new AsyncCompletedEventArgs(null, true, Token));
+                }
             }
         }
 
         /// <summary>
         /// Flags are set before returning. Directory creation and the download itself run later on
-        /// a task.
+        /// a task; a task cancelled before it begins starts nothing, and one that fails (a bad
+        /// directory or address) completes the item with its error.
         /// </summary>
         public override void Start()
         {
@@ -52,19 +59,28 @@ namespace ValvoLin.Utilities.Network
             IsCompleted = false;
             Task.Factory.StartNew(() =>
             {
-                var item = Item;
-                EnsureClientIsSet();
+                lock (startLocker)
+                {
+                    if (IsCanceled) return;
+                    var item = Item;
+                    EnsureClientIsSet();
 
-                if (!Directory.Exists(Path.GetDirectoryName(item.TempDestination)))
-                {
-                    Directory.CreateDirectory(Path.GetDirectoryName(item.TempDestination));
+                    if (!Directory.Exists(Path.GetDirectoryName(item.TempDestination)))
+                    {
+                        Directory.CreateDirectory(Path.GetDirectoryName(item.TempDestination));
+                    }
+                    if (!Directory.Exists(Path.GetDirectoryName(item.Destination)))
+                    {
+                        Directory.CreateDirectory(Path.GetDirectoryName(item.Destination));
+                    }
+                    Client.DownloadFileAsync(new Uri(item.Url), item.TempDestination, item.Token);
                 }
-                if (!Directory.Exists(Path.GetDirectoryName(item.Destination)))
-                {
-                    Directory.CreateDirectory(Path.GetDirectoryName(item.Destination));
-                }
-                Client.DownloadFileAsync(new Uri(item.Url), item.TempDestination, item.Token);
-            });
+            }).ContinueWith(t =>
+            {
+                Error = t.Exception.InnerException;
+                IsCompleted = true;
+                RaiseOnDownloadCompleted(new AsyncCompletedEventArgs(Error, false, Token));
+            }, TaskContinuationOptions.OnlyOnFaulted);
 		}
 
         private void EnsureDirectoryStructureForDownloadItem()
@@ -80,7 +96,8 @@ namespace ValvoLin.Utilities.Network
         }
 		/// <summary>
 		/// Directories are created before the task is returned, so a bad path throws here, not
-		/// through the task.
+		/// through the task. The task ends with the completion event, once the file has been
+		/// moved to Destination, and fails with that event's error.
 		/// </summary>
 		public override Task DownloadAsync()
 		{			
@@ -89,7 +106,18 @@ namespace ValvoLin.Utilities.Network
 			IsCompleted = false;
 			EnsureClientIsSet();
             EnsureDirectoryStructureForDownloadItem();
-            return Client.DownloadFileTaskAsync(new Uri(Item.Url), Item.TempDestination);
+            var done = new TaskCompletionSource<object>();
+            AsyncCompletedEventHandler onDone = null;
+            onDone = (sender, args) =>
+            {
+                OnDownloadCompleted -= onDone;
+                if (args.Error != null) done.TrySetException(args.Error);
+                else if (args.Cancelled) done.TrySetCanceled();
+                else done.TrySetResult(null);
+            };
+            OnDownloadCompleted += onDone;
+            Client.DownloadFileAsync(new Uri(Item.Url), Item.TempDestination);
+            return done.Task;
 		}
 
         /// <summary>
