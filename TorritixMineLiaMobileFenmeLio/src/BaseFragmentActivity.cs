@@ -282,15 +282,13 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             }
             else
             {
-                int publicationId = 0;
-
                 // The issue is loaded off the UI thread and the dialog is filled back on it
                 // through RunOnUiThread.
                 Task.Factory.StartNew<Issue>(() => this.Factory.Issues.ById(Int32.Parse(value)))
                         .ContinueWith((r) =>
                         {
                             var issue = r.Result;
-                            var publication = this.Factory.Publications.ById(publicationId);
+                            var publication = this.Factory.Publications.ById(issue.PublicationId);
                             this.RunOnUiThread(() =>
                             {
                                 if (messageType == "IssuePublished")
