@@ -147,14 +147,28 @@ namespace Torritix.MineLia.Mobile.Services
         public void DeleteById(object id)
         {
             Local.DeleteById(id);
-            // Remote failures here are not observed or logged.
-            Task.Factory.StartNew(() => Remote.DeleteById(id));
+            // A failed server delete is only logged, as in Save.
+            Task.Factory.StartNew(() => Remote.DeleteById(id))
+                .ContinueWith(resp =>
+                {
+                    if (resp.IsFaulted)
+                    {
+                        factory.Loger.LogException("BOOKMARKS_SERVICE", resp.Exception);
+                    }
+                });
         }
 
         public void Delete(Bookmark bookmark)
         {
             Local.Delete(bookmark);
-            Task.Factory.StartNew(() => Remote.Delete(bookmark));
+            Task.Factory.StartNew(() => Remote.Delete(bookmark))
+                .ContinueWith(resp =>
+                {
+                    if (resp.IsFaulted)
+                    {
+                        factory.Loger.LogException("BOOKMARKS_SERVICE", resp.Exception);
+                    }
+                });
         }
 
         public List<Bookmark> GetUsersBookmarks()
@@ -165,11 +179,15 @@ namespace Torritix.MineLia.Mobile.Services
             if (IsRefreshNeeded(token, maxUpdateTicks))
             {
 
-                // The remote list is fetched but not written to the local store; only the sync
-                // time and the change event follow.
+                // The remote list is written to the local store before the sync time and the
+                // change event follow.
                 Task.Factory.StartNew(() =>
                 {
                     var res = Remote.GetUsersBookmarks();
+                    foreach (var bookmark in res)
+                    {
+                        Local.Save(bookmark);
+                    }
                     SaveSyncLog(token, DateTime.Now);
                     return res;
                 })
@@ -188,7 +206,14 @@ namespace Torritix.MineLia.Mobile.Services
         {
             // The remote service has no bulk delete, so each one is deleted there by id.
             Local.DeleteMany(selectedIds);
-            Task.Factory.StartNew(() => { foreach (var id in selectedIds) Remote.DeleteById(id); });
+            Task.Factory.StartNew(() => { foreach (var id in selectedIds) Remote.DeleteById(id); })
+                .ContinueWith(resp =>
+                {
+                    if (resp.IsFaulted)
+                    {
+                        factory.Loger.LogException("BOOKMARKS_SERVICE", resp.Exception);
+                    }
+                });
         }
     }
 }
