@@ -266,7 +266,7 @@ namespace Torritix.MineLia.Mobile.Domain
 
 
 		[Ignore]
-		public int TextViewTotalPages { get { return this.TextViewIncludedPages.Count; } }
+		public int TextViewTotalPages { get { return this.TextViewIncludedPages?.Count ?? 0; } }
 
 		/// <summary>
 		/// Gives the zero-based position of the page in the sorted list, or -1 when the page is not

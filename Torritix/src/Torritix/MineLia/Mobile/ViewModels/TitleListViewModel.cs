@@ -200,20 +200,19 @@ namespace Torritix.MineLia.Mobile.ViewModels
 			return TitleGridCellType.Small;
         }
         /// <summary>
-        /// Refills the backing list in place, so the list Items may have returned earlier also
-        /// changes. This runs on a background task when called from RefreshItemsAsync or
-        /// ForceRefresh.
+        /// Replaces the backing list with a new one, so a list Items returned earlier is left as
+        /// it was while it is being read. This runs on a background task when called from
+        /// RefreshItemsAsync or ForceRefresh.
         /// </summary>
         public bool RefreshItemsWithChangeCheck(int limit = -1, int offset = 0, bool forceRemote = false)
         {
             TorritixConfiguration configuration = Factory.Configuration.GetConfig();
             List<Publication> titles = Factory.Publications.ForApp(configuration.ApplicationIdentifier, forceRemote);
-            items.Clear();
-            items.AddRange(titles.ConvertAll((title) =>
+            items = titles.ConvertAll((title) =>
                     {
                         return new TitleViewModel(Factory, title);
                     }
-                ));
+                );
             ClearCache();
             return true;
         }

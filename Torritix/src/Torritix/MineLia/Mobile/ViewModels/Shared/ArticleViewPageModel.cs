@@ -125,9 +125,9 @@ namespace Torritix.MineLia.Mobile.ViewModels.Shared
             {
                 this.ArticleIndex = index;
                 this.Article = ArticlesForIssue[index];
-                // When ArticlePages is set, CurrentPage becomes its first entry; an empty list
-                // makes that index throw.
-                if (Article.ArticlePages != null)
+                // When ArticlePages holds pages, CurrentPage becomes its first entry; an empty
+                // list leaves CurrentPage as it was.
+                if (Article.ArticlePages != null && Article.ArticlePages.Count > 0)
                     this.CurrentPage = Article.ArticlePages[0];
             }
 
