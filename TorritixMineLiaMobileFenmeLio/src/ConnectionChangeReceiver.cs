@@ -20,9 +20,9 @@ namespace Torritix.MineLia.Mobile.FenmeLio
             bool isConnected = activeNetwork != null && activeNetwork.IsConnected;
             bool isSimAvailable = mobileNetwork != null && mobileNetwork.IsAvailable;
 
-            // Always reports Available; the connection and SIM flags computed above are not passed
+            // Reports Online only while the active network is connected; the SIM flag is not passed
             // on.
-            Torritix.MineLia.Mobile.Services.ServiceFactory.Instance.NetworkStateListener.NotifyNeworkStateChanged(null, ReachabilityState.Online);
+            Torritix.MineLia.Mobile.Services.ServiceFactory.Instance.NetworkStateListener.NotifyNeworkStateChanged(null, isConnected ? ReachabilityState.Online : ReachabilityState.Offline);
         }
     }
 }

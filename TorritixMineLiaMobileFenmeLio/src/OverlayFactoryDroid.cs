@@ -236,17 +236,17 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 		{
 			if (sender != null) {
 				// Pages are 1-based, so page 1 displays at scroll position 0; in landscape the
-				// position is halved for the two-page spread. The overlay is hidden exactly at
-				// that position and shown elsewhere, and the comparison is exact floating-point
+				// position is halved for the two-page spread. The overlay is shown exactly at
+				// that position and hidden elsewhere, and the comparison is exact floating-point
 				// equality.
 				double positionToDisplay = screenWidth * (page - 1);
 				if (isLandscape ()) {
 					positionToDisplay = ((screenWidth * (page - 1)) + screenWidth) / 2;
 				}
 				if (positionX == positionToDisplay) {
-					OverlayView.Visibility = ViewStates.Invisible;
-				} else {
 					OverlayView.Visibility = ViewStates.Visible;
+				} else {
+					OverlayView.Visibility = ViewStates.Invisible;
 				}
 			}
 		}

@@ -435,6 +435,11 @@ namespace Torritix.MineLia.Mobile.FenmeLio
 					});
 				}
 			}
+			else if (token != null && token.Issue != null && token.ItemType == IssueFileItemTypes.PageThumb && token.Issue == this.model.LastIssue)
+			{
+				// A failed or cancelled download of this cell's thumbnail ends the subscription too.
+				this.model.Factory.CDN.DownloadIssueThumbnailFinished -= OnImageDownloadFinished;
+			}
 		}
 
 		public static TitlesListItemSmall Inflate(LayoutInflater inflater, TitleViewModel model, float weight)
