@@ -132,14 +132,7 @@ namespace Torritix.MineLia.Mobile.Services
 
             // The local copy is returned straight away; a failed upload is only logged, so local
             // and server can differ.
-            Task.Factory.StartNew(() => Remote.Save(res))
-                .ContinueWith(resp =>
-                {
-                    if (resp.IsFaulted)
-                    {
-                        factory.Loger.LogException("BOOKMARKS_SERVICE", resp.Exception);
-                    }
-                });
+            LogServerFailure(Task.Factory.StartNew(() => Remote.Save(res)));
 
             return res;
         }
@@ -148,27 +141,13 @@ namespace Torritix.MineLia.Mobile.Services
         {
             Local.DeleteById(id);
             // A failed server delete is only logged, as in Save.
-            Task.Factory.StartNew(() => Remote.DeleteById(id))
-                .ContinueWith(resp =>
-                {
-                    if (resp.IsFaulted)
-                    {
-                        factory.Loger.LogException("BOOKMARKS_SERVICE", resp.Exception);
-                    }
-                });
+            LogServerFailure(Task.Factory.StartNew(() => Remote.DeleteById(id)));
         }
 
         public void Delete(Bookmark bookmark)
         {
             Local.Delete(bookmark);
-            Task.Factory.StartNew(() => Remote.Delete(bookmark))
-                .ContinueWith(resp =>
-                {
-                    if (resp.IsFaulted)
-                    {
-                        factory.Loger.LogException("BOOKMARKS_SERVICE", resp.Exception);
-                    }
-                });
+            LogServerFailure(Task.Factory.StartNew(() => Remote.Delete(bookmark)));
         }
 
         public List<Bookmark> GetUsersBookmarks()
@@ -202,18 +181,25 @@ namespace Torritix.MineLia.Mobile.Services
         }
 
 
+        /// <summary>
+        /// A server call that fails is only logged, so local and server can differ.
+        /// </summary>
+        private void LogServerFailure(Task serverCall)
+        {
+            serverCall.ContinueWith(resp =>
+            {
+                if (resp.IsFaulted)
+                {
+                    factory.Loger.LogException("BOOKMARKS_SERVICE", resp.Exception);
+                }
+            });
+        }
+
         public void DeleteMany(IEnumerable<string> selectedIds)
         {
             // The remote service has no bulk delete, so each one is deleted there by id.
             Local.DeleteMany(selectedIds);
-            Task.Factory.StartNew(() => { foreach (var id in selectedIds) Remote.DeleteById(id); })
-                .ContinueWith(resp =>
-                {
-                    if (resp.IsFaulted)
-                    {
-                        factory.Loger.LogException("BOOKMARKS_SERVICE", resp.Exception);
-                    }
-                });
+            LogServerFailure(Task.Factory.StartNew(() => { foreach (var id in selectedIds) Remote.DeleteById(id); }));
         }
     }
 }
